@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DonDestroyOnLoad : MonoBehaviour
+{
+
+    void Awake()
+    {
+        DontDestroyOnLoad(this.gameObject);
+    }
+}

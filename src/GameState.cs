@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class GameState : MonoBehaviour {
+	public static eGameState state = eGameState.none;
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using LitJson;
+using LanbeRa;
+
+public class RideXML
+{
+		public int rideID;
+		public int level;
+		public string prefab;
+		public string name;
+		public int Baselife;
+		public int AddLife;
+		public string payType;
+
+		public int buyCount;
+		public string leveCount;
+		public int onekeyCount;
+
+		public string headImg;
+}

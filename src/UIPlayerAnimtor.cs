@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UIPlayerAnimtor : MonoBehaviour 
+{
+
+    private void OnRiderOver()
+    {
+    }
+}

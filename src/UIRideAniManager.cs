@@ -1,0 +1,46 @@
+using UnityEngine;
+using DG.Tweening;
+
+public class UIRideAniManager : MonoBehaviour {
+
+    [Header("UI界面显示骑行角色列表")]
+    public GameObject[] UIRierRoleList;
+    public Transform UIRierRoleParent;
+
+   
+    void Awake()
+    {
+        LoadUIRideRole();
+    }
+
+    /// <summary>
+    /// 加载显示在UI界面的骑行角色
+    /// </summary>
+    void LoadUIRideRole()
+    {
+        int curID = GameRecordUtil.GetInt("RoleID");
+        //骑熊大角色
+        if (RidePanel.curRideID == 1)
+        {
+            UIManager.instance.SetModel(UIRierRoleList[GameRecordUtil.GetInt("RoleID") - 1], UIRierRoleParent, new Vector3(-1, 0, 0), new Vector3(100f, 100f, 100f), new Vector3(8f, 0f, -90f), false, true);
+        }
+        
+        // 骑普通坐骑角色，例如骑小步 
+        else
+        {
+            if (curID == 1 || curID == 4 || curID == 6)
+            {
+                UIRierRoleList[0].SetActive(true);
+            }
+            else if (curID == 3 || curID == 7 || curID == 8)
+            {
+                UIRierRoleList[2].SetActive(true);
+            }
+            else
+            {
+                UIRierRoleList[1].SetActive(true);
+            }
+        }
+    }
+
+}
