@@ -97,7 +97,7 @@ public class AldeniaSDK : TSingleton<AldeniaSDK>
                 return;
             }
 
-            if (jdata.Keys.Contains("json") && jdata["param"].IsObject)//特殊参数的走自己的逻辑,正常用户配置走SDK的逻辑
+            if (jdata.Keys.Contains("param") && jdata["param"].IsObject)//特殊参数的走自己的逻辑,正常用户配置走SDK的逻辑
             {
                 JsonData json = jdata["param"];
 

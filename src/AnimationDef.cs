@@ -9,6 +9,7 @@ public enum eGameState
     dead,
     mission_complete,
     entrance,
+    none,
 };
 
 public enum eOrientationMode

@@ -21,7 +21,7 @@ public class GameTools
     {
         if (GameRecordUtil.EffectVolumn > 0)
         {
-            _audio.PlayEffect(_clip);
+            _audio.PlayOneShot(_clip);
         }
         return;
     }

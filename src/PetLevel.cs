@@ -11,4 +11,5 @@ enum PetLevel : int
     petLevel6 = 6,
     petLevel7 = 7,
     petLevel8 = 8,
+    MaxLevel = 8,
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using LanbeRa;
 using UnityEngine;
 using System;
 

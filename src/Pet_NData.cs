@@ -2,13 +2,6 @@ using UnityEngine;
 using System.Xml;
 using System.Collections.Generic;
 
-public enum PetGridStat
-{
-    normal = 0,//正常状态
-    searching = 1,//寻宝中
-    searchFinish = 2,//寻宝结束
-}
-
 public class Pet_Manager : MonoBehaviour
 {
     private Dictionary<int, PetXmlData> petDict;

@@ -2,8 +2,6 @@ using System;
 using UnityEngine;
 using System.Security;
 using ZPStudio;
-using YsgLogData;
-using ZZPY;
 
 
 [System.Serializable]

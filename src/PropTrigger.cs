@@ -8,30 +8,6 @@ using UnityEngine;
 using System.Collections;
 using ZPStudio;
 
-//道具种类
-public enum eProp
-{
-	magnet,
-	heart,
-	luckyCoin,
-	flight,
-	doughnut,
-	star,
-	nut,
-	apple,
-	orange,
-	banana,
-    watermelon,
-	Chest,
-	Honey,
-	JinGubang,
-	JiJiaMao,
-	hongbao,
-    hammer,
-    baoxiangBoss,
-    坐骑,
-}
-
 public class PropTrigger : MonoBehaviour 
 {
 	public eProp type;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using LitJson;
-using LanbeRa;
 
 public class RideXML
 {

@@ -594,7 +594,7 @@ public class RoleRelatePanel : MonoBehaviour
                     (jijiaObj != null && jijiaObj.activeSelf)||
                     (jijiaObj != null && jijiaObj.activeSelf))
                 {
-                    ZPStudio.WDebug.WLog("");
+                    WDebug.WLog("");
                 }
                 else
                 {

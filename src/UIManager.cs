@@ -314,7 +314,7 @@ public class UIManager : MonoBehaviour
     /// <summary>
     /// 显示喵币文本
     /// </summary>
-    public void ShowPayText(UILabel label,string labelText,int labelFontSize)
+    public void ShowPayText(UILabel label,string labelText,int labelFontSize = 25)
     {
         switch (GameDefine.isShowPayCount)
         {

@@ -66,9 +66,9 @@ public class roleStrongerPanel : MonoBehaviour
             update.text = "升级";
             updatefill.text = "角色一键满级";
 
-            if (roleLevel > 0)
+            if (roleLevel > 1)
             {
-                ConfigPay configPay = ConfigManager.Instance.GetPayConfig((ChargeID)(9 + roleLevel));
+                PayCost configPay = ConfigManager.Instance.GetPayConfig((ChargeID)(9 + (roleLevel - 2)));
                 updateCost.text = configPay.GetYuan() + "元";
             }
             else

@@ -1,0 +1,6 @@
+/// <summary>
+/// 开宝箱抽到的奖励
+/// </summary>
+public class LotteryAward
+{
+}

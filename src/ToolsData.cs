@@ -1,0 +1,7 @@
+/// <summary>
+/// 货币商店的商品
+/// </summary>
+public class ToolsData
+{
+    public int payID;
+}

@@ -1,0 +1,254 @@
+// Stand-in for the Unity engine (UnityEngine): physics, animation, audio, particles and rendering as plain types.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class AudioClip : Object { }
+
+    /// <summary>Keeps clip, volume, loop and whether it plays; makes no sound.</summary>
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1f;
+        public bool loop;
+        bool playing;
+        public bool isPlaying { get { return playing && isActiveAndEnabled; } }
+        public void Play() { playing = true; }
+        public void Stop() { playing = false; }
+        public void PlayOneShot(AudioClip clip) { }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { }
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled = true;
+        public bool isTrigger;
+        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+    }
+    public class BoxCollider : Collider { }
+    public class CapsuleCollider : Collider { public Vector3 center; public float radius = 0.5f; public float height = 2f; public int direction = 1; }
+
+    /// <summary>Keeps its values; nothing is simulated.</summary>
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity;
+        public bool isKinematic;
+        public bool useGravity = true;
+        public Vector3 centerOfMass;
+        public bool IsSleeping() { return false; }
+        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+        public void AddForce(Vector3 force) { }
+        public void AddForce(float x, float y, float z) { }
+        public void MovePosition(Vector3 p) { transform.position = p; }
+        public void Sleep() { }
+        public void WakeUp() { }
+    }
+
+    public class Collision
+    {
+        public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } }
+        public Transform transform { get { return collider == null ? null : collider.transform; } }
+        public Collider collider { get; set; }
+        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
+        public ContactPoint[] contacts { get; set; } = new ContactPoint[0];
+    }
+    public struct ContactPoint { public Vector3 point { get; set; } public Vector3 normal { get; set; } }
+
+    public struct Ray
+    {
+        public Vector3 origin, direction;
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+    }
+    public struct RaycastHit
+    {
+        public Vector3 point { get; set; }
+        public Vector3 normal { get; set; }
+        public float distance { get; set; }
+        public Collider collider { get; set; }
+        public Transform transform { get { return collider == null ? null : collider.transform; } }
+        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
+    }
+
+    /// <summary>No colliders are simulated: every cast hits nothing.</summary>
+    public static class Physics
+    {
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default; return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default; return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default; return false; }
+        public static RaycastHit[] CapsuleCastAll(Vector3 point1, Vector3 point2, float radius, Vector3 direction, float maxDistance) { return new RaycastHit[0]; }
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) { return new Collider[0]; }
+        public static bool CheckSphere(Vector3 position, float radius, int layerMask) { return false; }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        internal int hash;
+        internal float start;
+        public bool IsName(string name) { return hash == Animator.StringToHash(name); }
+        public bool IsTag(string tag) { return false; }
+        public float normalizedTime { get { return Time.time - start; } }
+        public int fullPathHash { get { return hash; } }
+        public int nameHash { get { return hash; } }
+    }
+
+    /// <summary>Keeps its parameters and the state last played (each state lasts one second).</summary>
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
+        int state;
+        float stateStart;
+
+        public static int StringToHash(string name)
+        {
+            unchecked
+            {
+                int h = (int)2166136261;
+                foreach (char c in name ?? "") h = (h ^ c) * 16777619;
+                return h;
+            }
+        }
+        public void SetBool(int id, bool value) { parameters[id] = value; }
+        public void SetFloat(int id, float value) { parameters[id] = value; }
+        public float GetFloat(int id) { return parameters.TryGetValue(id, out var v) && v is float f ? f : 0f; }
+        public void SetTrigger(int id) { SetBool(id, true); }
+        public void ResetTrigger(int id) { SetBool(id, false); }
+        public void Play(string stateName) { Play(StringToHash(stateName)); }
+        public void Play(int stateNameHash) { state = stateNameHash; stateStart = Time.time; }
+        public void CrossFade(int stateNameHash, float transitionDuration) { Play(stateNameHash); }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { hash = state, start = stateStart }; }
+        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
+        public bool IsInTransition(int layerIndex) { return false; }
+        public void Update(float deltaTime) { }
+    }
+
+    public enum WrapMode { Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
+
+    public class AnimationClip : Object { }
+
+    public class AnimationState
+    {
+        public float speed = 1f;
+        public float time;
+        public float normalizedTime;
+        public WrapMode wrapMode;
+        public float length { get { return 1f; } }
+    }
+
+    /// <summary>Legacy animation: keeps the clip asked for.</summary>
+    public class Animation : Behaviour
+    {
+        readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+        string playing;
+        public AnimationClip clip;
+        public WrapMode wrapMode;
+        public AnimationState this[string name]
+        {
+            get
+            {
+                if (!states.TryGetValue(name, out var s)) states[name] = s = new AnimationState();
+                return s;
+            }
+        }
+        float started;
+        public bool isPlaying { get { return playing != null && Running(); } }
+        bool Running()
+        {
+            var s = this[playing];
+            var mode = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode;
+            return mode == WrapMode.Loop || mode == WrapMode.PingPong || mode == WrapMode.ClampForever || s.speed == 0 || Time.time - started < s.length / Math.Abs(s.speed);
+        }
+        public bool Play() { return Play(clip != null ? clip.name : ""); }
+        public bool Play(string animation) { this[animation].time = 0; playing = animation; started = Time.time; return true; }
+        public void Sample() { }
+    }
+
+    public class Texture : Object { }
+
+    public class Renderer : Component
+    {
+        public int lightmapIndex = -1;
+        public Vector4 lightmapScaleOffset = new Vector4(1, 1, 0, 0);
+    }
+    public class LineRenderer : Renderer
+    {
+        public void SetPosition(int index, Vector3 position) { }
+    }
+
+    public class Camera : Behaviour
+    {
+        public float fieldOfView = 60f;
+        public float orthographicSize = 5f;
+        public bool orthographic;
+        public Rect rect = new Rect(0, 0, 1, 1);
+        public float aspect { get { return (float)Screen.width / Screen.height; } }
+        public Vector3 ScreenToWorldPoint(Vector3 p) { return ViewportToWorldPoint(new Vector3(p.x / Screen.width, p.y / Screen.height, p.z)); }
+        public Vector3 ViewportToWorldPoint(Vector3 p)
+        {
+            float h = orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * p.z;
+            return transform.TransformPoint(new Vector3((p.x - 0.5f) * 2 * h * aspect, (p.y - 0.5f) * 2 * h, p.z));
+        }
+    }
+
+    public class ParticleSystem : Component
+    {
+        public void Play() { }
+        public void Play(bool withChildren) { }
+        public void Simulate(float t, bool withChildren, bool restart) { }
+    }
+
+    /// <summary>Legacy particle emitter.</summary>
+    public class ParticleEmitter : Component
+    {
+        public void Emit() { }
+        public void Emit(int count) { }
+    }
+
+    public class AndroidJavaObject : IDisposable
+    {
+        protected AndroidJavaObject() { }
+        public void CallStatic(string methodName, params object[] args) { throw new NotSupportedException("no Android on a desktop player"); }
+        public T CallStatic<T>(string methodName, params object[] args) { throw new NotSupportedException("no Android on a desktop player"); }
+        public T GetStatic<T>(string fieldName) { throw new NotSupportedException("no Android on a desktop player"); }
+        public void Dispose() { }
+    }
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) { throw new NotSupportedException("no Android on a desktop player"); }
+    }
+
+    public struct Keyframe
+    {
+        public float time, value, inTangent, outTangent;
+        public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
+    }
+
+    /// <summary>Hermite curve through its keys, clamped at both ends.</summary>
+    public class AnimationCurve
+    {
+        public Keyframe[] keys;
+        public AnimationCurve(params Keyframe[] keys) { this.keys = keys ?? new Keyframe[0]; }
+        public float Evaluate(float t)
+        {
+            if (keys.Length == 0) return 0;
+            if (t <= keys[0].time) return keys[0].value;
+            for (int i = 1; i < keys.Length; i++)
+            {
+                var a = keys[i - 1]; var b = keys[i];
+                if (t > b.time) continue;
+                float dt = b.time - a.time;
+                if (dt <= 0) return b.value;
+                float s = (t - a.time) / dt, s2 = s * s, s3 = s2 * s;
+                return (2 * s3 - 3 * s2 + 1) * a.value + (s3 - 2 * s2 + s) * dt * a.outTangent + (-2 * s3 + 3 * s2) * b.value + (s3 - s2) * dt * b.inTangent;
+            }
+            return keys[keys.Length - 1].value;
+        }
+    }
+
+    public class AssetBundle : Object
+    {
+        public void Unload(bool unloadAllLoadedObjects) { }
+    }
+}

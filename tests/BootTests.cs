@@ -1,0 +1,19 @@
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class BootTests
+{
+    [Fact]
+    public void BootShowsLoadingThenHandsOnToTheCover()
+    {
+        GameHost host = new GameHost();
+        host.Boot();
+        Assert.Equal("opening", Application.loadedLevelName);
+        Assert.True(UIManager.instance.IsPanelActive("Panel_LOADING") || UIManager.instance.IsPanelActive("LogoMAIN"));
+        host.Wait(1f);
+        Assert.True(UIManager.instance.IsPanelActive("LogoMAIN"));
+        Assert.False(UIManager.instance.IsPanelActive("Panel_LOADING"));
+    }
+}
