@@ -85,7 +85,7 @@ public class MissionPanel : MonoBehaviour
         if (id > 0)
         {
             float scale = id == 1 || id == 2 || id == 7 ? 600f : 60000f;
-            PetXmlData data = ConfigManager.Instance.GetPetConfig(id, Pet_Manager.GetPetRelayLevel(id));
+            PetXmlData data = ConfigManager.Instance.GetPetConfig(id, Pet_Manager.GetPetLevel(id));
             UIManager.instance.SetModel("prefab/pet/" + data.model, petContent.transform, Vector3.zero, Vector3.one * scale, new Vector3(0, 187, 0));
         }
     }

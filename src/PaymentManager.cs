@@ -79,7 +79,7 @@ public class PaymentManager : ZPStudio.TSingleton<PaymentManager>
                 for (int i = 1; i <= ConfigManager.Instance.RoleCount; i++)
                 {
                     HeroData hero = ConfigManager.Instance.GetHeroConfig(i);
-                    if (hero != null && hero.payID == (int)id)
+                    if (hero != null && hero.payType == 3 && hero.payID == (int)id)
                     {
                         GameRecordUtil.AddRoleLevel(i, 2);
                     }

@@ -21,15 +21,15 @@ public class PetChooseGrid : MonoBehaviour
 
     public void OnClick()
     {
-        if (Pet_Panel.self != null)
-        {
-            Pet_Panel.self.petShowIndex = petId;
-            Pet_Panel.self.OnChangePet(ConfigManager.Instance.GetPetConfig(petId, Pet_Manager.GetPetLevel(petId)));
-        }
         if (PetPanelManager.instance != null)
         {
             PetPanelManager.curPetID = petId;
             PetPanelManager.instance.UpdateUI();
+        }
+        if (Pet_Panel.self != null)
+        {
+            Pet_Panel.self.petShowIndex = petId;
+            Pet_Panel.self.OnChangePet(ConfigManager.Instance.GetPetConfig(petId, Pet_Manager.GetPetLevel(petId)));
         }
     }
 

@@ -5,12 +5,15 @@ using UnityEngine;
 /// </summary>
 public class PetControl : MonoSingleton<PetControl>
 {
-    public float coinIncrease = 1f;
+    public float coinIncrease
+    {
+        get { return Pet_Manager.GetCurPet() == 0 ? 1f : Pet_Manager.GetCurPetSkillValue(); }
+    }
 
     public GameObject GetPetPrefeb()
     {
         int id = Pet_Manager.GetCurPet() == 0 ? 1 : Pet_Manager.GetCurPet();
-        PetXmlData data = ConfigManager.Instance.GetPetConfig(id, Pet_Manager.GetPetRelayLevel(id));
+        PetXmlData data = ConfigManager.Instance.GetPetConfig(id, Mathf.Max(1, Pet_Manager.GetPetLevel(id)));
         return Resources.Load<GameObject>("prefab/pet/" + data.model);
     }
 }

@@ -21,6 +21,12 @@ public class SuggestGridCreator : MonoBehaviour
         Instance = this;
     }
 
+    void Start()
+    {
+        UpdateGrid();
+        SuggestsPanel.Instance.SetFocus(curFocusGrid);
+    }
+
     public void UpdateGrid()
     {
         foreach (SuggestGrid grid in grids)

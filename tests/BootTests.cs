@@ -17,3 +17,13 @@ public class BootTests
         Assert.False(UIManager.instance.IsPanelActive("Panel_LOADING"));
     }
 }
+
+public class MendTests
+{
+    [Fact]
+    public void PetLevelEightKeepsItsSaveKeyBesideMaxLevel()
+    {
+        Assert.Equal(8, (int)PetLevel.MaxLevel);
+        Assert.Equal("petLevel8", System.Enum.GetName(typeof(PetLevel), 8));
+    }
+}

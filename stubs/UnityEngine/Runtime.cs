@@ -97,8 +97,9 @@ namespace UnityEngine
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
         public static void LogException(Exception exception)
         {
-            var at = exception.StackTrace == null ? "" : " " + exception.StackTrace.Split('\n')[0].Trim();
-            Console.WriteLine("Exception: " + exception.GetType().Name + ": " + exception.Message + at);
+            var e = exception.GetBaseException();
+            var at = e.StackTrace == null ? "" : " " + e.StackTrace.Split('\n')[0].Trim();
+            Console.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message + at);
         }
     }
 

@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Boots the game through the start's code, past the loading screen, and keeps what it logs;
+/// an exception logged by game code fails the test when the game is disposed.
+/// </summary>
+public sealed class TestGame : IDisposable
+{
+    public readonly GameHost Host = new GameHost();
+    private readonly StringWriter log = new StringWriter();
+    private readonly TextWriter console = Console.Out;
+
+    public TestGame()
+    {
+        Console.SetOut(log);
+        Host.Boot();
+        Host.Wait(1f);
+    }
+
+    public string Log
+    {
+        get { return log.ToString(); }
+    }
+
+    /// <summary>Runs a typed line of the start (show, click, key, wait), then a frame.</summary>
+    public void Do(string line)
+    {
+        Host.Execute(line);
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        Assert.DoesNotContain("Exception:", Log);
+    }
+}
