@@ -36,7 +36,14 @@ public class GameHost
         music.AddComponent<AudioSource>();
         music.AddComponent<AudioSource>();
         musicManager musics = music.AddComponent<musicManager>();
+        musics.RolesChose = new AudioClip[8];
+        for (int i = 0; i < musics.RolesChose.Length; i++)
+        {
+            musics.RolesChose[i] = Resources.Load<AudioClip>("sound/role" + (i + 1));
+        }
         musics.Btnclick = Resources.Load<AudioClip>("sound/btnclick");
+        musics.bossWarning = Resources.Load<AudioClip>("sound/bossWarning");
+        musics.bossBG = Resources.Load<AudioClip>("sound/bossBG");
         music.SetActive(true);
 
         new GameObject("SDKLinkUI").AddComponent<SDKLinkUI>();

@@ -10,7 +10,7 @@ public class DoRecord : MonoBehaviour
 
     public RecordData GetChildRecordData(int prefabUid, int depth, int index)
     {
-        for (int i = 0; i < otherChildDataList.Count; i++)
+        for (int i = otherChildDataList.Count - 1; i >= 0; i--)
         {
             RecordData data = otherChildDataList[i];
             if (data.prefabUid == prefabUid && data.mDepth == depth && data.mWidth == index)

@@ -20,6 +20,7 @@ public class MissionPanel : MonoBehaviour
     void Awake()
     {
         self = this;
+        MissionItem.missionItem.Clear();
         int m = 1;
         for (int c = 0; c < chapterSize.Length; c++)
         {

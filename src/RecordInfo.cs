@@ -139,6 +139,8 @@ public class RecordUtil {
 				RecordData data = doRecord.GetChildRecordData (info.prefabUid, dDepth, i);
 				if (data != null) {
 					Deserialize (trans.GetChild (i), data);
+				} else {
+					dDepth--;
 				}
 			}
 		}

@@ -192,7 +192,9 @@ public class TweenAlpha : UITweener
     public float from = 1f;
     public float to = 1f;
 
-    public float value { get { return GetComponentInChildren<UIRect>().alpha; } set { GetComponentInChildren<UIRect>().alpha = value; } }
+    UIRect mRect;
+    UIRect rect { get { if (mRect == null) mRect = GetComponent<UIRect>() ?? GetComponentInChildren<UIRect>(); return mRect; } }
+    public float value { get { return rect.alpha; } set { rect.alpha = value; } }
 
     protected override void OnUpdate(float factor, bool isFinished)
     {

@@ -335,6 +335,12 @@ namespace UnityEngine
                 foreach (var x in l) copy.Add(Remap(x, map));
                 return copy;
             }
+            if (v != null && v.GetType().IsClass && v.GetType().IsSerializable && !(v is string))
+            {
+                var copy = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null);
+                foreach (var f in Fields(v.GetType())) f.SetValue(copy, Remap(f.GetValue(v), map));
+                return copy;
+            }
             return v;
         }
     }
