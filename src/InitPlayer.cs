@@ -28,7 +28,7 @@ public static class InitPlayer
             {
                 tmp.OldHp = old.RealHP;
             }
-            Object.DestroyImmediate(old.gameObject);
+            Object.Destroy(old.gameObject);
         }
         GameRecordUtil.SetInt("RoleID", roleId);
         GameObject go = Object.Instantiate(Resources.Load<GameObject>("player/Player"), pos, Quaternion.Euler(0, 90, 0));

@@ -87,9 +87,10 @@ namespace UnityEngine
     {
         internal int hash;
         internal float start;
+        internal bool playing;
         public bool IsName(string name) { return hash == Animator.StringToHash(name); }
         public bool IsTag(string tag) { return false; }
-        public float normalizedTime { get { return Time.time - start; } }
+        public float normalizedTime { get { return playing ? Time.time - start : 0f; } }
         public int fullPathHash { get { return hash; } }
         public int nameHash { get { return hash; } }
     }
@@ -118,7 +119,7 @@ namespace UnityEngine
         public void Play(string stateName) { Play(StringToHash(stateName)); }
         public void Play(int stateNameHash) { state = stateNameHash; stateStart = Time.time; }
         public void CrossFade(int stateNameHash, float transitionDuration) { Play(stateNameHash); }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { hash = state, start = stateStart }; }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { hash = state, start = stateStart, playing = enabled && gameObject.activeInHierarchy }; }
         public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
         public bool IsInTransition(int layerIndex) { return false; }
         public void Update(float deltaTime) { }

@@ -62,7 +62,7 @@ namespace UnityEngine
     }
 
     public enum RuntimePlatform { WindowsPlayer = 2, IPhonePlayer = 8, Android = 11 }
-    public enum NetworkReachability { NotReachable }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     /// <summary>A desktop player; loading a scene records its name and completes at once.</summary>
     public static class Application
@@ -70,7 +70,7 @@ namespace UnityEngine
         public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
         public static string loadedLevelName { get; internal set; } = "";
         public static string dataPath { get { return AppContext.BaseDirectory; } }
-        public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
+        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static AsyncOperation LoadLevelAsync(string name) { loadedLevelName = name; return new AsyncOperation(); }
     }
 
@@ -82,7 +82,7 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { values[key] = value; }
         public static void SetString(string key, string value) { values[key] = value; }
         public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue) { return values.TryGetValue(key, out var v) && v is int i ? i : defaultValue; }
+        public static int GetInt(string key, int defaultValue) { return values.TryGetValue(key ?? "", out var v) && v is int i ? i : defaultValue; }
         public static float GetFloat(string key, float defaultValue) { return values.TryGetValue(key, out var v) && v is float f ? f : defaultValue; }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out var v) && v is string s ? s : defaultValue; }

@@ -1,0 +1,339 @@
+using UnityEngine;
+using Xunit;
+
+public class GameplayTests
+{
+    static Collision ground;
+
+    /// <summary>
+    /// A level as its scene holds it: the camera, the score effects, a resurrect point with the props under it,
+    /// and the player spawned on the ground inside the point, past its entrance animation.
+    /// </summary>
+    static PlayerControl Level(TestGame game, params GameObject[] props)
+    {
+        TmpRecordMgr.Instance.Reset(1);
+        CameraControl camera = new GameObject("Camera").AddComponent<CameraControl>();
+        camera.Star = new GameObject("Star");
+        camera.Star.SetActive(false);
+        ScoreManager score = new GameObject("ScoreManager").AddComponent<ScoreManager>();
+        GameObject effect = Resources.Load<GameObject>("player/Effect");
+        score.scores = new[] { effect };
+        score.nut = effect;
+        score.fruit = new ScoreManager.Fruit { apple = effect, orange = effect, banana = effect, watermelon = effect };
+        GameObject point = new GameObject("ResurrectPoint");
+        point.AddComponent<BoxCollider>().isTrigger = true;
+        point.AddComponent<ResurrectPoint>();
+        foreach (GameObject prop in props)
+        {
+            prop.transform.parent = point.transform;
+        }
+        InitPlayer.ChangeRole(GameRecordUtil.GetInt("RoleID"));
+        PlayerControl player = PlayerControl.self;
+        Ground(player);
+        point.SendMessage("OnTriggerEnter", player.GetComponent<Collider>(), SendMessageOptions.RequireReceiver);
+        game.Host.Wait(0.1f);
+        player.SendMessage("OnInitOver");
+        game.Host.Wait(0.1f);
+        return player;
+    }
+
+    /// <summary>The engine's contact of the player's feet with a floor.</summary>
+    static void Ground(PlayerControl player)
+    {
+        GameObject floor = new GameObject("floor");
+        ground = new Collision { collider = floor.AddComponent<BoxCollider>(), contacts = new[] { new ContactPoint { point = player.transform.position, normal = Vector3.up } } };
+        player.SendMessage("OnCollisionEnter", ground, SendMessageOptions.RequireReceiver);
+    }
+
+    static Collider Trigger(string name, int layer)
+    {
+        GameObject go = new GameObject(name);
+        go.layer = layer;
+        Collider collider = go.AddComponent<BoxCollider>();
+        collider.isTrigger = true;
+        return collider;
+    }
+
+    static void Touch(Component target, Collider other)
+    {
+        target.SendMessage("OnTriggerEnter", other, SendMessageOptions.RequireReceiver);
+    }
+
+    /// <summary>A monster as its prefab holds it: body, model, stomp trigger and attack trigger.</summary>
+    static Monster Monster(Vector3 position)
+    {
+        GameObject go = new GameObject("monster");
+        go.SetActive(false);
+        go.transform.position = position;
+        go.AddComponent<Rigidbody>();
+        go.AddComponent<CapsuleCollider>();
+        go.AddComponent<AudioSource>();
+        Monster monster = go.AddComponent<Monster>();
+        monster.monster = new GameObject("model");
+        monster.monster.AddComponent<Animator>();
+        monster.monster.transform.parent = go.transform;
+        monster.trigger = Trigger("trigger", Layer.MonsterTriggerIndex);
+        monster.trigger.gameObject.AddComponent<MonsterTrigger>().monster = monster;
+        monster.triggerAttack = Trigger("attack", Layer.MonsterAttackIndex);
+        monster.trigger.transform.parent = monster.triggerAttack.transform.parent = go.transform;
+        monster.maxHP = 1;
+        monster.dropBigCoin = true;
+        monster.bodys = new GameObject[0];
+        go.SetActive(true);
+        return monster;
+    }
+
+    static PropTrigger Pickup(eProp type)
+    {
+        GameObject go = new GameObject(type.ToString());
+        go.AddComponent<BoxCollider>().isTrigger = true;
+        PropTrigger prop = go.AddComponent<PropTrigger>();
+        prop.type = type;
+        return prop;
+    }
+
+    /// <summary>The player runs into a pickup (the engine may report it twice before it goes).</summary>
+    static void Take(TestGame game, eProp type)
+    {
+        PropTrigger prop = Pickup(type);
+        Touch(prop, PlayerControl.self.GetComponent<Collider>());
+        Touch(prop, PlayerControl.self.GetComponent<Collider>());
+        game.Host.Wait(0.05f);
+        Assert.True(prop == null);
+    }
+
+    static int Count(string name)
+    {
+        int n = 0;
+        foreach (Transform t in Object.FindObjectsOfType(typeof(Transform)))
+        {
+            n += t.name == name ? 1 : 0;
+        }
+        return n;
+    }
+
+    [Fact]
+    public void PlayerLosesHeartsDiesAndRevivesAtPointWithPropsReset()
+    {
+        using (TestGame game = new TestGame())
+        {
+            GameObject crate = new GameObject("crate");
+            crate.transform.position = new Vector3(5, 1, 0);
+            crate.AddComponent<ResetObject>();
+            PlayerControl player = Level(game, crate);
+            UILabel blood = PlayPanel.self.bloodLabel;
+            Collider attack = Trigger("bite", Layer.MonsterAttackIndex);
+            Assert.Equal("X 3", blood.text);
+            Touch(player, attack);
+            Touch(player, attack);
+            Assert.Equal("X 2", blood.text);
+            game.Host.Wait(2.1f);
+            Touch(player, attack);
+            game.Host.Wait(2.1f);
+            Touch(player, attack);
+            Assert.Equal("X 0", blood.text);
+            Assert.Equal(eGameState.dead, GameState.state);
+
+            player.transform.position = new Vector3(30, 0, 0);
+            crate.transform.position = new Vector3(9, -4, 0);
+            game.Do("show GameOverPanel");
+            game.Do("click GameOverPanel/over Resurrect");
+            Assert.Equal(Vector3.zero, player.transform.position);
+            Assert.Equal(new Vector3(5, 1, 0), crate.transform.position);
+            Assert.Equal(3, player.UIHP);
+            Assert.Equal(eGameState.init, GameState.state);
+            Assert.False(player.GetComponent<Rigidbody>().isKinematic);
+        }
+    }
+
+    [Fact]
+    public void MonsterSteppedOnDiesDropsOneCoinAndScores()
+    {
+        using (TestGame game = new TestGame())
+        {
+            PlayerControl player = Level(game);
+            Monster monster = Monster(new Vector3(0, -3, 0));
+            player.SendMessage("OnCollisionExit", ground, SendMessageOptions.RequireReceiver);
+            game.Host.Wait(2.1f);
+            float y = player.transform.position.y;
+            Touch(player, monster.trigger);
+            game.Host.Wait(0.2f);
+            Assert.True(player.transform.position.y > y);
+            Assert.Equal(10, TmpRecordMgr.Instance.playerStat.Score);
+            Assert.Equal(1, TmpRecordMgr.Instance.playerStat.Enemy);
+            game.Host.Wait(1f);
+            Assert.False(monster.monster.activeSelf);
+            Assert.Equal(1, Count("bigCoin(Clone)"));
+            game.Host.Wait(10f);
+            Assert.True(monster == null);
+        }
+    }
+
+    [Fact]
+    public void TongueOnRidePullsInMonsterInReach()
+    {
+        using (TestGame game = new TestGame())
+        {
+            RideDataManager.instance.SetCurRideID(1);
+            PlayerControl player = Level(game);
+            Monster monster = Monster(new Vector3(3, -1, 0));
+            monster.gameObject.AddComponent<AdsorbedItem>();
+            Monster far = Monster(new Vector3(9, -1, 0));
+            far.gameObject.AddComponent<AdsorbedItem>();
+            player.DoLickingTongue();
+            Assert.True(player.tongueGo.gameObject.activeSelf);
+            game.Host.Wait(1f);
+            Assert.True(monster.transform.position.x < 1);
+            Assert.False(monster.monster.activeSelf);
+            Assert.True(far.monster.activeSelf);
+            Assert.False(player.tongueGo.gameObject.activeSelf);
+            Assert.False(player.isTongueAttack);
+        }
+    }
+
+    [Fact]
+    public void EachPickupAppliesItsEffectOnce()
+    {
+        using (TestGame game = new TestGame())
+        {
+            PlayerControl player = Level(game);
+            TmpRecordMgr.PlayerStat stat = TmpRecordMgr.Instance.playerStat;
+            foreach (eProp type in new[] { eProp.magnet, eProp.nut, eProp.apple, eProp.orange, eProp.banana, eProp.watermelon, eProp.Chest, eProp.Honey, eProp.heart, eProp.star })
+            {
+                Take(game, type);
+            }
+            Assert.Equal(new[] { 1, 1, 1, 1, 1, 1, 1, 3 }, new[] { stat.NutCount, stat.Apple, stat.Orange, stat.Banana, stat.WaterMelon, stat.Chest, TmpRecordMgr.Instance.Honey, stat.Score });
+            Assert.Equal("X 1", PlayPanel.self.nutLabel.text);
+            Assert.True(CameraControl.self.Star.activeSelf);
+            game.Host.Wait(0.5f);
+            Assert.Equal(1, Count("Effect(Clone)"));
+
+            Touch(player, Trigger("bite", Layer.MonsterAttackIndex));
+            Take(game, eProp.doughnut);
+            Assert.Equal(3, player.UIHP);
+
+            Take(game, eProp.hongbao);
+            Assert.True(UIManager.instance.IsPanelActive("hongbaoPanel"));
+            Assert.False(UIManager.instance.IsPanelActive("game_running"));
+            Assert.Equal(1, TmpRecordMgr.Instance.rewardNum);
+            Assert.True(player.GetComponent<Rigidbody>().isKinematic);
+        }
+    }
+
+    [Fact]
+    public void TrialRolePickupSwapsPlayerKeepingHeartsAndOwnedRole()
+    {
+        using (TestGame game = new TestGame())
+        {
+            PlayerControl player = Level(game);
+            Touch(player, Trigger("bite", Layer.MonsterAttackIndex));
+            GameObject holder = new GameObject("holder");
+            PropTrigger prop = Pickup(eProp.JinGubang);
+            prop.transform.parent = holder.transform;
+            Touch(prop, player.GetComponent<Collider>());
+            PlayerControl trial = PlayerControl.self;
+            Assert.NotSame(player, trial);
+            Ground(trial);
+            game.Host.Wait(0.1f);
+            Assert.True(player == null && holder == null);
+            Assert.Equal(2, trial.UIHP);
+            Assert.Equal(1, GameRecordUtil.GetInt("RoleID"));
+            Touch(trial, Trigger("bite", Layer.MonsterAttackIndex));
+            Assert.Equal(1, trial.UIHP);
+            game.Host.Wait(2f);
+            Assert.True(PlayPanel.self.attackEffect.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void MineCarFloatStoneAndFallingTreeActAndReset()
+    {
+        using (TestGame game = new TestGame())
+        {
+            GameObject track = new GameObject("track");
+            Transform start = new GameObject("start").transform, end = new GameObject("end").transform;
+            start.position = new Vector3(10, 0, 0);
+            end.position = new Vector3(40, 0, 0);
+            GameObject carObject = new GameObject("car");
+            carObject.SetActive(false);
+            carObject.AddComponent<AudioSource>();
+            MineCar car = carObject.AddComponent<MineCar>();
+            car.start = start;
+            car.end = end;
+            car.transform.parent = track.transform;
+            carObject.SetActive(true);
+            MineCarActivator activator = new GameObject("activator").AddComponent<MineCarActivator>();
+            activator.mineCar = car;
+
+            GameObject stones = new GameObject("stones");
+            stones.AddComponent<AudioSource>();
+            GameObject stone = new GameObject("stone");
+            stone.transform.parent = stones.transform;
+            stone.AddComponent<Animation>();
+            FloatStone floatStone = stone.AddComponent<FloatStone>();
+            floatStone.fxPrefab = Resources.Load<GameObject>("player/Effect");
+            floatStone.delay = 0.5f;
+
+            GameObject tree = new GameObject("tree");
+            tree.AddComponent<Rigidbody>();
+            tree.AddComponent<AudioSource>();
+            tree.AddComponent<TreeFall>();
+            tree.AddComponent<ResetObject>();
+            PlayerControl player = Level(game, track, stones, tree);
+
+            Touch(activator, player.GetComponent<Collider>());
+            player.SendMessage("OnCollisionEnter", new Collision { collider = stone.AddComponent<BoxCollider>(), contacts = new[] { new ContactPoint { point = player.transform.position, normal = Vector3.up } } }, SendMessageOptions.RequireReceiver);
+            game.Host.Wait(1f);
+            Assert.True(stone.activeSelf);
+            game.Host.Wait(1f);
+            Assert.False(stone.activeSelf);
+            Assert.Equal(1, Count("Effect(Clone)"));
+            tree.transform.rotation = Quaternion.Euler(0, 0, 90);
+            Touch(tree.GetComponent<TreeFall>(), ground.collider);
+            car.transform.position = new Vector3(25, 0, 0);
+
+            player.Resurrect();
+            Assert.True(stone.activeSelf);
+            Assert.Equal(start.position, car.transform.position);
+            Assert.Equal(Quaternion.identity, tree.transform.rotation);
+            player.SendMessage("OnCollisionEnter", new Collision { collider = stone.GetComponent<Collider>(), contacts = new[] { new ContactPoint { point = player.transform.position, normal = Vector3.up } } }, SendMessageOptions.RequireReceiver);
+            game.Host.Wait(2f);
+            Assert.False(stone.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void FlightRisesOnlyWhilePressedAndHidesThrow()
+    {
+        using (TestGame game = new TestGame())
+        {
+            PlayerControl player = Level(game);
+            Take(game, eProp.flight);
+            Assert.True(player.flight.flightEnable);
+            Assert.True(player.PaoPao.activeSelf);
+            Assert.False(PlayPanel.self.throwButton.activeSelf);
+            player.SendMessage("OnCollisionExit", ground, SendMessageOptions.RequireReceiver);
+            player.flight.isFlightPressed = true;
+            float y = player.transform.position.y;
+            game.Host.Wait(0.5f);
+            Assert.True(player.transform.position.y > y + 5);
+            player.flight.isFlightPressed = false;
+            y = player.transform.position.y;
+            game.Host.Wait(0.5f);
+            Assert.InRange(player.transform.position.y, y - 6, y - 4);
+        }
+    }
+
+    [Fact]
+    public void TestModeFixesThreeHeartsWhateverTheRoleLevel()
+    {
+        using (TestGame game = new TestGame())
+        {
+            GameRecordUtil.AddRoleLevel(1, 4);
+            Assert.Equal(7, Level(game).UIHP);
+            CameraControl.self.IsTestGame = true;
+            PlayerControl.self.OnHeal(100);
+            Assert.Equal(3, PlayerControl.self.UIHP);
+        }
+    }
+}
