@@ -104,12 +104,11 @@ public class GameHost
     }
 
     /// <summary>
-    /// Runs frames for that much game time.
+    /// Runs frames for that much time, counted in frames so that a paused game (timeScale 0) goes on.
     /// </summary>
     public void Wait(float seconds)
     {
-        float end = Time.time + seconds;
-        while (Time.time < end)
+        for (float time = 0; time < seconds; time += FrameTime)
         {
             Host.RunFrame(FrameTime);
         }

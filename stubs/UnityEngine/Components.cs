@@ -17,8 +17,8 @@ namespace UnityEngine
         public bool isPlaying { get { return playing && isActiveAndEnabled; } }
         public void Play() { playing = true; }
         public void Stop() { playing = false; }
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
+        public void PlayOneShot(AudioClip clip) { playing = true; }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { playing = true; }
     }
 
     public class Collider : Component

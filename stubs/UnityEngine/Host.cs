@@ -49,11 +49,7 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (var go in scene.ToArray())
-            {
-                go.destroyed = true;
-                foreach (var c in go.comps) c.destroyed = true;
-            }
+            foreach (var go in scene.ToArray()) if (go.transform.parent == null) DestroyNow(go);
             scene.Clear();
             destroyQueue.Clear();
             invokes.Clear();

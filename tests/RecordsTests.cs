@@ -1,0 +1,185 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class RecordsTests
+{
+    static int Currency(UICurrencyType type)
+    {
+        return GameRecordUtil.GetCurrency(type);
+    }
+
+    static bool Active(string path, TestGame game)
+    {
+        GameObject go = game.Host.Find(path);
+        return go != null && go.activeInHierarchy;
+    }
+
+    [Fact]
+    public void RideBuyAndUpgradeSpendWhenEnoughElseOfferTheSmallestPack()
+    {
+        using (TestGame game = new TestGame())
+        {
+            UIManager.isSpecialUser = false;
+            game.Do("show Ride_Panel");
+            game.Do("click Ride_Panel BtnChooseRide_2");
+            game.Do("click Ride_Panel BtnBuyRide");
+            Assert.False(RideDataManager.instance.IsRideHave(2));
+            Assert.Contains("\"200钻石\" \"资费15元\"", game.Host.Screen());
+            game.Do("click CurrencyBuyPanel_2 OnClose");
+            GameRecordUtil.AddCurrency(UICurrencyType.Diamond, 195);
+            game.Do("click Ride_Panel BtnBuyRide");
+            Assert.Equal(1, RideDataManager.instance.GetRideLevel(2));
+            Assert.Equal(5, Currency(UICurrencyType.Diamond));
+            game.Do("click Ride_Panel BtnUpdateRide");
+            Assert.Contains("\"10000金币\" \"资费10元\"", game.Host.Screen());
+            game.Do("click CurrencyBuyPanel_2 OnClose");
+            GameRecordUtil.AddCurrency(UICurrencyType.Coin, 3500);
+            game.Do("click Ride_Panel BtnUpdateRide");
+            Assert.Equal(2, RideDataManager.instance.GetRideLevel(2));
+            Assert.Equal(500, Currency(UICurrencyType.Coin));
+            Assert.Equal(4, RideDataManager.instance.GetRideLife(2));
+
+            UIManager.isSpecialUser = true;
+            game.Do("click Ride_Panel BtnUpdateRide");
+            Assert.False(Active("CurrencyBuyPanel_2", game));
+            Assert.Contains("是否花费10元购买10000金币并", game.Host.Screen());
+            Assert.Equal(500, Currency(UICurrencyType.Coin));
+            UIManager.isSpecialUser = false;
+        }
+    }
+
+    [Fact]
+    public void RoleOneIsOwnedAtLevelOneAndOthersOnceBought()
+    {
+        using (TestGame game = new TestGame())
+        {
+            Assert.Equal(1, GameRecordUtil.GetInt(RecordID.RoleID));
+            Assert.Equal(1, ItemManager.Instance.GetItemLevel((int)ItemManager.Instance.RoleId2ItemId(1)));
+            Assert.False(GameRecordUtil.IsRoleOpen(2));
+            Assert.False(GameRecordUtil.IsHasRoleLevelMoreThan2());
+            GameRecordUtil.AddRoleLevel(3, 2);
+            Assert.True(GameRecordUtil.IsRoleOpen(3));
+            Assert.True(GameRecordUtil.IsHasRoleLevelMoreThan2());
+            Assert.Equal(2, ItemManager.Instance.GetItemLevel((int)UICurrencyType.HeroXE));
+            Assert.False(GameRecordUtil.IsGetAllRole());
+            for (int i = 1; i <= 8; i++)
+            {
+                GameRecordUtil.AddRoleLevel(i, 5 - GameRecordUtil.GetRoleLevel(i));
+            }
+            Assert.True(GameRecordUtil.IsGetAllRole() && GameRecordUtil.IsGetMecBear2() && GameRecordUtil.IsGetDXBear1());
+            Assert.False(GameRecordUtil.isHaveAllGift());
+        }
+    }
+
+    [Fact]
+    public void MissionScreenShowsBestStarsAndOpensAfterAPassOrEnoughStars()
+    {
+        using (TestGame game = new TestGame())
+        {
+            GameRecordUtil.SetMissionPass(1, 3);
+            GameRecordUtil.SetMissionPass(1, 1);
+            game.Do("show Panel_MISSION_New");
+            Assert.True(Active("Panel_MISSION_New/scroll/Mission_1/star3", game));
+            Assert.False(Active("Panel_MISSION_New/scroll/Mission_2/lock", game));
+            Assert.True(Active("Panel_MISSION_New/scroll/Mission_3/lock", game));
+            Assert.Equal(2, ItemManager.GetMaxUnLockLevel());
+            GameRecordUtil.SetMissionPass(2, 0);
+            Assert.True(GameRecordUtil.IsMissionOpen(3));
+            Assert.Equal(3, GameRecordUtil.GetTotalMissionStar());
+            Assert.Equal(3, ItemManager.GetMaxUnLockLevel());
+        }
+    }
+
+    [Fact]
+    public void StartingAMissionResetsTheRunAndGivesBackTheOwnRole()
+    {
+        using (TestGame game = new TestGame())
+        {
+            TmpRecordMgr run = TmpRecordMgr.Instance;
+            run.OldRoleId = 1;
+            GameRecordUtil.AddRoleLevel(3, 2);
+            GameRecordUtil.SetInt(RecordID.RoleID, 3);
+            run.playerStat.Coin = 70;
+            run.ReliveCount = 2;
+            run.AddCostItem(3, 1);
+            game.Do("show Panel_MISSION_New");
+            game.Do("click Panel_MISSION_New/scroll/Mission_1 OnClick");
+            Assert.Equal(1, GameRecordUtil.GetInt(RecordID.RoleID));
+            Assert.Equal(1, run.CurrentMission);
+            Assert.Equal(0, run.OldRoleId + run.playerStat.Coin + run.ReliveCount + run.costItems.Count);
+            Assert.Equal(1f, run.playerStat.coinIncrease);
+            Assert.Equal("guanka01", Application.loadedLevelName);
+        }
+    }
+
+    [Fact]
+    public void PlayerLevelsUpOnlyOnceExpReachesTheTableThreshold()
+    {
+        using (TestGame game = new TestGame())
+        {
+            Assert.Equal(1, GameRecordUtil.GetInt(RecordID.PlayerLevel));
+            GameRecordUtil.SetInt(RecordID.PlayerExp, 1);
+            Assert.False(PlayerUpdate.IsPlayerUpdate(GameRecordUtil.GetInt(RecordID.PlayerLevel)));
+            GameRecordUtil.SetInt(RecordID.PlayerExp, 2);
+            Assert.True(PlayerUpdate.IsPlayerUpdate(GameRecordUtil.GetInt(RecordID.PlayerLevel)));
+            GameRecordUtil.AddPlayLevel();
+            Assert.False(PlayerUpdate.IsPlayerUpdate(GameRecordUtil.GetInt(RecordID.PlayerLevel)));
+            GameRecordUtil.SetInt(RecordID.PlayerExp, 1000);
+            Assert.False(PlayerUpdate.IsPlayerUpdate(11));
+        }
+    }
+
+    [Fact]
+    public void LookUpsGiveNullWhereCallersFallThroughAndEveryChargeIdHasAPayPoint()
+    {
+        ConfigManager config = ConfigManager.Instance;
+        Assert.Null(config.GetPayConfig((ChargeID)3));
+        Assert.Null(config.GetHeroConfig(-1));
+        Assert.Null(config.GetPetConfig(-1, 1));
+        Assert.Null(config.GetHeroLevelConfig(0));
+        Assert.Null(config.GetHeroLevelConfig(config.RoleMaxLevel + 1));
+        Assert.Equal(8, config.RoleCount);
+        Assert.Equal(5, config.RoleMaxLevel);
+        foreach (ChargeID id in Enum.GetValues(typeof(ChargeID)))
+        {
+            Assert.True(id == ChargeID.None || config.GetPayConfig(id) != null, id.ToString());
+        }
+        for (int i = 1; i <= config.RoleCount; i++)
+        {
+            Assert.True(config.GetHeroConfig(i).payType != 3 || Enum.IsDefined(typeof(ChargeID), config.GetHeroConfig(i).payID));
+        }
+        foreach (SuggestsConfig s in config.GetSuggestsList())
+        {
+            Assert.True(Enum.IsDefined(typeof(ChargeID), s.payID));
+        }
+        foreach (ToolsData goods in config.GetGoodsList())
+        {
+            Assert.True(Enum.IsDefined(typeof(ChargeID), goods.payID));
+        }
+    }
+
+    [Fact]
+    public void FixVisionDataAndPetSearchRunOnTheTables()
+    {
+        using (TestGame game = new TestGame())
+        {
+            GameRecordUtil.SetPassWorld(2, true);
+            UIManager.instance.fixVisionData();
+            Assert.Equal(1, Pet_Manager.GetPetLevel(3));
+            Assert.Equal(0, Pet_Manager.GetPetLevel(1));
+            Assert.False(GameRecordUtil.GetPassWorld(2));
+            GameRecordUtil.SetPassWorld(2, true);
+            UIManager.instance.fixVisionData();
+            Assert.True(GameRecordUtil.GetPassWorld(2));
+
+            Pet_Manager.petReward.Clear();
+            Pet_Manager.ReadRewardXml();
+            Pet_Manager.SetPetLevel(2, 2);
+            Assert.Equal("200", Pet_Manager.findRewardInfo(2).needGold);
+            Pet_Manager.SetPetLevel(8, 8);
+            Assert.Equal(25, Pet_Manager.findRewardInfo(8).id);
+            Assert.NotNull(ConfigManager.Instance.GetPetConfig(8, 8));
+        }
+    }
+}
