@@ -21,6 +21,7 @@ public class RecordsTests
         using (TestGame game = new TestGame())
         {
             UIManager.isSpecialUser = false;
+            game.Do("show Role_Panel");
             game.Do("show Ride_Panel");
             game.Do("click Ride_Panel BtnChooseRide_2");
             game.Do("click Ride_Panel BtnBuyRide");

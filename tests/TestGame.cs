@@ -31,9 +31,11 @@ public sealed class TestGame : IDisposable
         Host.Execute(line);
     }
 
+    /// <summary>Unloads the scene, so that what its objects do on the way out counts for this test.</summary>
     public void Dispose()
     {
+        UnityEngine.Host.Reset();
         Console.SetOut(console);
-        Assert.DoesNotContain("Exception:", Log);
+        Assert.False(Log.Contains("Exception:"), Log);
     }
 }
