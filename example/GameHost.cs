@@ -1,7 +1,6 @@
 // The start: does the engine's part for the first scene (built as the editor would have), runs its
 // frames and answers the typed lines of the README. The tests boot the game through this class too.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
 using UnityEngine;

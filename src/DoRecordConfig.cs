@@ -16,7 +16,7 @@ public class DoRecordConfig
         if (instance == null)
         {
             instance = new DoRecordConfig();
-            TextAsset text = Resources.Load("config/DoRecordConfig", typeof(TextAsset)) as TextAsset;
+            TextAsset text = Resources.Load<TextAsset>("config/DoRecordConfig");
             JsonData data = JsonMapper.ToObject(text.text);
             foreach (string key in data.Keys)
             {

@@ -1,29 +1,22 @@
 using System.Collections;
 using System.Globalization;
+using System.Text;
 
 /// <summary>
-/// 对象转JSON：字典、列表、字符串、数字、布尔
+/// 对象转JSON：字典、字符串、整数
 /// </summary>
 public static class Json
 {
     public static string Serialize(object obj)
     {
-        System.Text.StringBuilder sb = new System.Text.StringBuilder();
+        StringBuilder sb = new StringBuilder();
         Write(sb, obj);
         return sb.ToString();
     }
 
-    static void Write(System.Text.StringBuilder sb, object value)
+    static void Write(StringBuilder sb, object value)
     {
-        if (value == null)
-        {
-            sb.Append("null");
-        }
-        else if (value is bool)
-        {
-            sb.Append((bool)value ? "true" : "false");
-        }
-        else if (value is IDictionary)
+        if (value is IDictionary)
         {
             IDictionary dict = (IDictionary)value;
             string sep = "{";
@@ -37,20 +30,9 @@ public static class Json
             }
             sb.Append(sep == "{" ? "{}" : "}");
         }
-        else if (value is IList)
+        else if (value is int)
         {
-            string sep = "[";
-            foreach (object item in (IList)value)
-            {
-                sb.Append(sep);
-                Write(sb, item);
-                sep = ",";
-            }
-            sb.Append(sep == "[" ? "[]" : "]");
-        }
-        else if ((value.GetType().IsPrimitive && !(value is char)) || value is decimal)
-        {
-            sb.Append(System.Convert.ToString(value, CultureInfo.InvariantCulture));
+            sb.Append(((int)value).ToString(CultureInfo.InvariantCulture));
         }
         else
         {
@@ -58,7 +40,7 @@ public static class Json
         }
     }
 
-    static void WriteString(System.Text.StringBuilder sb, string s)
+    static void WriteString(StringBuilder sb, string s)
     {
         sb.Append('"');
         foreach (char c in s)

@@ -19,12 +19,6 @@ public static class PlayerUpdate
             PlayUpdateData data = new PlayUpdateData();
             data.Level = node.Attribute("Level");
             data.NeedExp = node.Attribute("NeedExp");
-            data.gold = node.Attribute("gold");
-            data.diamond = node.Attribute("diamond");
-            data.pineapple = node.Attribute("pineapple");
-            data.strawberry = node.Attribute("strawberry");
-            data.banana = node.Attribute("banana");
-            data.watermelon = node.Attribute("watermelon");
             datas.Add(data);
         }
     }

@@ -28,7 +28,6 @@ public class TmpRecordMgr : ZPStudio.TSingleton<TmpRecordMgr>
         public int coin
         {
             get { return Coin; }
-            set { Coin = value; }
         }
     }
 

@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): physics, animation, audio, particles and rendering as plain types.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -39,7 +38,7 @@ namespace UnityEngine
         public bool useGravity = true;
         public Vector3 centerOfMass;
         public bool IsSleeping() { return false; }
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+        public Vector3 position { get { return transform.position; } }
         public void AddForce(Vector3 force) { }
         public void AddForce(float x, float y, float z) { }
         public void MovePosition(Vector3 p) { transform.position = p; }
@@ -59,15 +58,14 @@ namespace UnityEngine
 
     public struct Ray
     {
-        public Vector3 origin, direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+        public Ray(Vector3 origin, Vector3 direction) { }
     }
     public struct RaycastHit
     {
-        public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
-        public float distance { get; set; }
-        public Collider collider { get; set; }
+        public Vector3 point { get; }
+        public Vector3 normal { get; }
+        public float distance { get; }
+        public Collider collider { get; }
         public Transform transform { get { return collider == null ? null : collider.transform; } }
         public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
     }
@@ -132,7 +130,6 @@ namespace UnityEngine
     public class AnimationState
     {
         public float speed = 1f;
-        public float time;
         public float normalizedTime;
         public WrapMode wrapMode;
         public float length { get { return 1f; } }
@@ -162,7 +159,7 @@ namespace UnityEngine
             return mode == WrapMode.Loop || mode == WrapMode.PingPong || mode == WrapMode.ClampForever || s.speed == 0 || Time.time - started < s.length / Math.Abs(s.speed);
         }
         public bool Play() { return Play(clip != null ? clip.name : ""); }
-        public bool Play(string animation) { this[animation].time = 0; playing = animation; started = Time.time; return true; }
+        public bool Play(string animation) { playing = animation; started = Time.time; return true; }
         public void Sample() { }
     }
 
@@ -171,7 +168,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public int lightmapIndex = -1;
-        public Vector4 lightmapScaleOffset = new Vector4(1, 1, 0, 0);
+        public Vector4 lightmapScaleOffset;
     }
     public class LineRenderer : Renderer
     {
@@ -183,7 +180,7 @@ namespace UnityEngine
         public float fieldOfView = 60f;
         public float orthographicSize = 5f;
         public bool orthographic;
-        public Rect rect = new Rect(0, 0, 1, 1);
+        public Rect rect;
         public float aspect { get { return (float)Screen.width / Screen.height; } }
         public Vector3 ScreenToWorldPoint(Vector3 p) { return ViewportToWorldPoint(new Vector3(p.x / Screen.width, p.y / Screen.height, p.z)); }
         public Vector3 ViewportToWorldPoint(Vector3 p)

@@ -1,6 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): vectors, quaternions, colours, rects, Mathf, LayerMask and Random.
+// Stand-in for the Unity engine (UnityEngine): vectors, quaternions, rects, Mathf, LayerMask and Random.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 
 namespace UnityEngine
@@ -46,11 +45,7 @@ namespace UnityEngine
         public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z); }
     }
 
-    public struct Vector4
-    {
-        public float x, y, z, w;
-        public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-    }
+    public struct Vector4 { }
 
     public struct Quaternion
     {
@@ -91,7 +86,6 @@ namespace UnityEngine
                 else { b = (float)Math.Atan2(-m20, m00); c = 0; }
                 return new Vector3(Wrap(a * Mathf.Rad2Deg), Wrap(b * Mathf.Rad2Deg), Wrap(c * Mathf.Rad2Deg));
             }
-            set { this = Euler(value); }
         }
         static float Wrap(float d) { d %= 360f; return d < 0 ? d + 360f : d; }
         public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
@@ -136,16 +130,9 @@ namespace UnityEngine
         static Quaternion Norm(Quaternion q) { float m = (float)Math.Sqrt(Dot(q, q)); return m < Mathf.Epsilon ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m); }
     }
 
-    public struct Color
-    {
-        public float r, g, b, a;
-        public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-    }
-
     public struct Rect
     {
-        public float x, y, width, height;
-        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+        public Rect(float x, float y, float width, float height) { }
     }
 
     public struct Bounds
@@ -182,10 +169,8 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        int m_Mask;
-        public int value { get { return m_Mask; } set { m_Mask = value; } }
-        public static implicit operator int(LayerMask m) { return m.m_Mask; }
-        public static implicit operator LayerMask(int i) { return new LayerMask { m_Mask = i }; }
+        public int value { get; }
+        public static implicit operator int(LayerMask m) { return m.value; }
     }
 
     public static class Random

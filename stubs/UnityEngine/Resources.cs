@@ -23,8 +23,8 @@ namespace UnityEngine
     public static class Resources
     {
         internal static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
-        static readonly string[] textExt = { ".xml", ".json", ".txt", ".bytes", ".csv" };
-        static readonly Type[] art = { typeof(AudioClip), typeof(Texture), typeof(AnimationClip) };
+        static readonly string[] textExt = { ".xml", ".json", ".txt" };
+        static readonly Type[] art = { typeof(AudioClip), typeof(Texture) };
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
@@ -86,7 +86,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A prefab as JSON: {"name","active"?,"layer"?,"tag"?,"components":{Type:{member:value}},"children":[...]}.</summary>
+    /// <summary>A prefab as JSON: {"name","active"?,"layer"?,"components":{Type:{member:value}},"children":[...]}.</summary>
     static class Prefab
     {
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
@@ -113,7 +113,6 @@ namespace UnityEngine
             if (parent != null) { go.transform._parent = parent; parent.children.Add(go.transform); }
             if (e.TryGetProperty("active", out var a) && !a.GetBoolean()) go.SetActive(false);
             if (e.TryGetProperty("layer", out var l)) go.layer = l.GetInt32();
-            if (e.TryGetProperty("tag", out var t)) go.tag = t.GetString();
             if (e.TryGetProperty("components", out var cs))
                 foreach (var p in cs.EnumerateObject())
                 {
@@ -170,14 +169,8 @@ namespace UnityEngine
             }
             if (t.IsEnum) return v.ValueKind == JsonValueKind.String ? Enum.Parse(t, v.GetString()) : Enum.ToObject(t, v.GetInt64());
             if (t == typeof(bool)) return v.GetBoolean();
-            if (t.IsPrimitive || t == typeof(decimal)) return Convert.ChangeType(v.GetDouble(), t);
-            if (t == typeof(Vector2)) return new Vector2(F(v, 0), F(v, 1));
+            if (t.IsPrimitive) return Convert.ChangeType(v.GetDouble(), t);
             if (t == typeof(Vector3)) return new Vector3(F(v, 0), F(v, 1), F(v, 2));
-            if (t == typeof(Vector4)) return new Vector4(F(v, 0), F(v, 1), F(v, 2), F(v, 3));
-            if (t == typeof(Quaternion)) return Quaternion.Euler(F(v, 0), F(v, 1), F(v, 2));
-            if (t == typeof(Color)) return new Color(F(v, 0), F(v, 1), F(v, 2), v.GetArrayLength() > 3 ? F(v, 3) : 1f);
-            if (t == typeof(Rect)) return new Rect(F(v, 0), F(v, 1), F(v, 2), F(v, 3));
-            if (t == typeof(LayerMask)) return (LayerMask)v.GetInt32();
             if (t.IsArray)
             {
                 var a = Array.CreateInstance(t.GetElementType(), v.GetArrayLength());

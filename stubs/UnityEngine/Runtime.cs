@@ -6,26 +6,25 @@ namespace UnityEngine
 {
     public static class Time
     {
-        static float scale = 1f;
         public static float time { get; private set; }
         public static float deltaTime { get; private set; } = 1f / 30f;
         public static float unscaledDeltaTime { get; private set; } = 1f / 30f;
         public static float realtimeSinceStartup { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; private set; }
-        public static float timeScale { get { return scale; } set { scale = value; } }
+        public static float timeScale { get; set; } = 1f;
 
         internal static void Advance(float dt)
         {
             frameCount++;
             unscaledDeltaTime = dt;
-            deltaTime = dt * scale;
+            deltaTime = dt * timeScale;
             realtimeSinceStartup += dt;
             time += deltaTime;
         }
         internal static void Reset()
         {
-            scale = 1f;
+            timeScale = 1f;
             time = realtimeSinceStartup = 0;
             deltaTime = unscaledDeltaTime = 1f / 30f;
             fixedDeltaTime = 0.02f;
@@ -38,8 +37,8 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public Vector2 position { get; set; }
-        public TouchPhase phase { get; set; }
+        public Vector2 position { get; }
+        public TouchPhase phase { get; }
     }
 
     /// <summary>Reports the keys the host pressed for the current frame; no touches, no mouse.</summary>
@@ -106,8 +105,7 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class PropertyAttribute : Attribute { }
-    public sealed class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
+    public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
@@ -115,5 +113,5 @@ namespace UnityEngine
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
     }
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
-    public sealed class ContextMenu : Attribute { public readonly string menuItem; public ContextMenu(string itemName) { menuItem = itemName; } }
+    public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
 }
