@@ -3,16 +3,6 @@ using Xunit;
 
 public class LevelEndTests
 {
-    static int Currency(UICurrencyType type)
-    {
-        return GameRecordUtil.GetCurrency(type);
-    }
-
-    static bool Active(TestGame game, string path)
-    {
-        return game.Host.Find(path).activeInHierarchy;
-    }
-
     static PlayerControl Player()
     {
         new GameObject("Camera").AddComponent<CameraControl>().Star = new GameObject("Star");
@@ -43,20 +33,20 @@ public class LevelEndTests
             GameRecordUtil.SetInt(RecordID.PlayerExp, 1);
             CompleteLevel(game, 2, 10, 0);
             Assert.Equal(1, TmpRecordMgr.Instance.CurrentMission);
-            Assert.Equal(new[] { 10, 10, 2, 2 }, new[] { Currency(UICurrencyType.Diamond), Currency(UICurrencyType.Coin),
-                Currency(UICurrencyType.Tools1_Apple), GameRecordUtil.GetMissionStar(1) });
+            Assert.Equal(new[] { 10, 10, 2, 2 }, new[] { GameRecordUtil.GetCurrency(UICurrencyType.Diamond), GameRecordUtil.GetCurrency(UICurrencyType.Coin),
+                GameRecordUtil.GetCurrency(UICurrencyType.Tools1_Apple), GameRecordUtil.GetMissionStar(1) });
             Assert.Contains("[game_COMPLETE] \"00:00:00\" \"10(+10)\" \"0\" \"10\"", game.Host.Screen());
             Assert.Contains("[game_update] \"2\"", game.Host.Screen());
-            Assert.False(Active(game, "game_COMPLETE/center/buttons"));
+            Assert.False(game.Active("game_COMPLETE/center/buttons"));
             game.Do("click game_update OnClose");
-            Assert.True(Active(game, "game_COMPLETE/center/buttons"));
+            Assert.True(game.Active("game_COMPLETE/center/buttons"));
             Assert.DoesNotContain("game_update", game.Host.Screen());
 
             game.Do("click game_COMPLETE OnRestart");
             Assert.EndsWith("[game_START]\n", game.Host.Screen());
             CompleteLevel(game, 3, 0, 0);
-            Assert.Equal(new[] { 10, 10, 4, 3 }, new[] { Currency(UICurrencyType.Diamond), Currency(UICurrencyType.Coin),
-                Currency(UICurrencyType.Tools1_Apple), GameRecordUtil.GetMissionStar(1) });
+            Assert.Equal(new[] { 10, 10, 4, 3 }, new[] { GameRecordUtil.GetCurrency(UICurrencyType.Diamond), GameRecordUtil.GetCurrency(UICurrencyType.Coin),
+                GameRecordUtil.GetCurrency(UICurrencyType.Tools1_Apple), GameRecordUtil.GetMissionStar(1) });
             GameDefine.isShowGift = false;
             game.Do("click game_COMPLETE Next");
             GameDefine.isShowGift = true;
@@ -74,10 +64,10 @@ public class LevelEndTests
             Pet_Manager.SetPetLevel(1, 1);
             Pet_Manager.SetCurPet(1);
             CompleteLevel(game, 1, 20, 0);
-            Assert.Equal(21, Currency(UICurrencyType.Coin));
+            Assert.Equal(21, GameRecordUtil.GetCurrency(UICurrencyType.Coin));
             game.Do("click game_COMPLETE OnUpDate");
             Assert.Contains("[RoleupPanel]", game.Host.Screen());
-            Assert.True(Active(game, "game_COMPLETE/center/superGift"));
+            Assert.True(game.Active("game_COMPLETE/center/superGift"));
             game.Do("click game_COMPLETE OnSuperGrift");
             Assert.Contains("[Panel_SuperGift]", game.Host.Screen());
             game.Do("click game_COMPLETE clickemoGift");
@@ -102,12 +92,12 @@ public class LevelEndTests
             Assert.Equal(5, TmpRecordMgr.Instance.playerStat.Chest);
             GameRecordUtil.AddCurrency(UICurrencyType.Coin, 300);
             game.Do("click game_BoxOpen ClickOpenBox");
-            Assert.Equal(new[] { 50, 2 }, new[] { Currency(UICurrencyType.Coin), TmpRecordMgr.Instance.playerStat.Chest });
-            Assert.False(Active(game, "game_COMPLETE/center/buttons"));
+            Assert.Equal(new[] { 50, 2 }, new[] { GameRecordUtil.GetCurrency(UICurrencyType.Coin), TmpRecordMgr.Instance.playerStat.Chest });
+            Assert.False(game.Active("game_COMPLETE/center/buttons"));
             game.Do("click game_BoxOpen OnJump");
             game.Do("wait 1");
-            Assert.False(Active(game, "game_BoxOpen"));
-            Assert.True(Active(game, "game_COMPLETE/center/buttons"));
+            Assert.False(game.Active("game_BoxOpen"));
+            Assert.True(game.Active("game_COMPLETE/center/buttons"));
             Assert.Equal(2, GameRecordUtil.GetInt("ChestNum"));
         }
     }
@@ -123,23 +113,23 @@ public class LevelEndTests
             Assert.Contains("[CurrencyBuyPanel_2]", game.Host.Screen());
             GameRecordUtil.AddCurrency(UICurrencyType.Coin, 2000);
             game.Do("click PetPanel_W BtnBuyPet");
-            Assert.Equal(new[] { 1, 0 }, new[] { Pet_Manager.GetPetLevel(1), Currency(UICurrencyType.Coin) });
+            Assert.Equal(new[] { 1, 0 }, new[] { Pet_Manager.GetPetLevel(1), GameRecordUtil.GetCurrency(UICurrencyType.Coin) });
             Assert.Contains("\"狐狸\" <petB> \"金币加成5%\" \"等级:1\"", game.Host.Screen());
             game.Do("click PetPanel_W SetPetFight");
             Assert.Equal(1, Pet_Manager.GetCurPet());
-            Assert.True(Active(game, "PetPanel_W/list/Pet_1/choose"));
+            Assert.True(game.Active("PetPanel_W/list/Pet_1/choose"));
 
             game.Do("click PetPanel_W/list/Pet_3 OnClick");
             Assert.Contains("\"猫\" \"金币加成15%\" \"6元购买\"", game.Host.Screen());
             game.Do("click PetPanel_W BtnBuyPet");
             Assert.Equal(0, Pet_Manager.GetPetLevel(3));
-            Assert.False(Active(game, "PetPanel_W/have"));
+            Assert.False(game.Active("PetPanel_W/have"));
 
             GameRecordUtil.AddCurrency(UICurrencyType.Diamond, 100);
             game.Do("show PetBuyPanel");
             Assert.Contains("[PetBuyPanel] \"小恶魔\" \"100\"", game.Host.Screen());
             game.Do("click PetBuyPanel OnBuy");
-            Assert.Equal(new[] { 1, 0 }, new[] { Pet_Manager.GetPetLevel(2), Currency(UICurrencyType.Diamond) });
+            Assert.Equal(new[] { 1, 0 }, new[] { Pet_Manager.GetPetLevel(2), GameRecordUtil.GetCurrency(UICurrencyType.Diamond) });
             Assert.False(UIManager.instance.IsPanelActive("PetBuyPanel"));
         }
     }
@@ -157,8 +147,8 @@ public class LevelEndTests
             {
                 game.Do("click PetPanel_W BtnLevelUpPet");
                 Assert.Equal(level, Pet_Manager.GetPetLevel(1));
-                Assert.Equal(level < 8, Active(game, "PetPanel_W/have/pre"));
-                Assert.Equal(level < 8, Active(game, "PetPanel_W/have/last/btn"));
+                Assert.Equal(level < 8, game.Active("PetPanel_W/have/pre"));
+                Assert.Equal(level < 8, game.Active("PetPanel_W/have/last/btn"));
                 if (level < 8)
                 {
                     Assert.Contains((level <= 4 ? "<petB>" : "<petA>") + " \"", game.Host.Screen());
@@ -166,13 +156,13 @@ public class LevelEndTests
             }
             GameRecordUtil.AddCurrency(UICurrencyType.Coin, 2000);
             game.Do("click PetPanel_W BtnLevelUpPet");
-            Assert.Equal(new[] { 8, 2000 }, new[] { Pet_Manager.GetPetLevel(1), Currency(UICurrencyType.Coin) });
+            Assert.Equal(new[] { 8, 2000 }, new[] { Pet_Manager.GetPetLevel(1), GameRecordUtil.GetCurrency(UICurrencyType.Coin) });
             Assert.Contains("宠物已满级", game.Host.Screen());
 
             GameRecordUtil.AddCurrency(UICurrencyType.Diamond, 100);
             game.Do("click PetPanel_W/list/Pet_4 OnClick");
             game.Do("click PetPanel_W BtnOneKeyLevel");
-            Assert.Equal(new[] { 8, 0 }, new[] { Pet_Manager.GetPetLevel(4), Currency(UICurrencyType.Diamond) });
+            Assert.Equal(new[] { 8, 0 }, new[] { Pet_Manager.GetPetLevel(4), GameRecordUtil.GetCurrency(UICurrencyType.Diamond) });
 
             Pet_Manager.SetPetLevel(2, 1);
             game.Do("click PetPanel_W/list/Pet_2 OnClick");
@@ -181,10 +171,10 @@ public class LevelEndTests
             GameRecordUtil.AddCurrency(UICurrencyType.Coin, 8000);
             Assert.Contains("[apple_pay_panel]", game.Host.Screen());
             game.Do("click apple_pay_panel buyApple");
-            Assert.Equal(new[] { 10, 0 }, new[] { Currency(UICurrencyType.Tools7_Watermelon), Currency(UICurrencyType.Coin) });
+            Assert.Equal(new[] { 10, 0 }, new[] { GameRecordUtil.GetCurrency(UICurrencyType.Tools7_Watermelon), GameRecordUtil.GetCurrency(UICurrencyType.Coin) });
             Assert.Contains("[PetHatchPanel] \"0\" \"0\" \"0\" \"10\" \"等级:1\" \"0/10\"", game.Host.Screen());
             game.Do("click PetHatchPanel FeedWatermelon");
-            Assert.Equal(new[] { 2, 9 }, new[] { Pet_Manager.GetPetLevel(2), Currency(UICurrencyType.Tools7_Watermelon) });
+            Assert.Equal(new[] { 2, 9 }, new[] { Pet_Manager.GetPetLevel(2), GameRecordUtil.GetCurrency(UICurrencyType.Tools7_Watermelon) });
             Assert.Contains("\"等级:2\"", game.Host.Screen());
         }
     }
@@ -203,15 +193,15 @@ public class LevelEndTests
             GameRecordUtil.AddCurrency(UICurrencyType.Diamond, 100);
             GameRecordUtil.AddCurrency(UICurrencyType.Coin, 6000);
             game.Do("click Ride_Panel BtnBuyRide");
-            Assert.Equal(new[] { 1, 0 }, new[] { RideDataManager.instance.GetRideLevel(1), Currency(UICurrencyType.Diamond) });
+            Assert.Equal(new[] { 1, 0 }, new[] { RideDataManager.instance.GetRideLevel(1), GameRecordUtil.GetCurrency(UICurrencyType.Diamond) });
             Assert.Contains("\"恐龙\" \"1\"", game.Host.Screen());
             game.Do("click Ride_Panel BtnUpdateRide");
-            Assert.Equal(new[] { 2, 4000 }, new[] { RideDataManager.instance.GetRideLevel(1), Currency(UICurrencyType.Coin) });
+            Assert.Equal(new[] { 2, 4000 }, new[] { RideDataManager.instance.GetRideLevel(1), GameRecordUtil.GetCurrency(UICurrencyType.Coin) });
             game.Do("click Ride_Panel BtnUpdateRide");
-            Assert.Equal(new[] { 3, 0 }, new[] { RideDataManager.instance.GetRideLevel(1), Currency(UICurrencyType.Coin) });
+            Assert.Equal(new[] { 3, 0 }, new[] { RideDataManager.instance.GetRideLevel(1), GameRecordUtil.GetCurrency(UICurrencyType.Coin) });
             Assert.True(RideDataManager.instance.IsRideMax(1));
-            Assert.True(Active(game, "Ride_Panel/max"));
-            Assert.False(Active(game, "Ride_Panel/have/btnLevel"));
+            Assert.True(game.Active("Ride_Panel/max"));
+            Assert.False(game.Active("Ride_Panel/have/btnLevel"));
             game.Do("click Ride_Panel BtnChooseRide_2");
             Assert.Contains("\"机甲\" \"成为战神的道路总是曲折的\" \"购买\" \"190钻石购买\"", game.Host.Screen());
 
@@ -221,8 +211,8 @@ public class LevelEndTests
             Assert.False(RideDataManager.instance.IsRideHave(2));
             GameRecordUtil.AddCurrency(UICurrencyType.Diamond, 190);
             game.Do("click RideSelectPanel BtnGetRide_2");
-            Assert.Equal(new[] { 1, 2, 0 }, new[] { RideDataManager.instance.GetRideLevel(2), RideDataManager.instance.CurRideID, Currency(UICurrencyType.Diamond) });
-            Assert.False(Active(game, "RideSelectPanel"));
+            Assert.Equal(new[] { 1, 2, 0 }, new[] { RideDataManager.instance.GetRideLevel(2), RideDataManager.instance.CurRideID, GameRecordUtil.GetCurrency(UICurrencyType.Diamond) });
+            Assert.False(game.Active("RideSelectPanel"));
         }
     }
 
@@ -238,10 +228,10 @@ public class LevelEndTests
             game.Do("show GameOverPanel");
             game.Do("click GameOverPanel/over Resurrect");
             Assert.Equal(5f, player.transform.position.x);
-            Assert.False(Active(game, "GameOverPanel/over"));
+            Assert.False(game.Active("GameOverPanel/over"));
             game.Host.Find("GameOverPanel/over").SetActive(true);
             game.Do("click GameOverPanel/over OnStore");
-            Assert.True(Active(game, "GameOverPanel/store"));
+            Assert.True(game.Active("GameOverPanel/store"));
             Assert.Equal(game.Host.Find("GameOverPanel/over"), PlayUIManager.self.backPanels[0]);
             TmpRecordMgr.Instance.CurrentMission = 2;
             game.Do("click GameOverPanel/over Restart");

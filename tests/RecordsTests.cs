@@ -4,17 +4,6 @@ using Xunit;
 
 public class RecordsTests
 {
-    static int Currency(UICurrencyType type)
-    {
-        return GameRecordUtil.GetCurrency(type);
-    }
-
-    static bool Active(string path, TestGame game)
-    {
-        GameObject go = game.Host.Find(path);
-        return go != null && go.activeInHierarchy;
-    }
-
     [Fact]
     public void RideBuyAndUpgradeSpendWhenEnoughElseOfferTheSmallestPack()
     {
@@ -31,21 +20,21 @@ public class RecordsTests
             GameRecordUtil.AddCurrency(UICurrencyType.Diamond, 195);
             game.Do("click Ride_Panel BtnBuyRide");
             Assert.Equal(1, RideDataManager.instance.GetRideLevel(2));
-            Assert.Equal(5, Currency(UICurrencyType.Diamond));
+            Assert.Equal(5, GameRecordUtil.GetCurrency(UICurrencyType.Diamond));
             game.Do("click Ride_Panel BtnUpdateRide");
             Assert.Contains("\"10000金币\" \"资费10元\"", game.Host.Screen());
             game.Do("click CurrencyBuyPanel_2 OnClose");
             GameRecordUtil.AddCurrency(UICurrencyType.Coin, 3500);
             game.Do("click Ride_Panel BtnUpdateRide");
             Assert.Equal(2, RideDataManager.instance.GetRideLevel(2));
-            Assert.Equal(500, Currency(UICurrencyType.Coin));
+            Assert.Equal(500, GameRecordUtil.GetCurrency(UICurrencyType.Coin));
             Assert.Equal(4, RideDataManager.instance.GetRideLife(2));
 
             UIManager.isSpecialUser = true;
             game.Do("click Ride_Panel BtnUpdateRide");
-            Assert.False(Active("CurrencyBuyPanel_2", game));
+            Assert.False(game.Active("CurrencyBuyPanel_2"));
             Assert.Contains("是否花费10元购买10000金币并", game.Host.Screen());
-            Assert.Equal(500, Currency(UICurrencyType.Coin));
+            Assert.Equal(500, GameRecordUtil.GetCurrency(UICurrencyType.Coin));
             UIManager.isSpecialUser = false;
         }
     }
@@ -81,9 +70,9 @@ public class RecordsTests
             GameRecordUtil.SetMissionPass(1, 3);
             GameRecordUtil.SetMissionPass(1, 1);
             game.Do("show Panel_MISSION_New");
-            Assert.True(Active("Panel_MISSION_New/scroll/Mission_1/star3", game));
-            Assert.False(Active("Panel_MISSION_New/scroll/Mission_2/lock", game));
-            Assert.True(Active("Panel_MISSION_New/scroll/Mission_3/lock", game));
+            Assert.True(game.Active("Panel_MISSION_New/scroll/Mission_1/star3"));
+            Assert.False(game.Active("Panel_MISSION_New/scroll/Mission_2/lock"));
+            Assert.True(game.Active("Panel_MISSION_New/scroll/Mission_3/lock"));
             Assert.Equal(2, ItemManager.GetMaxUnLockLevel());
             GameRecordUtil.SetMissionPass(2, 0);
             Assert.True(GameRecordUtil.IsMissionOpen(3));

@@ -25,6 +25,13 @@ public sealed class TestGame : IDisposable
         get { return log.ToString(); }
     }
 
+    /// <summary>Whether the object at a panel path (panel or panel/child/...) is shown.</summary>
+    public bool Active(string path)
+    {
+        GameObject go = Host.Find(path);
+        return go != null && go.activeInHierarchy;
+    }
+
     /// <summary>Runs a typed line of the start (show, click, key, wait), then a frame.</summary>
     public void Do(string line)
     {
