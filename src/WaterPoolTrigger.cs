@@ -30,6 +30,7 @@ public class WaterPoolTrigger : MonoBehaviour
 	{
 		isActive = false;
 		tweenPosition.enabled = false;
+		tweenPosition.ResetToBeginning();
 		tweenPosition.gameObject.transform.localPosition = tweenPosition.from;
 	}
 }

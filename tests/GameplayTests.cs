@@ -170,6 +170,30 @@ public class GameplayTests
     }
 
     [Fact]
+    public void ShootingMonsterFiresBulletThatHurtsPlayer()
+    {
+        using (TestGame game = new TestGame())
+        {
+            PlayerControl player = Level(game);
+            GameObject prefab = new GameObject("bullet");
+            prefab.transform.position = new Vector3(0, 100, 0);
+            prefab.AddComponent<BoxCollider>().isTrigger = true;
+            prefab.AddComponent<MonsterBullet>().moveSpeed = new Vector3(0.2f, 0, 0);
+            Monster monster = Monster(new Vector3(-5, 0, 0));
+            monster.isShootMonster = true;
+            monster.shootCD = 100;
+            monster.shootPrefab = prefab;
+            game.Host.Wait(0.5f);
+            GameObject bullet = GameObject.Find("bullet(Clone)");
+            Assert.InRange(bullet.transform.position.x, -4, 0);
+            Touch(bullet.GetComponent<MonsterBullet>(), player.GetComponent<Collider>());
+            Assert.Equal("X 2", PlayPanel.self.bloodLabel.text);
+            game.Host.Wait(0.05f);
+            Assert.True(bullet == null);
+        }
+    }
+
+    [Fact]
     public void TongueOnRidePullsInMonsterInReach()
     {
         using (TestGame game = new TestGame())
@@ -299,6 +323,83 @@ public class GameplayTests
             player.SendMessage("OnCollisionEnter", new Collision { collider = stone.GetComponent<Collider>(), contacts = new[] { new ContactPoint { point = player.transform.position, normal = Vector3.up } } }, SendMessageOptions.RequireReceiver);
             game.Host.Wait(2f);
             Assert.False(stone.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void WaterPoolUpDownStoneDinosaurAndStoneActAndWaterResets()
+    {
+        using (TestGame game = new TestGame())
+        {
+            RideDataManager.instance.SetCurRideID(1);
+            GameObject water = new GameObject("water");
+            TweenPosition sink = water.AddComponent<TweenPosition>();
+            sink.to = new Vector3(0, -4, 0);
+            sink.enabled = false;
+            WaterPoolTrigger pool = new GameObject("switch").AddComponent<WaterPoolTrigger>();
+            pool.tweenPosition = sink;
+            pool.transform.parent = water.transform;
+
+            GameObject lift = new GameObject("lift");
+            lift.SetActive(false);
+            AudioSource liftSound = lift.AddComponent<AudioSource>();
+            TweenPosition swing = lift.AddComponent<TweenPosition>();
+            swing.to = new Vector3(0, 10, 0);
+            swing.style = UITweener.Style.PingPong;
+            lift.AddComponent<UpDownStone>().sound = new AudioClip();
+            lift.SetActive(true);
+
+            new GameObject("hashes").AddComponent<AnimatorHash>();
+            GameObject dino = new GameObject("dino");
+            dino.SetActive(false);
+            dino.AddComponent<Animator>();
+            dino.AddComponent<DG.Tweening.DOTweenPath>().wps.Add(new Vector3(10, 0, 0));
+            DecorateKLManager kl = dino.AddComponent<DecorateKLManager>();
+            kl.klType = KLType.长颈龙;
+            kl.flyTime = 1;
+            dino.SetActive(true);
+            KLTrigger klTrigger = new GameObject("klTrigger").AddComponent<KLTrigger>();
+            klTrigger.triggerKL = kl;
+
+            GameObject stone = new GameObject("stone");
+            stone.SetActive(false);
+            stone.transform.position = new Vector3(3, -1, 0);
+            stone.AddComponent<Stone>();
+            stone.AddComponent<AdsorbedItem>().mType = AdsorbedItemType.Boss;
+            PlayerControl player = Level(game, water);
+            stone.SetActive(true);
+
+            game.Host.Wait(0.5f);
+            Assert.False(liftSound.isPlaying);
+            game.Host.Wait(1.2f);
+            Assert.True(liftSound.isPlaying);
+
+            Touch(klTrigger, Trigger("bite", Layer.MonsterAttackIndex));
+            game.Host.Wait(0.5f);
+            Assert.Equal(Vector3.zero, dino.transform.position);
+            Touch(klTrigger, player.GetComponent<Collider>());
+            game.Host.Wait(0.5f);
+            Assert.InRange(dino.transform.position.x, 1, 9);
+            game.Host.Wait(0.6f);
+            Assert.Equal(new Vector3(10, 0, 0), dino.transform.position);
+            dino.transform.position = Vector3.zero;
+            Touch(klTrigger, player.GetComponent<Collider>());
+            game.Host.Wait(0.5f);
+            Assert.Equal(Vector3.zero, dino.transform.position);
+
+            Touch(pool, player.GetComponent<Collider>());
+            game.Host.Wait(1.1f);
+            Assert.Equal(sink.to, water.transform.localPosition);
+            player.Resurrect();
+            Assert.Equal(Vector3.zero, water.transform.localPosition);
+            Assert.False(sink.enabled);
+            Touch(pool, player.GetComponent<Collider>());
+            game.Host.Wait(0.5f);
+            Assert.InRange(water.transform.localPosition.y, -3.9f, -0.1f);
+
+            player.DoLickingTongue();
+            game.Host.Wait(1f);
+            Assert.DoesNotContain("OnExplode has no receiver", game.Log);
         }
     }
 

@@ -103,6 +103,31 @@ public class LevelEndTests
     }
 
     [Fact]
+    public void PetChestShowsEffectOnOpenAndCloseJumpsOnToResultButtons()
+    {
+        using (TestGame game = new TestGame())
+        {
+            CompleteLevel(game, 1, 0, 1);
+            game.Do("show game_BoxOpen2");
+            GameObject box = game.Host.Find("game_BoxOpen2/all/box");
+            GameObject eff = game.Host.Find("game_BoxOpen2/all/box/eff");
+            box.SetActive(false);
+            petBoxPanel chest = box.AddComponent<petBoxPanel>();
+            chest.GiftParent = new GameObject("gifts");
+            chest.SetAni(eff, box.GetComponent<Animator>(), Animator.StringToHash("opening"), Animator.StringToHash("close"));
+            box.SetActive(true);
+            box.SendMessage("BoxOpenEff");
+            Assert.True(eff.activeSelf);
+            Assert.False(game.Active("game_COMPLETE/center/buttons"));
+            game.Do("click game_BoxOpen2/all/box BoxClose");
+            Assert.False(eff.activeSelf);
+            game.Do("wait 1");
+            Assert.False(game.Active("game_BoxOpen2"));
+            Assert.True(game.Active("game_COMPLETE/center/buttons"));
+        }
+    }
+
+    [Fact]
     public void PetBoughtWithCoinsIsOwnedAndShownPayPointPetNotWhileUnpaid()
     {
         using (TestGame game = new TestGame())
