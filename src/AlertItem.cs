@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>提示条：显示一句提示，过一会儿自动消失</summary>
+/// <summary>
+/// 提示条：显示一句提示，过一会儿自动消失
+/// </summary>
 public class AlertItem : MonoBehaviour
 {
     public UILabel label;

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>选人界面入场动效的物体</summary>
+/// <summary>
+/// 选人界面入场动效的物体
+/// </summary>
 public class AppearControl : MonoBehaviour
 {
     public GameObject bottom;

@@ -1,7 +1,9 @@
 using System;
 using UnityEngine;
 
-/// <summary>选人界面入场动效的参数</summary>
+/// <summary>
+/// 选人界面入场动效的参数
+/// </summary>
 public class AppearShow : MonoBehaviour
 {
     [Serializable]

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>公共方法</summary>
+/// <summary>
+/// 公共方法
+/// </summary>
 public class ComFunction : MonoBehaviour
 {
     public static ComFunction self;
@@ -10,7 +12,9 @@ public class ComFunction : MonoBehaviour
         self = this;
     }
 
-    /// <summary>前count个图标用onName，其余用offName</summary>
+    /// <summary>
+    /// 前count个图标用onName，其余用offName
+    /// </summary>
     public void ChangeImgName(UISprite[] sprites, int count, string onName, string offName, bool isStar)
     {
         for (int i = 0; i < sprites.Length; i++)

@@ -1,7 +1,9 @@
 using System;
 using UnityEngine;
 
-/// <summary>货币购买界面：购买GameRecordUtil.BuyCurrency要求的货币包</summary>
+/// <summary>
+/// 货币购买界面：购买GameRecordUtil.BuyCurrency要求的货币包
+/// </summary>
 public class CurrencyBuyPanel_2 : MonoBehaviour
 {
     public GameObject preWindow;

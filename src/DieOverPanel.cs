@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>死亡结算界面</summary>
+/// <summary>
+/// 死亡结算界面
+/// </summary>
 public class DieOverPanel : MonoBehaviour
 {
 }

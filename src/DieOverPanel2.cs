@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>死亡结算界面（DieOver3Panel）</summary>
+/// <summary>
+/// 死亡结算界面（DieOver3Panel）
+/// </summary>
 public class DieOverPanel2 : MonoBehaviour
 {
     public GameObject SuperGift;

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>货币数量显示</summary>
+/// <summary>
+/// 货币数量显示
+/// </summary>
 public class GoodsShow : MonoBehaviour
 {
     public UILabel Diamond;

@@ -1,7 +1,9 @@
 using System.Collections;
 using UnityEngine;
 
-/// <summary>加载界面：等场景加载完成后显示下一个界面</summary>
+/// <summary>
+/// 加载界面：等场景加载完成后显示下一个界面
+/// </summary>
 public class LoadingPanel : MonoBehaviour
 {
     public void setNextPanel(AsyncOperation op, string nextPanelName, bool rolesChange, string sceneName)

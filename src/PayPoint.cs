@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>选人界面的购买按钮组</summary>
+/// <summary>
+/// 选人界面的购买按钮组
+/// </summary>
 public class PayPoint : MonoBehaviour
 {
     public UIButton LevelAdd;

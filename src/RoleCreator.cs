@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>选人界面的角色模型：显示当前角色，并把模型的动画和名字交给RoleRelatePanel</summary>
+/// <summary>
+/// 选人界面的角色模型：显示当前角色，并把模型的动画和名字交给RoleRelatePanel
+/// </summary>
 public class RoleCreator : MonoBehaviour
 {
     public static RoleCreator Instance;

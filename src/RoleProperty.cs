@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>角色属性图标：等级星星和血量爱心</summary>
+/// <summary>
+/// 角色属性图标：等级星星和血量爱心
+/// </summary>
 public class RoleProperty : MonoBehaviour
 {
     public UISprite[] levels;

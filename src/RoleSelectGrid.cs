@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>关卡内换角色的格子</summary>
+/// <summary>
+/// 关卡内换角色的格子
+/// </summary>
 public class RoleSelectGrid : MonoBehaviour
 {
     HeroData hero;

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>货币商店的商品格子</summary>
+/// <summary>
+/// 货币商店的商品格子
+/// </summary>
 public class ShopCreatorGrid : MonoBehaviour
 {
     public ToolsData hd;

@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>礼包界面的角色模型：轮流显示子物体</summary>
+/// <summary>
+/// 礼包界面的角色模型：轮流显示子物体
+/// </summary>
 public class SpecialRole : MonoBehaviour
 {
     void HideAndShow()

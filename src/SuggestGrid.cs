@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>推荐购买的格子</summary>
+/// <summary>
+/// 推荐购买的格子
+/// </summary>
 public class SuggestGrid : MonoBehaviour
 {
     public SuggestsConfig config;

@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>推荐购买的轮播：按配置生成格子，左右切换焦点</summary>
+/// <summary>
+/// 推荐购买的轮播：按配置生成格子，左右切换焦点
+/// </summary>
 public class SuggestGridCreator : MonoBehaviour
 {
     public static SuggestGridCreator Instance;

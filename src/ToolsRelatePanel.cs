@@ -1,6 +1,8 @@
 using UnityEngine;
 
-/// <summary>道具界面（Tools_Panel）</summary>
+/// <summary>
+/// 道具界面（Tools_Panel）
+/// </summary>
 public class ToolsRelatePanel : MonoBehaviour
 {
     public static ToolsRelatePanel self;

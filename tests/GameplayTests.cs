@@ -37,7 +37,9 @@ public class GameplayTests
         return player;
     }
 
-    /// <summary>The engine's contact of the player's feet with a floor.</summary>
+    /// <summary>
+    /// The engine's contact of the player's feet with a floor.
+    /// </summary>
     static void Ground(PlayerControl player)
     {
         GameObject floor = new GameObject("floor");
@@ -59,7 +61,9 @@ public class GameplayTests
         target.SendMessage("OnTriggerEnter", other, SendMessageOptions.RequireReceiver);
     }
 
-    /// <summary>A monster as its prefab holds it: body, model, stomp trigger and attack trigger.</summary>
+    /// <summary>
+    /// A monster as its prefab holds it: body, model, stomp trigger and attack trigger.
+    /// </summary>
     static Monster Monster(Vector3 position)
     {
         GameObject go = new GameObject("monster");
@@ -92,7 +96,9 @@ public class GameplayTests
         return prop;
     }
 
-    /// <summary>The player runs into a pickup (the engine may report it twice before it goes).</summary>
+    /// <summary>
+    /// The player runs into a pickup (the engine may report it twice before it goes).
+    /// </summary>
     static void Take(TestGame game, eProp type)
     {
         PropTrigger prop = Pickup(type);

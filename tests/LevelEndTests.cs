@@ -10,7 +10,9 @@ public class LevelEndTests
         return PlayerControl.self;
     }
 
-    /// <summary>A level entered from the mission list, its player spawned, ended with these stars and coins.</summary>
+    /// <summary>
+    /// A level entered from the mission list, its player spawned, ended with these stars and coins.
+    /// </summary>
     static void CompleteLevel(TestGame game, int star, int coin, int chest)
     {
         game.Do("show Panel_MISSION_New");

@@ -6,7 +6,9 @@ using Xunit;
 
 public class PaymentsTests
 {
-    /// <summary>The platform SDK's callback: a message to the SDKLinkUI object.</summary>
+    /// <summary>
+    /// The platform SDK's callback: a message to the SDKLinkUI object.
+    /// </summary>
     static void Sdk(string method, string json)
     {
         GameObject.Find("SDKLinkUI").SendMessage(method, json, SendMessageOptions.RequireReceiver);

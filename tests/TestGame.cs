@@ -25,20 +25,26 @@ public sealed class TestGame : IDisposable
         get { return log.ToString(); }
     }
 
-    /// <summary>Whether the object at a panel path (panel or panel/child/...) is shown.</summary>
+    /// <summary>
+    /// Whether the object at a panel path (panel or panel/child/...) is shown.
+    /// </summary>
     public bool Active(string path)
     {
         GameObject go = Host.Find(path);
         return go != null && go.activeInHierarchy;
     }
 
-    /// <summary>Runs a typed line of the start (show, click, key, wait), then a frame.</summary>
+    /// <summary>
+    /// Runs a typed line of the start (show, click, key, wait), then a frame.
+    /// </summary>
     public void Do(string line)
     {
         Host.Execute(line);
     }
 
-    /// <summary>Unloads the scene, so that what its objects do on the way out counts for this test.</summary>
+    /// <summary>
+    /// Unloads the scene, so that what its objects do on the way out counts for this test.
+    /// </summary>
     public void Dispose()
     {
         UnityEngine.Host.Reset();

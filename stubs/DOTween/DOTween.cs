@@ -24,7 +24,9 @@ namespace DG.Tweening
         Full3D,
     }
 
-    /// <summary>One running tween: apply(t) sets its target for t from 0 to 1.</summary>
+    /// <summary>
+    /// One running tween: apply(t) sets its target for t from 0 to 1.
+    /// </summary>
     public class Tweener
     {
         internal Component target;
@@ -52,7 +54,9 @@ namespace DG.Tweening
         public Tweener SetLookAt(float lookAhead) { this.lookAhead = lookAhead; return this; }
         public Tweener SetOptions(bool closePath) { this.closePath = closePath; return this; }
 
-        /// <summary>-1 loops for ever; 0 counts as 1.</summary>
+        /// <summary>
+        /// -1 loops for ever; 0 counts as 1.
+        /// </summary>
         public Tweener SetLoops(int loops, LoopType loopType)
         {
             this.loops = loops == 0 ? 1 : loops;
@@ -60,7 +64,9 @@ namespace DG.Tweening
             return this;
         }
 
-        /// <summary>Advances by dt; false once finished.</summary>
+        /// <summary>
+        /// Advances by dt; false once finished.
+        /// </summary>
         internal bool Step(float dt)
         {
             elapsed += dt;
@@ -88,7 +94,9 @@ namespace DG.Tweening
         }
     }
 
-    /// <summary>The hidden object that advances the tweens each frame by Time.deltaTime.</summary>
+    /// <summary>
+    /// The hidden object that advances the tweens each frame by Time.deltaTime.
+    /// </summary>
     internal class DOTweenRunner : MonoBehaviour
     {
         static DOTweenRunner runner;
@@ -125,7 +133,9 @@ namespace DG.Tweening
         }
     }
 
-    /// <summary>The DO... shortcuts on components.</summary>
+    /// <summary>
+    /// The DO... shortcuts on components.
+    /// </summary>
     public static class ShortcutExtensions
     {
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
@@ -141,7 +151,9 @@ namespace DG.Tweening
             return new Tweener(target, duration, (tw, t) => target.rotation = Quaternion.Slerp(start, end, t));
         }
 
-        /// <summary>Moves along straight lines from the current position through the waypoints at an even speed.</summary>
+        /// <summary>
+        /// Moves along straight lines from the current position through the waypoints at an even speed.
+        /// </summary>
         public static Tweener DOPath(this Transform target, Vector3[] path, float duration, PathType pathType, PathMode pathMode)
         {
             List<Vector3> pts = new List<Vector3>();
@@ -185,7 +197,9 @@ namespace DG.Tweening
             return pts[pts.Count - 1];
         }
 
-        /// <summary>Kills the tweens of this target; returns how many.</summary>
+        /// <summary>
+        /// Kills the tweens of this target; returns how many.
+        /// </summary>
         public static int DOKill(this Component target)
         {
             return DOTweenRunner.Kill(target);

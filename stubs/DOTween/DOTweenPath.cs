@@ -4,7 +4,9 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    /// <summary>A path drawn in the editor; wps are its waypoints.</summary>
+    /// <summary>
+    /// A path drawn in the editor; wps are its waypoints.
+    /// </summary>
     public class DOTweenPath : MonoBehaviour
     {
         public List<Vector3> wps = new List<Vector3>();

@@ -1,12 +1,16 @@
 // Stand-in for the NGUI UI library: NGUITools helpers and the Localization table.
 using UnityEngine;
 
-/// <summary>NGUI's helper functions.</summary>
+/// <summary>
+/// NGUI's helper functions.
+/// </summary>
 public static class NGUITools
 {
     static AudioSource source;
 
-    /// <summary>Plays the clip once at the given volume; null when there is no clip or no volume.</summary>
+    /// <summary>
+    /// Plays the clip once at the given volume; null when there is no clip or no volume.
+    /// </summary>
     public static AudioSource PlaySound(AudioClip clip, float volume)
     {
         if (clip == null || volume <= 0.01f) return null;
@@ -15,7 +19,9 @@ public static class NGUITools
         return source;
     }
 
-    /// <summary>Instantiates prefab under parent at the parent's origin, scale one.</summary>
+    /// <summary>
+    /// Instantiates prefab under parent at the parent's origin, scale one.
+    /// </summary>
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
         GameObject go = Object.Instantiate(prefab) as GameObject;
@@ -32,10 +38,14 @@ public static class NGUITools
     }
 }
 
-/// <summary>The text table "Localization" in Resources.</summary>
+/// <summary>
+/// The text table "Localization" in Resources.
+/// </summary>
 public static class Localization
 {
-    /// <summary>Loads the table again; false when there is none.</summary>
+    /// <summary>
+    /// Loads the table again; false when there is none.
+    /// </summary>
     public static bool Reload()
     {
         return Resources.Load("Localization") != null;

@@ -1,7 +1,9 @@
 // Stand-in for the NGUI UI library: the tweens (UITweener, TweenPosition, TweenScale, TweenRotation, TweenAlpha).
 using UnityEngine;
 
-/// <summary>Base of the tweens: runs a factor from 0 to 1 (or back) over duration seconds of real time.</summary>
+/// <summary>
+/// Base of the tweens: runs a factor from 0 to 1 (or back) over duration seconds of real time.
+/// </summary>
 public abstract class UITweener : MonoBehaviour
 {
     public enum Style
@@ -105,7 +107,9 @@ public abstract class UITweener : MonoBehaviour
     }
 }
 
-/// <summary>Tweens the local position.</summary>
+/// <summary>
+/// Tweens the local position.
+/// </summary>
 public class TweenPosition : UITweener
 {
     public Vector3 from;
@@ -132,7 +136,9 @@ public class TweenPosition : UITweener
     }
 }
 
-/// <summary>Tweens the local scale.</summary>
+/// <summary>
+/// Tweens the local scale.
+/// </summary>
 public class TweenScale : UITweener
 {
     public Vector3 from = Vector3.one;
@@ -159,7 +165,9 @@ public class TweenScale : UITweener
     }
 }
 
-/// <summary>Tweens the local rotation between two sets of Euler angles.</summary>
+/// <summary>
+/// Tweens the local rotation between two sets of Euler angles.
+/// </summary>
 public class TweenRotation : UITweener
 {
     public Vector3 from;
@@ -186,7 +194,9 @@ public class TweenRotation : UITweener
     }
 }
 
-/// <summary>Tweens the alpha of the widget or panel on the object (or below it).</summary>
+/// <summary>
+/// Tweens the alpha of the widget or panel on the object (or below it).
+/// </summary>
 public class TweenAlpha : UITweener
 {
     public float from = 1f;

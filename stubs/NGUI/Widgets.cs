@@ -1,50 +1,66 @@
 // Stand-in for the NGUI UI library: widgets, panel, root, camera, grid, scroll view and spring panel.
 using UnityEngine;
 
-/// <summary>Anything NGUI draws or clips; alpha scales its colour.</summary>
+/// <summary>
+/// Anything NGUI draws or clips; alpha scales its colour.
+/// </summary>
 public class UIRect : MonoBehaviour
 {
     public float alpha = 1f;
 }
 
-/// <summary>A drawn element, ordered by depth.</summary>
+/// <summary>
+/// A drawn element, ordered by depth.
+/// </summary>
 public class UIWidget : UIRect
 {
     public int depth;
 }
 
-/// <summary>A text element.</summary>
+/// <summary>
+/// A text element.
+/// </summary>
 public class UILabel : UIWidget
 {
     public string text = "";
     public int fontSize = 16;
 }
 
-/// <summary>A picture from the atlas, shown by sprite name.</summary>
+/// <summary>
+/// A picture from the atlas, shown by sprite name.
+/// </summary>
 public class UISprite : UIWidget
 {
     public string spriteName;
     public float fillAmount = 1f;
 }
 
-/// <summary>A clipping panel; clipOffset shifts what it shows.</summary>
+/// <summary>
+/// A clipping panel; clipOffset shifts what it shows.
+/// </summary>
 public class UIPanel : UIRect
 {
     public Vector2 clipOffset;
 }
 
-/// <summary>A button (the game wires its taps to methods by name).</summary>
+/// <summary>
+/// A button (the game wires its taps to methods by name).
+/// </summary>
 public class UIButton : MonoBehaviour
 {
 }
 
-/// <summary>The root of the UI, scaled to manualHeight pixels high.</summary>
+/// <summary>
+/// The root of the UI, scaled to manualHeight pixels high.
+/// </summary>
 public class UIRoot : MonoBehaviour
 {
     public int manualHeight = 720;
 }
 
-/// <summary>The UI event camera; currentCamera is the camera that handles the events.</summary>
+/// <summary>
+/// The UI event camera; currentCamera is the camera that handles the events.
+/// </summary>
 public class UICamera : MonoBehaviour
 {
     public static Camera currentCamera;
@@ -55,7 +71,9 @@ public class UICamera : MonoBehaviour
     }
 }
 
-/// <summary>Lays its active children out in cells, row by row.</summary>
+/// <summary>
+/// Lays its active children out in cells, row by row.
+/// </summary>
 public class UIGrid : MonoBehaviour
 {
     public float cellWidth = 200f;
@@ -76,14 +94,18 @@ public class UIGrid : MonoBehaviour
     }
 }
 
-/// <summary>A scrolled area over the panel on the same object.</summary>
+/// <summary>
+/// A scrolled area over the panel on the same object.
+/// </summary>
 [RequireComponent(typeof(UIPanel))]
 public class UIScrollView : MonoBehaviour
 {
     public UIPanel panel { get { return GetComponent<UIPanel>(); } }
 }
 
-/// <summary>Springs a panel's position to target, moving its clip offset the other way.</summary>
+/// <summary>
+/// Springs a panel's position to target, moving its clip offset the other way.
+/// </summary>
 [RequireComponent(typeof(UIPanel))]
 public class SpringPanel : MonoBehaviour
 {

@@ -6,7 +6,9 @@ namespace UnityEngine
 {
     public class AudioClip : Object { }
 
-    /// <summary>Keeps clip, volume, loop and whether it plays; makes no sound.</summary>
+    /// <summary>
+    /// Keeps clip, volume, loop and whether it plays; makes no sound.
+    /// </summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
@@ -30,7 +32,9 @@ namespace UnityEngine
     public class BoxCollider : Collider { }
     public class CapsuleCollider : Collider { public Vector3 center; public float radius = 0.5f; public float height = 2f; public int direction = 1; }
 
-    /// <summary>Keeps its values; nothing is simulated.</summary>
+    /// <summary>
+    /// Keeps its values; nothing is simulated.
+    /// </summary>
     public class Rigidbody : Component
     {
         public Vector3 velocity;
@@ -70,7 +74,9 @@ namespace UnityEngine
         public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
     }
 
-    /// <summary>No colliders are simulated: every cast hits nothing.</summary>
+    /// <summary>
+    /// No colliders are simulated: every cast hits nothing.
+    /// </summary>
     public static class Physics
     {
         public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default; return false; }
@@ -93,7 +99,9 @@ namespace UnityEngine
         public int nameHash { get { return hash; } }
     }
 
-    /// <summary>Keeps its parameters and the state last played (each state lasts one second).</summary>
+    /// <summary>
+    /// Keeps its parameters and the state last played (each state lasts one second).
+    /// </summary>
     public class Animator : Behaviour
     {
         readonly Dictionary<int, object> parameters = new Dictionary<int, object>();
@@ -135,7 +143,9 @@ namespace UnityEngine
         public float length { get { return 1f; } }
     }
 
-    /// <summary>Legacy animation: keeps the clip asked for.</summary>
+    /// <summary>
+    /// Legacy animation: keeps the clip asked for.
+    /// </summary>
     public class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
@@ -197,7 +207,9 @@ namespace UnityEngine
         public void Simulate(float t, bool withChildren, bool restart) { }
     }
 
-    /// <summary>Legacy particle emitter.</summary>
+    /// <summary>
+    /// Legacy particle emitter.
+    /// </summary>
     public class ParticleEmitter : Component
     {
         public void Emit() { }
@@ -223,7 +235,9 @@ namespace UnityEngine
         public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
     }
 
-    /// <summary>Hermite curve through its keys, clamped at both ends.</summary>
+    /// <summary>
+    /// Hermite curve through its keys, clamped at both ends.
+    /// </summary>
     public class AnimationCurve
     {
         public Keyframe[] keys;

@@ -9,7 +9,9 @@ namespace UnityEngine.Events
 
 namespace Mono.Xml
 {
-    /// <summary>Parses XML text into a SecurityElement tree.</summary>
+    /// <summary>
+    /// Parses XML text into a SecurityElement tree.
+    /// </summary>
     public class SecurityParser
     {
         SecurityElement root;

@@ -7,7 +7,9 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    /// <summary>What the engine does between frames; the only addition to Unity's surface.</summary>
+    /// <summary>
+    /// What the engine does between frames; the only addition to Unity's surface.
+    /// </summary>
     public static class Host
     {
         public static string ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
@@ -238,7 +240,9 @@ namespace UnityEngine
         }
 
         static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
-        /// <summary>The fields Unity would serialize (all fields of the engine's own types).</summary>
+        /// <summary>
+        /// The fields Unity would serialize (all fields of the engine's own types).
+        /// </summary>
         internal static FieldInfo[] Fields(Type t)
         {
             if (fieldCache.TryGetValue(t, out var found)) return found;

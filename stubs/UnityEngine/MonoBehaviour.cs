@@ -121,7 +121,9 @@ namespace UnityEngine
         public bool isDone { get { return true; } }
     }
 
-    /// <summary>No network: every request completes at once with empty text and no error.</summary>
+    /// <summary>
+    /// No network: every request completes at once with empty text and no error.
+    /// </summary>
     public class WWW
     {
         public WWW(string url) { }

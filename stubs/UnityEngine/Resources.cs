@@ -19,7 +19,9 @@ namespace UnityEngine
         public override string ToString() { return text; }
     }
 
-    /// <summary>Reads Host.ResourcesPath: text files are TextAssets, .prefab files are JSON prefabs, art is a blank placeholder.</summary>
+    /// <summary>
+    /// Reads Host.ResourcesPath: text files are TextAssets, .prefab files are JSON prefabs, art is a blank placeholder.
+    /// </summary>
     public static class Resources
     {
         internal static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
@@ -86,7 +88,9 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A prefab as JSON: {"name","active"?,"layer"?,"components":{Type:{member:value}},"children":[...]}.</summary>
+    /// <summary>
+    /// A prefab as JSON: {"name","active"?,"layer"?,"components":{Type:{member:value}},"children":[...]}.
+    /// </summary>
     static class Prefab
     {
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();

@@ -41,7 +41,9 @@ namespace UnityEngine
         public TouchPhase phase { get; }
     }
 
-    /// <summary>Reports the keys the host pressed for the current frame; no touches, no mouse.</summary>
+    /// <summary>
+    /// Reports the keys the host pressed for the current frame; no touches, no mouse.
+    /// </summary>
     public static class Input
     {
         static readonly HashSet<KeyCode> pending = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
@@ -63,7 +65,9 @@ namespace UnityEngine
     public enum RuntimePlatform { WindowsPlayer = 2, IPhonePlayer = 8, Android = 11 }
     public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
-    /// <summary>A desktop player; loading a scene records its name and completes at once.</summary>
+    /// <summary>
+    /// A desktop player; loading a scene records its name and completes at once.
+    /// </summary>
     public static class Application
     {
         public static RuntimePlatform platform { get { return RuntimePlatform.WindowsPlayer; } }
@@ -73,7 +77,9 @@ namespace UnityEngine
         public static AsyncOperation LoadLevelAsync(string name) { loadedLevelName = name; return new AsyncOperation(); }
     }
 
-    /// <summary>Values kept in memory only.</summary>
+    /// <summary>
+    /// Values kept in memory only.
+    /// </summary>
     public static class PlayerPrefs
     {
         static readonly Dictionary<string, object> values = new Dictionary<string, object>();
@@ -88,7 +94,9 @@ namespace UnityEngine
         public static void DeleteAll() { values.Clear(); }
     }
 
-    /// <summary>Writes one line a call to standard output.</summary>
+    /// <summary>
+    /// Writes one line a call to standard output.
+    /// </summary>
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
