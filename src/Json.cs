@@ -28,7 +28,7 @@ public static class Json
                 Write(sb, dict[key]);
                 sep = ",";
             }
-            sb.Append(sep == "{" ? "{}" : "}");
+            sb.Append('}');
         }
         else if (value is int)
         {
@@ -45,24 +45,11 @@ public static class Json
         sb.Append('"');
         foreach (char c in s)
         {
-            switch (c)
+            if (c == '"' || c == '\\')
             {
-                case '"': sb.Append("\\\""); break;
-                case '\\': sb.Append("\\\\"); break;
-                case '\n': sb.Append("\\n"); break;
-                case '\r': sb.Append("\\r"); break;
-                case '\t': sb.Append("\\t"); break;
-                default:
-                    if (c < ' ')
-                    {
-                        sb.Append("\\u").Append(((int)c).ToString("x4"));
-                    }
-                    else
-                    {
-                        sb.Append(c);
-                    }
-                    break;
+                sb.Append('\\');
             }
+            sb.Append(c);
         }
         sb.Append('"');
     }

@@ -15,7 +15,7 @@ public class SuggestGridCreator : MonoBehaviour
 
     public SuggestGrid curFocusGrid
     {
-        get { return grids.Count > 0 ? grids[focusIndex] : null; }
+        get { return grids[focusIndex]; }
     }
 
     void Awake()
@@ -41,10 +41,6 @@ public class SuggestGridCreator : MonoBehaviour
             SuggestGrid grid = NGUITools.AddChild(gridParent, gridPrefab).GetComponent<SuggestGrid>();
             grid.SetData(config);
             grids.Add(grid);
-        }
-        if (focusIndex >= grids.Count)
-        {
-            focusIndex = 0;
         }
         SetFocus(curFocusGrid);
     }

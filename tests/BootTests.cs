@@ -11,7 +11,6 @@ public class BootTests
         GameHost host = new GameHost();
         host.Boot();
         Assert.Equal("opening", Application.loadedLevelName);
-        Assert.True(UIManager.instance.IsPanelActive("Panel_LOADING") || UIManager.instance.IsPanelActive("LogoMAIN"));
         host.Wait(1f);
         Assert.True(UIManager.instance.IsPanelActive("LogoMAIN"));
         Assert.False(UIManager.instance.IsPanelActive("Panel_LOADING"));

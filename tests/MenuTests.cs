@@ -230,7 +230,9 @@ public class MenuTests
             game.Do("click hongbaoPanel OnButtonClick");
             game.Do("click hongbaoPanel OnButtonClick");
             Assert.Equal(100, Coins);
-            game.Do("wait 3");
+            game.Host.Wait(0.8f);
+            Assert.True(Active("hongbaoPanel"));
+            game.Host.Wait(0.3f);
             Assert.False(Active("hongbaoPanel"));
             Assert.True(Active("game_running"));
         }

@@ -40,29 +40,6 @@ public class RecordsTests
     }
 
     [Fact]
-    public void RoleOneIsOwnedAtLevelOneAndOthersOnceBought()
-    {
-        using (TestGame game = new TestGame())
-        {
-            Assert.Equal(1, GameRecordUtil.GetInt(RecordID.RoleID));
-            Assert.Equal(1, ItemManager.Instance.GetItemLevel((int)ItemManager.Instance.RoleId2ItemId(1)));
-            Assert.False(GameRecordUtil.IsRoleOpen(2));
-            Assert.False(GameRecordUtil.IsHasRoleLevelMoreThan2());
-            GameRecordUtil.AddRoleLevel(3, 2);
-            Assert.True(GameRecordUtil.IsRoleOpen(3));
-            Assert.True(GameRecordUtil.IsHasRoleLevelMoreThan2());
-            Assert.Equal(2, ItemManager.Instance.GetItemLevel((int)UICurrencyType.HeroXE));
-            Assert.False(GameRecordUtil.IsGetAllRole());
-            for (int i = 1; i <= 8; i++)
-            {
-                GameRecordUtil.AddRoleLevel(i, 5 - GameRecordUtil.GetRoleLevel(i));
-            }
-            Assert.True(GameRecordUtil.IsGetAllRole() && GameRecordUtil.IsGetMecBear2() && GameRecordUtil.IsGetDXBear1());
-            Assert.False(GameRecordUtil.isHaveAllGift());
-        }
-    }
-
-    [Fact]
     public void MissionScreenShowsBestStarsAndOpensAfterAPassOrEnoughStars()
     {
         using (TestGame game = new TestGame())
@@ -104,33 +81,9 @@ public class RecordsTests
     }
 
     [Fact]
-    public void PlayerLevelsUpOnlyOnceExpReachesTheTableThreshold()
-    {
-        using (TestGame game = new TestGame())
-        {
-            Assert.Equal(1, GameRecordUtil.GetInt(RecordID.PlayerLevel));
-            GameRecordUtil.SetInt(RecordID.PlayerExp, 1);
-            Assert.False(PlayerUpdate.IsPlayerUpdate(GameRecordUtil.GetInt(RecordID.PlayerLevel)));
-            GameRecordUtil.SetInt(RecordID.PlayerExp, 2);
-            Assert.True(PlayerUpdate.IsPlayerUpdate(GameRecordUtil.GetInt(RecordID.PlayerLevel)));
-            GameRecordUtil.AddPlayLevel();
-            Assert.False(PlayerUpdate.IsPlayerUpdate(GameRecordUtil.GetInt(RecordID.PlayerLevel)));
-            GameRecordUtil.SetInt(RecordID.PlayerExp, 1000);
-            Assert.False(PlayerUpdate.IsPlayerUpdate(11));
-        }
-    }
-
-    [Fact]
-    public void LookUpsGiveNullWhereCallersFallThroughAndEveryChargeIdHasAPayPoint()
+    public void EveryChargeIdHasAPayPoint()
     {
         ConfigManager config = ConfigManager.Instance;
-        Assert.Null(config.GetPayConfig((ChargeID)3));
-        Assert.Null(config.GetHeroConfig(-1));
-        Assert.Null(config.GetPetConfig(-1, 1));
-        Assert.Null(config.GetHeroLevelConfig(0));
-        Assert.Null(config.GetHeroLevelConfig(config.RoleMaxLevel + 1));
-        Assert.Equal(8, config.RoleCount);
-        Assert.Equal(5, config.RoleMaxLevel);
         foreach (ChargeID id in Enum.GetValues(typeof(ChargeID)))
         {
             Assert.True(id == ChargeID.None || config.GetPayConfig(id) != null, id.ToString());

@@ -74,22 +74,6 @@ public class ToolsTests
     }
 
     [Fact]
-    public void RedEnvelopeClosesAfterTheWorkersDelay()
-    {
-        using (TestGame game = new TestGame())
-        {
-            game.Do("show game_running");
-            game.Do("show hongbaoPanel");
-            game.Do("click hongbaoPanel OnButtonClick");
-            game.Host.Wait(0.8f);
-            Assert.True(UIManager.instance.IsPanelActive("hongbaoPanel"));
-            game.Host.Wait(0.3f);
-            Assert.False(UIManager.instance.IsPanelActive("hongbaoPanel"));
-            Assert.True(UIManager.instance.IsPanelActive("game_running"));
-        }
-    }
-
-    [Fact]
     public void AssetBundleManagerCachesAndUnloads()
     {
         AssetBundle bundle = new AssetBundle();

@@ -9,7 +9,6 @@ namespace DG.Tweening
 
     public enum LoopType
     {
-        Restart,
         Yoyo,
     }
 

@@ -218,7 +218,6 @@ namespace UnityEngine
 
     public class AndroidJavaObject : IDisposable
     {
-        protected AndroidJavaObject() { }
         public void CallStatic(string methodName, params object[] args) { throw new NotSupportedException("no Android on a desktop player"); }
         public T CallStatic<T>(string methodName, params object[] args) { throw new NotSupportedException("no Android on a desktop player"); }
         public T GetStatic<T>(string fieldName) { throw new NotSupportedException("no Android on a desktop player"); }
