@@ -88,6 +88,16 @@ public class GameHost
                 }
                 target.SendMessage(words[2]);
                 break;
+            case "send":
+                GameObject receiver = GameObject.Find(words[1]);
+                if (receiver == null)
+                {
+                    Console.WriteLine("no object: " + words[1]);
+                    break;
+                }
+                string[] send = line.Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
+                receiver.SendMessage(words[2], send.Length > 3 ? send[3] : "", SendMessageOptions.RequireReceiver);
+                break;
             case "key":
                 Host.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
                 break;

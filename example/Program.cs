@@ -1,4 +1,4 @@
-// The start: boots the game and reads typed lines (show, click, key, wait, quit) from standard input.
+// The start: boots the game and reads typed lines (show, click, key, wait, send, quit) from standard input.
 using System;
 
 public static class Program

@@ -15,6 +15,12 @@ public class BoxControl : MonoBehaviour
         BoxEff = obj;
         animators = anim;
         closeParam = close;
+        // 宠物宝箱：同一参数交给旁边的 petBoxPanel
+        petBoxPanel pet = GetComponent<petBoxPanel>();
+        if (pet != null)
+        {
+            pet.SetAni(obj, anim, open, close);
+        }
     }
 
     public void setBoxCount(int count)

@@ -297,6 +297,8 @@ public class DieUpdatePanel : MonoBehaviour
     {
         musicManager.self.onClickBtn();
         UIManager.instance.HidePanel("RoleupPanel", false);
+        if (UIManager.instance.IsPanelActive("Role_Panel"))
+            RoleRelatePanel.self.ChangeCurRoleById(GameRecordUtil.GetInt("RoleID"));
         if (preWindow == null)
             return;
         if (preWindow.GetComponent<GameCompletePanel>() != null && preWindow.activeSelf)

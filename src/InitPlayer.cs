@@ -1,12 +1,18 @@
 using UnityEngine;
 
 /// <summary>
-/// 生成关卡中的角色（连同所选坐骑）
+/// 关卡场景中生成角色（连同所选坐骑）与触摸摇杆
 /// </summary>
-public static class InitPlayer
+public class InitPlayer : MonoBehaviour
 {
     public static GameObject touch;
     public static bool hideJoystick;
+
+    void Start()
+    {
+        touch = Instantiate(Resources.Load<GameObject>("player/Touch"));
+        CreatePlayer(transform.position);
+    }
 
     /// <summary>
     /// 以角色roleId替换当前角色；临时变身时记下原角色与血量，原角色在角色销毁时恢复
@@ -31,7 +37,15 @@ public static class InitPlayer
             Object.Destroy(old.gameObject);
         }
         GameRecordUtil.SetInt("RoleID", roleId);
-        GameObject go = Object.Instantiate(Resources.Load<GameObject>("player/Player"), pos, Quaternion.Euler(0, 90, 0));
+        CreatePlayer(pos);
+    }
+
+    /// <summary>
+    /// 生成存档角色，其坐骑由角色身上的RiderManager加载
+    /// </summary>
+    static void CreatePlayer(Vector3 pos)
+    {
+        GameObject go = Instantiate(Resources.Load<GameObject>("player/Player"), pos, Quaternion.Euler(0, 90, 0));
         go.name = "Player";
     }
 }

@@ -19,7 +19,7 @@ public class PaymentManager : ZPStudio.TSingleton<PaymentManager>
         if (isSuccess)
         {
             PayCost cost = ConfigManager.Instance.GetPayConfig(id);
-            PayStatistics.Instance.AddPay(cost == null ? 0 : cost.rmbcost);
+            PayStatistics.Instance.AddPay(cost.rmbcost);
             roleChanged = Give(id);
         }
         if (callback != null)
@@ -167,6 +167,16 @@ public class PaymentManager : ZPStudio.TSingleton<PaymentManager>
         if (id == ChargeID.AllRoleUnlock && allUnlock != null)
         {
             allUnlock.AllRolesBuyCallback();
+        }
+        PublicMenuPanel menu = Object.FindObjectOfType<PublicMenuPanel>();
+        if (menu != null)
+        {
+            menu.UpdateCurrencyCount();
+        }
+        ToolsRelatePanel tools = Object.FindObjectOfType<ToolsRelatePanel>();
+        if (tools != null)
+        {
+            tools.UpdateCurrencyCount();
         }
         if (!roleChanged)
         {

@@ -43,4 +43,46 @@ public class PlayPanel : MonoBehaviour
         throwButton.SetActive(!RiderManager.instance.IsRidering);
         BtnRideAttack.SetActive(RiderManager.instance.IsRidering);
     }
+
+    void Update()
+    {
+        // 角色死亡：收起本界面，打开死亡结算
+        if (PlayerControl.self != null && GameState.state == eGameState.dead)
+        {
+            UIManager.instance.HidePanel("game_running", false);
+            UIManager.instance.ShowPanel("DieOver3Panel", 0, true);
+        }
+    }
+
+    // 按钮：NGUI按钮调用本面板的方法
+    public void OnJump()
+    {
+        if (PlayerControl.self.isCanJumpOrThrow())
+        {
+            PlayerControl.self.wantedJumpTime = 0.2f;
+        }
+    }
+
+    public void OnAttack()
+    {
+        PlayerControl.self.ApplyAttack();
+    }
+
+    public void OnThrow()
+    {
+        PlayerControl.self.ApplyThrow();
+    }
+
+    public void OnRideAttack()
+    {
+        PlayerControl.self.DoLickingTongue();
+    }
+
+    /// <summary>
+    /// 上浮按钮：按住时上浮，松开下落
+    /// </summary>
+    public void OnFly(bool isPressed)
+    {
+        PlayerControl.self.flight.isFlightPressed = isPressed;
+    }
 }

@@ -19,6 +19,12 @@ public static class PlayerUpdate
             PlayUpdateData data = new PlayUpdateData();
             data.Level = node.Attribute("Level");
             data.NeedExp = node.Attribute("NeedExp");
+            data.gold = node.Attribute("gold");
+            data.diamond = node.Attribute("diamond");
+            data.pineapple = node.Attribute("pineapple");
+            data.strawberry = node.Attribute("strawberry");
+            data.banana = node.Attribute("banana");
+            data.watermelon = node.Attribute("watermelon");
             datas.Add(data);
         }
     }
@@ -37,5 +43,14 @@ public static class PlayerUpdate
             }
         }
         return false;
+    }
+
+    /// <summary>
+    /// 该等级的升级奖励行
+    /// </summary>
+    public static PlayUpdateData GetData(int playerLevel)
+    {
+        if (datas == null) ReadXml();
+        return datas.Find(data => int.Parse(data.Level) == playerLevel);
     }
 }

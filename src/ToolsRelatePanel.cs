@@ -14,6 +14,12 @@ public class ToolsRelatePanel : MonoBehaviour
         self = this;
     }
 
+    void OnEnable()
+    {
+        UpdateCurrencyCount();
+        OnAdjustBoxPos();
+    }
+
     public void OnAdjustBoxPos()
     {
         ToSuperGift.SetActive(GameRecordUtil.GetInt("FirstPayGift") != 100);
@@ -23,5 +29,20 @@ public class ToolsRelatePanel : MonoBehaviour
     {
         ShowCurrency.Diamond.text = GameRecordUtil.GetCurrency(UICurrencyType.Diamond) + "";
         ShowCurrency.Coin.text = GameRecordUtil.GetCurrency(UICurrencyType.Coin) + "";
+    }
+
+    //超值特惠
+    public void OnSuperGift()
+    {
+        UIManager.instance.ShowPanel("Panel_SuperGift", 1100);
+    }
+
+    //返回选人界面
+    public void OnBack()
+    {
+        musicManager.self.onClickBtn();
+        UIManager.instance.ShowPanel("Role_Panel", 0, true);
+        UIManager.instance.ShowPanel("PublicMenuPanel", 0, true);
+        UIManager.instance.HidePanel("Tools_Panel", false);
     }
 }

@@ -7,7 +7,7 @@ public class GameplayTests
 
     /// <summary>
     /// A level as its scene holds it: the camera, the score effects, a resurrect point with the props under it,
-    /// and the player spawned on the ground inside the point, past its entrance animation.
+    /// and the InitPlayer that spawns the player and the joystick; the player on the ground inside the point, past its entrance animation.
     /// </summary>
     static PlayerControl Level(TestGame game, params GameObject[] props)
     {
@@ -27,7 +27,8 @@ public class GameplayTests
         {
             prop.transform.parent = point.transform;
         }
-        InitPlayer.ChangeRole(GameRecordUtil.GetInt("RoleID"));
+        new GameObject("InitPlayer").AddComponent<InitPlayer>();
+        game.Host.Wait(GameHost.FrameTime);
         PlayerControl player = PlayerControl.self;
         Ground(player);
         point.SendMessage("OnTriggerEnter", player.GetComponent<Collider>(), SendMessageOptions.RequireReceiver);
@@ -119,14 +120,21 @@ public class GameplayTests
     }
 
     [Fact]
-    public void PlayerLosesHeartsDiesAndRevivesAtPointWithPropsReset()
+    public void PlayerLosesHeartsDiesOpensDeathScreenAndPaidReviveResetsProps()
     {
         using (TestGame game = new TestGame())
         {
+            game.Do("show Role_Panel"); // the run is entered from the role screen
+            UIManager.instance.HideAllPanel();
             GameObject crate = new GameObject("crate");
             crate.transform.position = new Vector3(5, 1, 0);
             crate.AddComponent<ResetObject>();
             PlayerControl player = Level(game, crate);
+            InitPlayer.touch.SendMessage("OnPress", true, SendMessageOptions.RequireReceiver);
+            InitPlayer.touch.SendMessage("OnDrag", new Vector2(50, 0), SendMessageOptions.RequireReceiver);
+            game.Host.Wait(0.5f);
+            InitPlayer.touch.SendMessage("OnPress", false, SendMessageOptions.RequireReceiver);
+            Assert.True(player.transform.position.x > 5);
             UILabel blood = PlayPanel.self.bloodLabel;
             Collider attack = Trigger("bite", Layer.MonsterAttackIndex);
             Assert.Equal("X 3", blood.text);
@@ -139,16 +147,97 @@ public class GameplayTests
             Touch(player, attack);
             Assert.Equal("X 0", blood.text);
             Assert.Equal(eGameState.dead, GameState.state);
+            game.Host.Wait(0.1f);
+            Assert.True(game.Active("DieOver3Panel"));
+            Assert.False(game.Active("game_running"));
 
-            player.transform.position = new Vector3(30, 0, 0);
+            game.Do("click DieOver3Panel OnRoleUp");
+            Assert.True(game.Active("RoleupPanel"));
+            Assert.False(game.Active("DieOver3Panel"));
+            game.Do("click RoleupPanel OnClose");
+            Assert.True(game.Active("DieOver3Panel"));
+            game.Do("click DieOver3Panel OnSuperGift");
+            Assert.True(game.Active("Panel_SuperGift"));
+            game.Do("click Panel_SuperGift OnClose");
+            Assert.True(game.Active("DieOver3Panel/superGift"));
+
             crate.transform.position = new Vector3(9, -4, 0);
-            game.Do("show GameOverPanel");
-            game.Do("click GameOverPanel/over Resurrect");
+            game.Do("click DieOver3Panel OnRevive");
+            Assert.True(game.Active("DieOver3Panel"));
+            Assert.Equal(eGameState.dead, GameState.state);
+            PaymentSDK.TestPaid = true;
+            try
+            {
+                game.Do("click DieOver3Panel OnRevive");
+            }
+            finally
+            {
+                PaymentSDK.TestPaid = false;
+            }
+            Assert.False(game.Active("DieOver3Panel"));
+            Assert.True(game.Active("game_running"));
+            Assert.Equal("X 3", blood.text);
             Assert.Equal(Vector3.zero, player.transform.position);
             Assert.Equal(new Vector3(5, 1, 0), crate.transform.position);
-            Assert.Equal(3, player.UIHP);
             Assert.Equal(eGameState.init, GameState.state);
             Assert.False(player.GetComponent<Rigidbody>().isKinematic);
+        }
+    }
+
+    [Fact]
+    public void DeathScreenRestartsLevelOrGoesBackToMissions()
+    {
+        using (TestGame game = new TestGame())
+        {
+            PlayerControl player = Level(game);
+            for (int i = 0; i < 3; i++)
+            {
+                Touch(player, Trigger("bite", Layer.MonsterAttackIndex));
+                game.Host.Wait(2.1f);
+            }
+            game.Do("click DieOver3Panel OnRestart");
+            Assert.False(game.Active("DieOver3Panel"));
+            Assert.Equal(ConfigManager.Instance.GetLevelConfig(1).scname, Application.loadedLevelName);
+            game.Do("show DieOver3Panel");
+            game.Do("click DieOver3Panel OnBack");
+            Assert.False(game.Active("DieOver3Panel"));
+            Assert.True(game.Active("Panel_MISSION_New"));
+        }
+    }
+
+    [Fact]
+    public void JoystickMovesPlayerAndHudButtonsJumpAttackAndThrow()
+    {
+        using (TestGame game = new TestGame())
+        {
+            PlayerControl player = Level(game);
+            GameObject touch = InitPlayer.touch;
+            touch.SendMessage("OnPress", true, SendMessageOptions.RequireReceiver);
+            touch.SendMessage("OnDrag", new Vector2(-50, 0), SendMessageOptions.RequireReceiver);
+            game.Host.Wait(0.5f);
+            float x = player.transform.position.x;
+            Assert.True(x < -5);
+            Assert.Equal(-1, player.Direction);
+            touch.SendMessage("OnDrag", new Vector2(100, 0), SendMessageOptions.RequireReceiver);
+            game.Host.Wait(0.5f);
+            Assert.True(player.transform.position.x > x + 5);
+            touch.SendMessage("OnPress", false, SendMessageOptions.RequireReceiver);
+            x = player.transform.position.x;
+            game.Host.Wait(0.2f);
+            Assert.Equal(x, player.transform.position.x);
+
+            float y = player.transform.position.y;
+            game.Do("click game_running OnJump");
+            game.Host.Wait(0.2f);
+            Assert.True(player.transform.position.y > y + 2);
+
+            Monster monster = Monster(player.transform.position + new Vector3(3, 0, 0));
+            game.Host.Wait(2.1f);
+            game.Do("click game_running OnAttack");
+            Touch(player, monster.trigger);
+            Assert.False(monster.triggerAttack.enabled);
+            game.Do("click game_running OnThrow");
+            Assert.True(game.Active("nut_pay_panel"));
         }
     }
 
@@ -170,8 +259,59 @@ public class GameplayTests
             game.Host.Wait(1f);
             Assert.False(monster.monster.activeSelf);
             Assert.Equal(1, Count("bigCoin(Clone)"));
+            Coin coin = GameObject.Find("bigCoin(Clone)").GetComponent<Coin>();
+            Touch(coin, player.GetComponent<Collider>());
+            game.Host.Wait(0.05f);
+            Assert.True(coin == null);
+            Assert.Equal(1, TmpRecordMgr.Instance.playerStat.Coin);
             game.Host.Wait(10f);
             Assert.True(monster == null);
+        }
+    }
+
+    /// <summary>
+    /// Coins of the level within the magnet's reach fly to the player, who takes them.
+    /// </summary>
+    [Fact]
+    public void MagnetPullsCoinsInReachToPlayer()
+    {
+        using (TestGame game = new TestGame())
+        {
+            PlayerControl player = Level(game);
+            Coin near = Trigger("coin", Layer.coinIndex).gameObject.AddComponent<Coin>();
+            near.transform.position = new Vector3(5, 2, 0);
+            Coin far = Trigger("coin", Layer.coinIndex).gameObject.AddComponent<Coin>();
+            far.transform.position = new Vector3(12, 2, 0);
+            Take(game, eProp.magnet);
+            game.Host.Wait(0.5f);
+            Assert.Equal(player.transform.position, near.transform.position);
+            Assert.Equal(new Vector3(12, 2, 0), far.transform.position);
+            Touch(near, player.GetComponent<Collider>());
+            game.Host.Wait(0.05f);
+            Assert.True(near == null);
+            Assert.Equal(1, TmpRecordMgr.Instance.playerStat.Coin);
+        }
+    }
+
+    [Fact]
+    public void ThrownNutFliesAndKillsMonster()
+    {
+        using (TestGame game = new TestGame())
+        {
+            PlayerControl player = Level(game);
+            Monster monster = Monster(new Vector3(8, 4, 0));
+            Take(game, eProp.nut);
+            game.Host.Wait(2f);
+            game.Do("click game_running OnThrow");
+            player.SendMessage("HandleThrow");
+            Nut nut = Object.FindObjectOfType<Nut>();
+            game.Host.Wait(0.1f);
+            Assert.InRange(nut.transform.position.x, 4, 9);
+            Touch(nut, monster.trigger);
+            game.Host.Wait(0.05f);
+            Assert.True(nut == null);
+            Assert.Equal(1, TmpRecordMgr.Instance.playerStat.Enemy);
+            Assert.False(monster.trigger.enabled);
         }
     }
 
@@ -210,7 +350,7 @@ public class GameplayTests
             monster.gameObject.AddComponent<AdsorbedItem>();
             Monster far = Monster(new Vector3(9, -1, 0));
             far.gameObject.AddComponent<AdsorbedItem>();
-            player.DoLickingTongue();
+            game.Do("click game_running OnRideAttack");
             Assert.True(player.tongueGo.gameObject.activeSelf);
             game.Host.Wait(1f);
             Assert.True(monster.transform.position.x < 1);
@@ -290,8 +430,13 @@ public class GameplayTests
             MineCar car = carObject.AddComponent<MineCar>();
             car.start = start;
             car.end = end;
+            car.speed = 10;
             car.transform.parent = track.transform;
             carObject.SetActive(true);
+            BoxCollider rails = new GameObject("rails").AddComponent<BoxCollider>();
+            rails.center = new Vector3(25, -1, 0);
+            rails.size = new Vector3(40, 1, 2);
+            rails.transform.parent = track.transform;
             MineCarActivator activator = new GameObject("activator").AddComponent<MineCarActivator>();
             activator.mineCar = car;
 
@@ -320,7 +465,8 @@ public class GameplayTests
             Assert.Equal(1, Count("Effect(Clone)"));
             tree.transform.rotation = Quaternion.Euler(0, 0, 90);
             Touch(tree.GetComponent<TreeFall>(), ground.collider);
-            car.transform.position = new Vector3(25, 0, 0);
+            Assert.InRange(car.transform.position.x, 25, 35);
+            Assert.Equal(0.5f, car.transform.position.y);
 
             player.Resurrect();
             Assert.True(stone.activeSelf);
@@ -403,7 +549,7 @@ public class GameplayTests
             game.Host.Wait(0.5f);
             Assert.InRange(water.transform.localPosition.y, -3.9f, -0.1f);
 
-            player.DoLickingTongue();
+            game.Do("click game_running OnRideAttack");
             game.Host.Wait(1f);
             Assert.DoesNotContain("OnExplode has no receiver", game.Log);
         }
@@ -420,11 +566,11 @@ public class GameplayTests
             Assert.True(player.PaoPao.activeSelf);
             Assert.False(PlayPanel.self.throwButton.activeSelf);
             player.SendMessage("OnCollisionExit", ground, SendMessageOptions.RequireReceiver);
-            player.flight.isFlightPressed = true;
+            game.Host.Find("game_running").SendMessage("OnFly", true, SendMessageOptions.RequireReceiver);
             float y = player.transform.position.y;
             game.Host.Wait(0.5f);
             Assert.True(player.transform.position.y > y + 5);
-            player.flight.isFlightPressed = false;
+            game.Host.Find("game_running").SendMessage("OnFly", false, SendMessageOptions.RequireReceiver);
             y = player.transform.position.y;
             game.Host.Wait(0.5f);
             Assert.InRange(player.transform.position.y, y - 6, y - 4);

@@ -3,24 +3,31 @@ using Xunit;
 
 public class LevelEndTests
 {
-    static PlayerControl Player()
+    /// <summary>
+    /// The level scene's camera and InitPlayer, which spawns the player of the saved role.
+    /// </summary>
+    static PlayerControl Player(TestGame game)
     {
         new GameObject("Camera").AddComponent<CameraControl>().Star = new GameObject("Star");
-        InitPlayer.ChangeRole(1);
+        new GameObject("InitPlayer").AddComponent<InitPlayer>();
+        game.Host.Wait(GameHost.FrameTime);
         return PlayerControl.self;
     }
 
     /// <summary>
-    /// A level entered from the mission list, its player spawned, ended with these stars and coins.
+    /// A level entered from the mission list, its player spawned, ended with these stars and the coins the player took.
     /// </summary>
     static void CompleteLevel(TestGame game, int star, int coin, int chest)
     {
         game.Do("show Panel_MISSION_New");
         game.Do("click Panel_MISSION_New/scroll/Mission_1 OnClick");
         game.Do("click game_START OnStartOver");
-        Player();
+        PlayerControl player = Player(game);
         TmpRecordMgr.Instance.Star = star;
-        TmpRecordMgr.Instance.playerStat.Coin = coin;
+        for (int i = 0; i < coin; i++)
+        {
+            new GameObject("coin").AddComponent<Coin>().SendMessage("OnTriggerEnter", player.GetComponent<Collider>(), SendMessageOptions.RequireReceiver);
+        }
         TmpRecordMgr.Instance.playerStat.Chest = chest;
         TmpRecordMgr.Instance.playerStat.Apple = 2;
         game.Do("show game_COMPLETE");
@@ -35,10 +42,11 @@ public class LevelEndTests
             GameRecordUtil.SetInt(RecordID.PlayerExp, 1);
             CompleteLevel(game, 2, 10, 0);
             Assert.Equal(1, TmpRecordMgr.Instance.CurrentMission);
-            Assert.Equal(new[] { 10, 10, 2, 2 }, new[] { GameRecordUtil.GetCurrency(UICurrencyType.Diamond), GameRecordUtil.GetCurrency(UICurrencyType.Coin),
-                GameRecordUtil.GetCurrency(UICurrencyType.Tools1_Apple), GameRecordUtil.GetMissionStar(1) });
+            Assert.Equal(new[] { 15, 510, 3, 1, 1, 1, 2 }, new[] { GameRecordUtil.GetCurrency(UICurrencyType.Diamond), GameRecordUtil.GetCurrency(UICurrencyType.Coin),
+                GameRecordUtil.GetCurrency(UICurrencyType.Tools1_Apple), GameRecordUtil.GetCurrency(UICurrencyType.Tools5_Orange),
+                GameRecordUtil.GetCurrency(UICurrencyType.Tools6_Banana), GameRecordUtil.GetCurrency(UICurrencyType.Tools7_Watermelon), GameRecordUtil.GetMissionStar(1) });
             Assert.Contains("[game_COMPLETE] \"00:00:00\" \"10(+10)\" \"0\" \"10\"", game.Host.Screen());
-            Assert.Contains("[game_update] \"2\"", game.Host.Screen());
+            Assert.Contains("[game_update] \"2\" \"500\" \"5\" \"1\" \"1\" \"1\" \"1\"", game.Host.Screen());
             Assert.False(game.Active("game_COMPLETE/center/buttons"));
             game.Do("click game_update OnClose");
             Assert.True(game.Active("game_COMPLETE/center/buttons"));
@@ -47,7 +55,7 @@ public class LevelEndTests
             game.Do("click game_COMPLETE OnRestart");
             Assert.EndsWith("[game_START]\n", game.Host.Screen());
             CompleteLevel(game, 3, 0, 0);
-            Assert.Equal(new[] { 10, 10, 4, 3 }, new[] { GameRecordUtil.GetCurrency(UICurrencyType.Diamond), GameRecordUtil.GetCurrency(UICurrencyType.Coin),
+            Assert.Equal(new[] { 15, 510, 5, 3 }, new[] { GameRecordUtil.GetCurrency(UICurrencyType.Diamond), GameRecordUtil.GetCurrency(UICurrencyType.Coin),
                 GameRecordUtil.GetCurrency(UICurrencyType.Tools1_Apple), GameRecordUtil.GetMissionStar(1) });
             GameDefine.isShowGift = false;
             game.Do("click game_COMPLETE Next");
@@ -113,11 +121,6 @@ public class LevelEndTests
             game.Do("show game_BoxOpen2");
             GameObject box = game.Host.Find("game_BoxOpen2/all/box");
             GameObject eff = game.Host.Find("game_BoxOpen2/all/box/eff");
-            box.SetActive(false);
-            petBoxPanel chest = box.AddComponent<petBoxPanel>();
-            chest.GiftParent = new GameObject("gifts");
-            chest.SetAni(eff, box.GetComponent<Animator>(), Animator.StringToHash("opening"), Animator.StringToHash("close"));
-            box.SetActive(true);
             box.SendMessage("BoxOpenEff");
             Assert.True(eff.activeSelf);
             Assert.False(game.Active("game_COMPLETE/center/buttons"));
@@ -231,8 +234,10 @@ public class LevelEndTests
             Assert.False(game.Active("Ride_Panel/have/btnLevel"));
             game.Do("click Ride_Panel BtnChooseRide_2");
             Assert.Contains("\"机甲\" \"成为战神的道路总是曲折的\" \"购买\" \"190钻石购买\"", game.Host.Screen());
+            game.Do("wait 5");
+            Assert.True(game.Active("Ride_Panel/model/JiJia(Clone)/seat/rider1"));
 
-            Player();
+            Player(game);
             game.Do("show RideSelectPanel");
             game.Do("click RideSelectPanel BtnGetRide_2");
             Assert.False(RideDataManager.instance.IsRideHave(2));
@@ -248,7 +253,7 @@ public class LevelEndTests
     {
         using (TestGame game = new TestGame())
         {
-            PlayerControl player = Player();
+            PlayerControl player = Player(game);
             GameObject point = new GameObject("point");
             point.transform.position = new Vector3(5, 1, 0);
             point.AddComponent<ResurrectPoint>().SendMessage("OnTriggerEnter", player.GetComponent<Collider>(), SendMessageOptions.RequireReceiver);

@@ -42,8 +42,10 @@ public class MenuTests
             Assert.Equal(500, Coins);
             Assert.Contains("\"500\"", game.Host.Screen());
             game.Do("click Role_Panel OnRightClick");
+            Assert.Contains("\"资费10元\"", game.Host.Screen());
             game.Do("click Role_Panel OnRightClick");
             Assert.Equal(1, GameRecordUtil.GetInt("RoleID"));
+            Assert.DoesNotContain("资费", game.Host.Screen());
         }
     }
 
@@ -60,9 +62,11 @@ public class MenuTests
             game.Do("click RoleupPanel OnUpdate");
             game.Do("click RoleupPanel OnUpdateAll");
             Assert.Equal(2, GameRecordUtil.GetRoleLevel(1));
+            game.Do("click RoleupPanel OnRoleRight");
             game.Do("click RoleupPanel OnClose");
             Assert.False(Active("RoleupPanel"));
             Assert.True(Active("Role_Panel"));
+            Assert.Equal("未解锁", game.Host.Find("Role_Panel/left/levelshow").GetComponent<UILabel>().text);
         }
     }
 
@@ -123,6 +127,12 @@ public class MenuTests
             Assert.True(Active("Panel_DashengGift"));
             game.Do("click PublicMenuPanel OnSuperGift");
             Assert.True(Active("Panel_SuperGift"));
+            game.Do("click PublicMenuPanel ClicktoTools");
+            Assert.False(Active("Role_Panel"));
+            Assert.Contains("[Tools_Panel] \"0\" \"0\"", game.Host.Screen());
+            game.Do("click Tools_Panel OnBack");
+            Assert.False(Active("Tools_Panel"));
+            Assert.True(Active("Role_Panel") && Active("PublicMenuPanel"));
             game.Do("click PublicMenuPanel OnBack");
             game.Do("wait 1");
             Assert.False(Active("Role_Panel"));
@@ -168,7 +178,7 @@ public class MenuTests
             Assert.Equal(0, GameRecordUtil.GetRoleLevel(8));
             game.Do("click Panel_JijiaGift OnClose");
             game.Do("click Role_Panel OnXEGift");
-            Assert.True(Active("GiftBagPanel"));
+            Assert.Contains("\"花费15元即可购买\"", game.Host.Screen());
             game.Do("click GiftBagPanel ClickBuy");
             game.Do("click GiftBagPanel OnClose");
             Assert.False(Active("GiftBagPanel"));
@@ -381,10 +391,12 @@ public class MenuTests
             Assert.False(Active("boss_UI"));
             UIManager.instance.HideAllPanel();
             Assert.False(Active("Role_Panel"));
-            UIManager.instance.Back2MainUI("Role_Panel");
+            game.Do("show game_BoxOpen");
+            game.Do("click game_BoxOpen goToPetPanel");
             game.Do("wait 1");
             Assert.Equal("main UI", Application.loadedLevelName);
             Assert.True(Active("Role_Panel"));
+            Assert.True(game.Active("Role_Panel/Guide"));
         }
     }
 
@@ -442,8 +454,8 @@ public class MenuTests
         {
             TmpRecordMgr.Instance.Reset(1);
             new GameObject("Camera").AddComponent<CameraControl>();
-            new GameObject("RiderManager").AddComponent<RiderManager>();
-            InitPlayer.ChangeRole(1);
+            new GameObject("InitPlayer").AddComponent<InitPlayer>();
+            game.Host.Wait(GameHost.FrameTime);
             PlayerControl first = PlayerControl.self;
             game.Do("show game_running");
             game.Do("show RoleSelectPanel");

@@ -7,11 +7,11 @@ using Xunit;
 public class PaymentsTests
 {
     /// <summary>
-    /// The platform SDK's callback: a message to the SDKLinkUI object.
+    /// The platform SDK's callback: a message to the SDKLinkUI object, sent by the start's send line.
     /// </summary>
-    static void Sdk(string method, string json)
+    static void Sdk(TestGame game, string method, string json)
     {
-        GameObject.Find("SDKLinkUI").SendMessage(method, json, SendMessageOptions.RequireReceiver);
+        game.Do("send SDKLinkUI " + method + " " + json);
     }
 
     static int Coins
@@ -28,7 +28,7 @@ public class PaymentsTests
             GameDefine.isShowGift = false;
             UIManager.isSpecialUser = true;
             UIManager.isAllOpen = true;
-            Sdk("onGotGameSwitches", "{\"status\":\"1\",\"param\":{\"isopenactivity\":\"1\",\"ShowBtUI\":\"2\",\"isShowPayHint\":\"1\"," +
+            Sdk(game, "onGotGameSwitches", "{\"status\":\"1\",\"param\":{\"isopenactivity\":\"1\",\"ShowBtUI\":\"2\",\"isShowPayHint\":\"1\"," +
                 "\"IsShowGift\":\"1_0_1_0_1_0\",\"SpecialControl\":\"1\",\"deadCharge\":\"1\",\"deadChargeValue\":\"30\",\"levelCharge\":\"0\"," +
                 "\"ShowGiftsbox\":\"3_2_100_1,4_2_50_2,x\"},\"probability\":[0.5,0.25]}");
             Assert.False(AldeniaSDK.Instance.IsDianXin());
@@ -44,15 +44,18 @@ public class PaymentsTests
             Assert.Equal(2, gifts.Count);
             Assert.Equal(new[] { 4, 2, 50, 2 }, new[] { gifts[1].giftId, gifts[1].panelId, gifts[1].probability, gifts[1].num });
             Assert.Equal(new List<float> { 0.5f, 0.25f }, ItemDropMgr.instance.lotteryProbability);
+            game.Do("click HintPanel ClickClose");
+            Assert.True(UIManager.instance.IsPanelActive("GiftBagPanel"));
+            Assert.Contains("界面跳转日志从封面到", game.Log);
 
-            Sdk("onGotGameSwitches", "{\"status\":\"0\",\"param\":{\"isopenactivity\":\"0\"}}");
+            Sdk(game, "onGotGameSwitches", "{\"status\":\"0\",\"param\":{\"isopenactivity\":\"0\"}}");
             Assert.True(GameDefine.isShowGift);
-            Sdk("onGotGameSwitches", "{\"status\":1,\"param\":{\"GeneralControl\":0,\"isopenactivity\":\"0\"}}");
+            Sdk(game, "onGotGameSwitches", "{\"status\":1,\"param\":{\"GeneralControl\":0,\"isopenactivity\":\"0\"}}");
             Assert.False(UIManager.isAllOpen);
             Assert.True(GameDefine.isShowGift);
             UIManager.isAllOpen = true;
 
-            Sdk("onGotPuzzlePieceData", "{\"state\":\"1\",\"data\":\"0\"}");
+            Sdk(game, "onGotPuzzlePieceData", "{\"state\":\"1\",\"data\":\"0\"}");
             Assert.False(ItemDropMgr.instance.isCanDrop);
             AldeniaSDK.Instance.getPuzzlePieceData();
             Assert.True(ItemDropMgr.instance.isCanDrop);
@@ -71,8 +74,8 @@ public class PaymentsTests
             AldeniaSDK.Instance.OpenCDKey();
             Assert.Equal(5, GameRecordUtil.GetRoleLevel(4));
             Assert.Equal(5, GameRecordUtil.GetRoleLevel(8));
-            Sdk("onGotCDKeyData", "{\"status\":1,\"data\":[\"1_2_300\",\"1_1_20\"]}");
-            Sdk("onGotCDKeyData", "{\"status\":0,\"data\":[\"1_2_300\"]}");
+            Sdk(game, "onGotCDKeyData", "{\"status\":1,\"data\":[\"1_2_300\",\"1_1_20\"]}");
+            Sdk(game, "onGotCDKeyData", "{\"status\":0,\"data\":[\"1_2_300\"]}");
             Assert.Equal(300, Coins);
             Assert.Equal(20, GameRecordUtil.GetCurrency(UICurrencyType.Diamond));
             Assert.Contains("请输入正确的兑换码！", game.Host.Screen());
@@ -105,20 +108,28 @@ public class PaymentsTests
             PaymentSDK.TestPaid = true;
             try
             {
+                game.Do("show Role_Panel");
+                game.Do("show PublicMenuPanel");
+                game.Do("click PublicMenuPanel ClickBuyCoin");
+                game.Do("click CurrencyBuyPanel_2 OnBuy");
+                Assert.Contains("[PublicMenuPanel] \"0\" \"10000\"", game.Host.Screen());
+                game.Do("click PublicMenuPanel ClicktoTools");
                 game.Do("show CurrShopPanel");
                 game.Do("click CurrShopPanel/goods/Shop_0 OnClick");
                 game.Do("click CurrShopPanel OnBuy");
                 game.Do("click CurrShopPanel/goods/Shop_2 OnClick");
                 game.Do("click CurrShopPanel OnBuy");
-                Assert.Equal(10000, Coins);
+                Assert.Equal(20000, Coins);
                 Assert.Equal(50, GameRecordUtil.GetCurrency(UICurrencyType.Diamond));
-                Assert.Contains("\"10000\" \"50\"", game.Host.Screen());
-                Assert.Equal(15f, PayStatistics.Instance.TotalPrice);
+                Assert.Contains("\"20000\" \"50\"", game.Host.Screen());
+                Assert.Contains("[Tools_Panel] \"50\" \"20000\"", game.Host.Screen());
+                Assert.Equal(25f, PayStatistics.Instance.TotalPrice);
 
-                game.Do("show Panel_SuperGift");
+                game.Do("click Tools_Panel OnSuperGift");
                 game.Do("click Panel_SuperGift OnBuy");
                 Assert.Equal(100, GameRecordUtil.GetInt("FirstPayGift"));
                 Assert.False(UIManager.instance.IsPanelActive("Panel_SuperGift"));
+                Assert.False(game.Active("Tools_Panel/ToSuperGift"));
 
                 game.Do("show nut_pay_panel");
                 NutPayPanel.self.setPayID(ChargeID.FirstBulletGift);
@@ -154,6 +165,7 @@ public class PaymentsTests
                 GiftBagPanel.self.SetGiftType(GiftBagPanel.GiftType.BearMaster);
                 game.Do("click GiftBagPanel ClickBuy");
                 Assert.Equal(5, GameRecordUtil.GetRoleLevel(4));
+                Assert.Equal(46f, PayStatistics.Instance.TotalPrice);
 
                 UIManager.isSpecialUser = false;
                 game.Do("show Role_Panel");
@@ -189,6 +201,7 @@ public class PaymentsTests
 
                 game.Do("show GiftBagPanel");
                 GiftBagPanel.self.SetGiftType(GiftBagPanel.GiftType.PetAll);
+                Assert.Equal("获得全部宠物", game.Host.Find("GiftBagPanel/center/desc").GetComponent<UILabel>().text);
                 game.Do("click GiftBagPanel ClickBuy");
                 Assert.True(Pet_Manager.IsGetAllPet());
             }
@@ -230,11 +243,11 @@ public class PaymentsTests
     {
         using (TestGame game = new TestGame())
         {
-            Sdk("onGotInitLog", "{\"status\":\"1\",\"data\":[\"0\",\"0\",\"0\"]}");
+            Sdk(game, "onGotInitLog", "{\"status\":\"1\",\"data\":[\"0\",\"0\",\"0\"]}");
             LogSender.Instance.sendDieLog(1);
             Assert.DoesNotContain("LogSender___sendLog", game.Log);
 
-            Sdk("onGotInitLog", "{\"status\":\"1\",\"data\":[\"1\",\"0\",\"0\"]}");
+            Sdk(game, "onGotInitLog", "{\"status\":\"1\",\"data\":[\"1\",\"0\",\"0\"]}");
             Pet_Manager.SetCurPet(1);
             ResurrectPoint.current = null;
             TmpRecordMgr run = TmpRecordMgr.Instance;
@@ -248,7 +261,7 @@ public class PaymentsTests
             LogSender.Instance.sendDieLog(1);
             Assert.Contains("{\"initLogT\":1,\"setDeathScore\":300,\"setDeathDistance\":-1,\"setDeathRoadName\":2,\"setDeathRevieveCount\":1," +
                 "\"setDeathCoinCollection\":60,\"setDeathGameTime\":30,\"setDeathResult\":1}", game.Log);
-            Sdk("onGotInitLog", "{\"status\":\"1\",\"data\":[\"0\",\"0\",\"0\"]}");
+            Sdk(game, "onGotInitLog", "{\"status\":\"1\",\"data\":[\"0\",\"0\",\"0\"]}");
         }
     }
 
@@ -260,13 +273,10 @@ public class PaymentsTests
             Dictionary<int, int> counts = (Dictionary<int, int>)typeof(LogPageManager)
                 .GetField("caching", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(LogPageManager.Instance);
             counts.Clear();
-            GameObject page = new GameObject("page");
-            page.SetActive(false);
-            page.AddComponent<LogPage>().pageId = 7;
-            page.SetActive(true);
-            page.SetActive(false);
-            page.SetActive(true);
-            Assert.Equal(2, counts[7]);
+            game.Do("show CurrShopPanel");
+            UIManager.instance.HidePanel("CurrShopPanel");
+            game.Do("show CurrShopPanel");
+            Assert.Equal(2, counts[9]);
             UIManager.instance.gameObject.SendMessage("OnApplicationPause", true, SendMessageOptions.RequireReceiver);
             Assert.Empty(counts);
         }

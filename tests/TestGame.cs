@@ -35,7 +35,7 @@ public sealed class TestGame : IDisposable
     }
 
     /// <summary>
-    /// Runs a typed line of the start (show, click, key, wait), then a frame.
+    /// Runs a typed line of the start (show, click, key, wait, send), then a frame.
     /// </summary>
     public void Do(string line)
     {

@@ -27,13 +27,43 @@ namespace UnityEngine
         public bool enabled = true;
         public bool isTrigger;
         public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
-        public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
+        internal virtual Bounds local { get { return new Bounds(Vector3.zero, Vector3.zero); } }
+        /// <summary>
+        /// The world box around the collider's own box, from the transform's position, rotation and scale.
+        /// </summary>
+        public Bounds bounds
+        {
+            get
+            {
+                var t = transform;
+                var e = Vector3.Scale(local.extents, t.lossyScale);
+                Vector3 x = t.rotation * Vector3.right * e.x, y = t.rotation * Vector3.up * e.y, z = t.rotation * Vector3.forward * e.z;
+                var size = new Vector3(Math.Abs(x.x) + Math.Abs(y.x) + Math.Abs(z.x), Math.Abs(x.y) + Math.Abs(y.y) + Math.Abs(z.y), Math.Abs(x.z) + Math.Abs(y.z) + Math.Abs(z.z));
+                return new Bounds(t.TransformPoint(local.center), size * 2);
+            }
+        }
     }
-    public class BoxCollider : Collider { }
-    public class CapsuleCollider : Collider { public Vector3 center; public float radius = 0.5f; public float height = 2f; public int direction = 1; }
+    public class BoxCollider : Collider
+    {
+        public Vector3 center;
+        public Vector3 size = Vector3.one;
+        internal override Bounds local { get { return new Bounds(center, size); } }
+    }
+    public class CapsuleCollider : Collider
+    {
+        public Vector3 center; public float radius = 0.5f; public float height = 2f; public int direction = 1;
+        internal override Bounds local
+        {
+            get
+            {
+                float d = 2 * radius, h = Math.Max(height, d);
+                return new Bounds(center, new Vector3(direction == 0 ? h : d, direction == 1 ? h : d, direction == 2 ? h : d));
+            }
+        }
+    }
 
     /// <summary>
-    /// Keeps its values; nothing is simulated.
+    /// Unless kinematic, moves by its velocity each frame; no gravity, forces or collisions.
     /// </summary>
     public class Rigidbody : Component
     {
@@ -62,29 +92,105 @@ namespace UnityEngine
 
     public struct Ray
     {
-        public Ray(Vector3 origin, Vector3 direction) { }
+        public Vector3 origin { get; set; }
+        public Vector3 direction { get; set; }
+        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
     }
     public struct RaycastHit
     {
-        public Vector3 point { get; }
-        public Vector3 normal { get; }
-        public float distance { get; }
-        public Collider collider { get; }
+        public Vector3 point { get; internal set; }
+        public Vector3 normal { get; internal set; }
+        public float distance { get; internal set; }
+        public Collider collider { get; internal set; }
         public Transform transform { get { return collider == null ? null : collider.transform; } }
         public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
     }
 
     /// <summary>
-    /// No colliders are simulated: every cast hits nothing.
+    /// Casts test the bounds of the scene's active colliders (triggers too) on the layers of the mask.
     /// </summary>
     public static class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default; return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default; return false; }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default; return false; }
-        public static RaycastHit[] CapsuleCastAll(Vector3 point1, Vector3 point2, float radius, Vector3 direction, float maxDistance) { return new RaycastHit[0]; }
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) { return new Collider[0]; }
-        public static bool CheckSphere(Vector3 position, float radius, int layerMask) { return false; }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, -1); }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, -1); }
+        /// <summary>
+        /// The nearest hit; a collider the ray starts in is not hit.
+        /// </summary>
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        {
+            hitInfo = default;
+            foreach (var hit in Sweep(new Bounds(ray.origin, Vector3.zero), ray.direction, maxDistance, layerMask))
+                if (hit.distance > 0 && (hitInfo.collider == null || hit.distance < hitInfo.distance)) hitInfo = hit;
+            return hitInfo.collider != null;
+        }
+        /// <summary>
+        /// The box around the capsule swept along the direction; colliders it starts in are hit at distance 0.
+        /// </summary>
+        public static RaycastHit[] CapsuleCastAll(Vector3 point1, Vector3 point2, float radius, Vector3 direction, float maxDistance)
+        {
+            var size = new Vector3(Math.Abs(point1.x - point2.x), Math.Abs(point1.y - point2.y), Math.Abs(point1.z - point2.z)) + Vector3.one * 2 * radius;
+            return Sweep(new Bounds((point1 + point2) * 0.5f, size), direction.normalized, maxDistance, -1).ToArray();
+        }
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
+        {
+            var list = new List<Collider>();
+            foreach (var c in Colliders(layerMask))
+            {
+                Bounds b = c.bounds;
+                var d = new Vector3(Mathf.Clamp(position.x, b.min.x, b.max.x), Mathf.Clamp(position.y, b.min.y, b.max.y), Mathf.Clamp(position.z, b.min.z, b.max.z)) - position;
+                if (d.sqrMagnitude <= radius * radius) list.Add(c);
+            }
+            return list.ToArray();
+        }
+        public static bool CheckSphere(Vector3 position, float radius, int layerMask) { return OverlapSphere(position, radius, layerMask).Length > 0; }
+
+        static List<Collider> Colliders(int layerMask)
+        {
+            var list = new List<Collider>();
+            foreach (var go in Host.scene.ToArray())
+                if (go.activeInHierarchy && (layerMask & 1 << go.layer) != 0)
+                    foreach (var c in go.comps) if (c is Collider col && col.enabled) list.Add(col);
+            return list;
+        }
+
+        /// <summary>
+        /// Hits of a box moved along a unit direction: where it first touches each collider's bounds.
+        /// </summary>
+        static List<RaycastHit> Sweep(Bounds box, Vector3 dir, float maxDistance, int layerMask)
+        {
+            var hits = new List<RaycastHit>();
+            foreach (var c in Colliders(layerMask))
+            {
+                Bounds b = c.bounds;
+                Vector3 lo = b.min - box.extents, hi = b.max + box.extents, o = box.center, normal = Vector3.zero;
+                float near = 0, far = Mathf.Infinity;
+                bool miss = false;
+                for (int i = 0; i < 3 && !miss; i++)
+                {
+                    float oi = At(o, i), di = At(dir, i), l = At(lo, i), h = At(hi, i);
+                    if (Math.Abs(di) < 1e-6f) { miss = oi < l || oi > h; continue; }
+                    float t1 = (l - oi) / di, t2 = (h - oi) / di;
+                    if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
+                    if (t1 > near) { near = t1; normal = new Vector3(i == 0 ? -Math.Sign(di) : 0, i == 1 ? -Math.Sign(di) : 0, i == 2 ? -Math.Sign(di) : 0); }
+                    far = Math.Min(far, t2);
+                    miss = near > far;
+                }
+                if (!miss && near <= maxDistance) hits.Add(new RaycastHit { point = o + dir * near, normal = near > 0 ? normal : dir * -1, distance = near, collider = c });
+            }
+            return hits;
+        }
+        static float At(Vector3 v, int i) { return i == 0 ? v.x : i == 1 ? v.y : v.z; }
+
+        /// <summary>
+        /// The physics step: each active body that is not kinematic moves by its velocity.
+        /// </summary>
+        internal static void Simulate(float deltaTime)
+        {
+            foreach (var go in Host.scene.ToArray())
+                if (go.activeInHierarchy)
+                    foreach (var c in go.comps.ToArray())
+                        if (c is Rigidbody body && !body.isKinematic) body.transform.position += body.velocity * deltaTime;
+        }
     }
 
     public struct AnimatorStateInfo

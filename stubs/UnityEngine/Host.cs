@@ -29,6 +29,7 @@ namespace UnityEngine
             Input.BeginFrame();
             Starts();
             Each("FixedUpdate");
+            Physics.Simulate(Time.deltaTime);
             Each("Update");
             foreach (var i in invokes.ToArray())
             {

@@ -169,8 +169,9 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        public int value { get; }
+        public int value { get; set; }
         public static implicit operator int(LayerMask m) { return m.value; }
+        public static implicit operator LayerMask(int i) { return new LayerMask { value = i }; }
     }
 
     public static class Random
