@@ -147,7 +147,7 @@ public class AdsorbedItem : MonoBehaviour
             if (adsorbedTimer < adsorbedAniDuration + delayTime)
             {
                 this.transform.position = new Vector3(this.transform.position.x + adsorbedXOffset * (Time.deltaTime / (adsorbedAniDuration)), this.transform.position.y + (PlayerControl.self.adsorbedDes.parent.position.y - this.transform.position.y) * (Time.deltaTime / adsorbedAniDuration), this.transform.position.z);
-                this.transform.localScale = new Vector3(Mathf.Lerp(1, 0, adsorbedAniDuration), Mathf.Lerp(1, 0, adsorbedAniDuration), Mathf.Lerp(1, 0, adsorbedAniDuration));
+                this.transform.localScale = new Vector3(Mathf.Lerp(1, 0, (adsorbedTimer - delayTime) / adsorbedAniDuration), Mathf.Lerp(1, 0, (adsorbedTimer - delayTime) / adsorbedAniDuration), Mathf.Lerp(1, 0, (adsorbedTimer - delayTime) / adsorbedAniDuration));
             }
             else
             {

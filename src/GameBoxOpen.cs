@@ -34,7 +34,7 @@ public class GameBoxOpen : MonoBehaviour
     }
     void OnEnable()
     {
-        int i = TSingleton<TmpRecordMgr>.Instance.playerStat.Chest * 50;
+        int i = Mathf.Min(TSingleton<TmpRecordMgr>.Instance.playerStat.Chest, 3) * 50;
         money.text = "" + i;
         if (num != null)
         {
@@ -67,6 +67,7 @@ public class GameBoxOpen : MonoBehaviour
     {
         musicManager.self.onClickBtn();
         audio.Stop();
+        boxNum = boxNum > 3 ? 3 : boxNum;
         if (GameRecordUtil.CostCurrency(UICurrencyType.Coin, 50 * boxNum, UICurrencyType.BoxOpen))
         {
 
@@ -77,7 +78,6 @@ public class GameBoxOpen : MonoBehaviour
             {
                 num.gameObject.SetActive(false);
             }
-            boxNum = boxNum > 3 ? 3 : boxNum;
             TSingleton<TmpRecordMgr>.Instance.playerStat.Chest -= boxNum;
         }
         else

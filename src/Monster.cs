@@ -20,7 +20,7 @@ public class Monster : MonoBehaviour
     #endregion
     /// <summary>
     /// Current hit points. Each accepted hit removes exactly one, so maxHP works as a hit count.
-    /// Filled from maxHP in Awake and SetHp.
+    /// Filled from maxHP in Awake, SetHp and ResetState.
     /// </summary>
     private int hp;
 
@@ -221,13 +221,13 @@ public class Monster : MonoBehaviour
 
         AnimatorStateInfo stateInfo = animator.GetCurrentAnimatorStateInfo(0);
         // Death branch. Once the dead-tagged animation passes 80%, or isDead is set (0.5 s after
-        // OnDead), the model is hidden, the coin is spawned and the effect is shown. deadFadeTime,
+        // OnDead), the model, while still shown, is hidden, the coin is spawned and the effect is shown. deadFadeTime,
         // 10 s by default, then counts down to destroying the whole object.
         if (!trigger.enabled)
         {
             if (stateInfo.IsTag("Dead") || isDead)
             {
-                if (stateInfo.normalizedTime > 0.8f)
+                if (stateInfo.normalizedTime > 0.8f && monster.activeSelf)
                 { 
                     monster.SetActive(false);
 
@@ -597,10 +597,12 @@ public class Monster : MonoBehaviour
 
     public void ResetState()
     {
-        // Puts the enemy back at its spawn point and restores its triggers, collider and physics.
+        // Puts the enemy back at its spawn point and restores its model, hp, triggers, collider and physics.
         // deadFadeTime goes back to 10 s.
         this.transform.position = this.startPosition;
         this.gameObject.SetActive(true);
+        monster.SetActive(true);
+        hp = maxHP;
       
         animator.SetBool(deadHash, false);
         animator.Play(walkHash);

@@ -74,8 +74,8 @@ public class GameplayTests
         go.AddComponent<CapsuleCollider>();
         go.AddComponent<AudioSource>();
         Monster monster = go.AddComponent<Monster>();
+        go.AddComponent<Animator>(); // on the root, it plays on once the model is hidden
         monster.monster = new GameObject("model");
-        monster.monster.AddComponent<Animator>();
         monster.monster.transform.parent = go.transform;
         monster.trigger = Trigger("trigger", Layer.MonsterTriggerIndex);
         monster.trigger.gameObject.AddComponent<MonsterTrigger>().monster = monster;
@@ -312,6 +312,21 @@ public class GameplayTests
             Assert.True(nut == null);
             Assert.Equal(1, TmpRecordMgr.Instance.playerStat.Enemy);
             Assert.False(monster.trigger.enabled);
+
+            // revived whole: shown, and with its hp back it takes a second nut and lives
+            game.Host.Wait(1f);
+            Assert.False(monster.monster.activeSelf);
+            monster.maxHP = 2;
+            monster.ResetState();
+            Assert.True(monster.monster.activeSelf);
+            Take(game, eProp.nut);
+            game.Host.Wait(2f);
+            game.Do("click game_running OnThrow");
+            player.SendMessage("HandleThrow");
+            nut = Object.FindObjectOfType<Nut>();
+            game.Host.Wait(0.1f);
+            Touch(nut, monster.trigger);
+            Assert.True(monster.trigger.enabled);
         }
     }
 
@@ -354,6 +369,7 @@ public class GameplayTests
             Assert.True(player.tongueGo.gameObject.activeSelf);
             game.Host.Wait(1f);
             Assert.True(monster.transform.position.x < 1);
+            Assert.True(monster.transform.localScale.x < 0.5f); // shrunk over the pull
             Assert.False(monster.monster.activeSelf);
             Assert.True(far.monster.activeSelf);
             Assert.False(player.tongueGo.gameObject.activeSelf);

@@ -97,12 +97,12 @@ public class LevelEndTests
         using (TestGame game = new TestGame())
         {
             CompleteLevel(game, 1, 0, 5);
-            Assert.Contains("[game_BoxOpen] \"250\" \"X5\"", game.Host.Screen());
+            Assert.Contains("[game_BoxOpen] \"150\" \"X5\"", game.Host.Screen()); // three open, for three
             game.Do("click game_BoxOpen ClickOpenBox");
             Assert.Equal(5, TmpRecordMgr.Instance.playerStat.Chest);
             GameRecordUtil.AddCurrency(UICurrencyType.Coin, 300);
             game.Do("click game_BoxOpen ClickOpenBox");
-            Assert.Equal(new[] { 50, 2 }, new[] { GameRecordUtil.GetCurrency(UICurrencyType.Coin), TmpRecordMgr.Instance.playerStat.Chest });
+            Assert.Equal(new[] { 150, 2 }, new[] { GameRecordUtil.GetCurrency(UICurrencyType.Coin), TmpRecordMgr.Instance.playerStat.Chest });
             Assert.False(game.Active("game_COMPLETE/center/buttons"));
             game.Do("click game_BoxOpen OnJump");
             game.Do("wait 1");
