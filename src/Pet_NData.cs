@@ -177,7 +177,7 @@ public class Pet_Manager : MonoBehaviour
             if (petLevel != (int)PetLevel.MaxLevel)
             {
                 curExp -= needExp;
-
+                PlayerPrefs.SetInt(System.Enum.GetName(typeof(PetLevel), index), curExp);
             }
             return true;
         }
@@ -198,7 +198,7 @@ public class Pet_Manager : MonoBehaviour
 
     public static PetReward findRewardInfo(int index)
     {
-        int petLevel = GetPetLevel(index);
+        int petLevel = GetPetRelayLevel(index);
 
         int indexId = (index - 1) * 3 + petLevel;
         int rewardId = 24;

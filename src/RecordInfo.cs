@@ -10,6 +10,7 @@ public class RecordInfo:MonoBehaviour {
 
 	}
 	public void Deserialize(RecordData info){
+		RecordUtil.dDepth = -1;
 		RecordUtil.Deserialize(transform,info);
 	}
 }
@@ -53,7 +54,7 @@ public class RecordData {
 	[System.NonSerialized]
 	public RecordData[] childData;
 	/// <summary>
-	/// 深度
+	/// 深度：子物体按遍历顺序的编号，同一记录内各不相同
 	/// </summary>
 	public int mDepth=-1;
 	/// <summary>
@@ -111,9 +112,6 @@ public class RecordUtil {
 		} else {
 			info.childData = null;
 		}
-		if (sDepth > -1) {
-			sDepth--;
-		}
 		return info;
 	}
 
@@ -143,9 +141,6 @@ public class RecordUtil {
 					dDepth--;
 				}
 			}
-		}
-		if (dDepth > -1) {
-			dDepth--;
 		}
 	}
 }

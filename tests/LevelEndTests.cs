@@ -203,9 +203,11 @@ public class LevelEndTests
             game.Do("click apple_pay_panel buyApple");
             Assert.Equal(new[] { 10, 0 }, new[] { GameRecordUtil.GetCurrency(UICurrencyType.Tools7_Watermelon), GameRecordUtil.GetCurrency(UICurrencyType.Coin) });
             Assert.Contains("[PetHatchPanel] \"0\" \"0\" \"0\" \"10\" \"等级:1\" \"0/10\"", game.Host.Screen());
+            GameRecordUtil.AddCurrency(UICurrencyType.Tools6_Banana, 1);
+            game.Do("click PetHatchPanel FeedBanana");
             game.Do("click PetHatchPanel FeedWatermelon");
             Assert.Equal(new[] { 2, 9 }, new[] { Pet_Manager.GetPetLevel(2), GameRecordUtil.GetCurrency(UICurrencyType.Tools7_Watermelon) });
-            Assert.Contains("\"等级:2\"", game.Host.Screen());
+            Assert.Contains("\"等级:2\" \"3/20\"", game.Host.Screen()); // 13 exp of 10: the 3 over are kept
         }
     }
 

@@ -119,9 +119,9 @@ public class RecordsTests
             Pet_Manager.petReward.Clear();
             Pet_Manager.ReadRewardXml();
             Pet_Manager.SetPetLevel(2, 2);
-            Assert.Equal("200", Pet_Manager.findRewardInfo(2).needGold);
+            Assert.Equal(4, Pet_Manager.findRewardInfo(2).id); // pet 2, tier 1 (levels 1-4)
             Pet_Manager.SetPetLevel(8, 8);
-            Assert.Equal(25, Pet_Manager.findRewardInfo(8).id);
+            Assert.Equal(24, Pet_Manager.findRewardInfo(8).id); // pet 8, tier 3
             Assert.NotNull(ConfigManager.Instance.GetPetConfig(8, 8));
         }
     }

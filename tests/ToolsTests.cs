@@ -119,6 +119,19 @@ public class ToolsTests
         part.localPosition = Vector3.zero;
         info.Deserialize(data);
         Assert.Equal(new Vector3(4, 5, 6), part.position);
+
+        // grandchildren of different parents each get their own place back
+        Transform a = new GameObject("a").transform, b = new GameObject("b").transform;
+        Transform a0 = new GameObject("a0").transform, b0 = new GameObject("b0").transform;
+        a.parent = b.parent = box.transform;
+        a0.parent = a;
+        b0.parent = b;
+        a0.position = new Vector3(1, 0, 0);
+        b0.position = new Vector3(2, 0, 0);
+        data = info.Serialized(8);
+        a0.position = b0.position = Vector3.zero;
+        info.Deserialize(data);
+        Assert.Equal(new[] { new Vector3(1, 0, 0), new Vector3(2, 0, 0) }, new[] { a0.position, b0.position });
     }
 
     [Fact]
