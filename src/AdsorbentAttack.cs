@@ -148,7 +148,7 @@ public class AdsorbentAttack : MonoBehaviour {
 						delayTime = mData.stayDuration - (timer - mData.extendDuration);
 						break;
 					case AdsorbentState.Narrow:
-						time1 = timer - mData.extendDuration;
+						time1 = mData.extendDuration + mData.stayDuration + mData.narrowDuration - timer;
 						delayTime = 0f;
 						break;
 					}
@@ -158,12 +158,14 @@ public class AdsorbentAttack : MonoBehaviour {
 					isTrigger = true;
 					// Monsters get the tongue transform, retraction time, remaining stay and
 					// length, and then leave the list. Other items get OnExplode and stay listed.
+					// The first catch ends the search.
 					if (item.mType == AdsorbedItemType.Monster) {
 						item.Adsorbed(transform, time1, delayTime, mData.attackDistance);
 						RemoveAdsorbedItem(item);
 					}else{
 						item.SendMessage("OnExplode");
 					}
+					break;
 				}
 			}
 		}

@@ -264,6 +264,8 @@ public class DieUpdatePanel : MonoBehaviour
                             UpdateHintText[i].text = "免费升级";
                             updateCostDes[i].text = string.Empty;
                         }
+                        updateCost.text = string.Empty;
+                        updateCost2.text = string.Empty;
 
                         fillCost.text = ConfigManager.Instance.GetPayConfig(ChargeID.RoleAdd_Max).GetYuan() + "元";
                         for (int i = 0; i < fillCostDes.Length; i++)

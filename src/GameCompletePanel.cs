@@ -495,6 +495,7 @@ public class GameCompletePanel : MonoBehaviour {
 	private float fps = 30f;
 	public float shakeDelta=0.01f;
 	public bool isfullScrrenShake=false;
+	private Vector3 shakeOrigin;
 	public void PlayFullScreenShake(bool isLoop,float duration=1)
 	{
 		if(isfullScrrenShake)
@@ -502,6 +503,7 @@ public class GameCompletePanel : MonoBehaviour {
 			return;
 		}
 		isfullScrrenShake=true;
+		shakeOrigin = gameObject.transform.localPosition;
 		fullScreenShakeTime = duration;
 		isLoopShake=isLoop;
 	}
@@ -605,7 +607,7 @@ public class GameCompletePanel : MonoBehaviour {
 		frameTime=0;
 		isLoopShake=false;
 
-		UICamera.currentCamera.rect = new Rect(0, 0, 1, 1);
+		gameObject.transform.localPosition = shakeOrigin;
 
 	}
 

@@ -630,7 +630,7 @@ public class Monster : MonoBehaviour
             // x - 1.
             Vector3 swif = shootSwift;
             swif.x *= direction;
-            GameObject tmpGo = new GameObject();
+            GameObject tmpGo = null;
             tmpGo = Instantiate(shootPrefab, this.transform.position + swif, shootPrefab.transform.rotation) as GameObject;
             tmpGo.GetComponent<MonsterBullet>().SetMdir(mAttackDir);
             // Facing left rotates the bullet 180 degrees about y.

@@ -884,7 +884,7 @@ public class PlayerControl : MonoBehaviour
         else
         {
             if (GetComponent<AudioSource>().isPlaying
-            && GetComponent<AudioSource>().clip == manAttackSound)
+            && GetComponent<AudioSource>().clip == bearAttackSound)
             {
                 GetComponent<AudioSource>().Stop();
                 GetComponent<AudioSource>().clip = null;
@@ -1115,7 +1115,7 @@ public class PlayerControl : MonoBehaviour
                         }
                         if (hitArray[i].transform.gameObject.layer == Layer.backgroundIndex)
                         {
-                            hitArray[i].rigidbody.AddForce(velocity);
+                            hitArray[i].rigidbody.AddForce(mRigidbody.velocity);
                         }
                     }
                     hitArray[i].transform.SendMessage(
@@ -1191,6 +1191,7 @@ public class PlayerControl : MonoBehaviour
         isBounce = true;
         isJumping = true;
         isWeightlessnessBounce = false;
+        gravity = tempGravity;
         jumpTime = 0;
         bounceSpeed = temSpeed;
         moveSpeed = temSpeed;
@@ -1716,7 +1717,7 @@ public class PlayerControl : MonoBehaviour
 
             pet.transform.position = Vector3.MoveTowards(pet.transform.position, new Vector3(petPosition.transform.position.x, petPosition.transform.position.y, 3), petSpeed * Time.deltaTime);
 
-            if (petPosition.transform.position.x > transform.position.x - 8 || petPosition.transform.position.x < transform.position.x + 8)
+            if (petPosition.transform.position.x > transform.position.x - 8 && petPosition.transform.position.x < transform.position.x + 8)
                 pet.transform.rotation = Quaternion.Slerp(pet.transform.rotation, petPosition.transform.rotation, 5 * Time.deltaTime);
         }
     }

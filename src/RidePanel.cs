@@ -453,6 +453,7 @@ public class RidePanel : MonoBehaviour
     public void BtnLeftRide()
     {
         WDebug.WLog("切换左箭头");
+        isText = false;
         curRideID--;
         if (curRideID < 1)
         {
@@ -465,6 +466,7 @@ public class RidePanel : MonoBehaviour
     public void BtnRightRide()
     {
         WDebug.WLog("切换右箭头");
+        isText = false;
         curRideID++;
         if (curRideID > RideDataManager.instance.GetRideCount())
         {
@@ -476,6 +478,7 @@ public class RidePanel : MonoBehaviour
 
     public void BtnChooseRide_1()
     {
+        isText = false;
         curRideID = 1;
         RideDataManager.instance.SetCurRideID(curRideID);
         ShowCurRide();
@@ -483,6 +486,7 @@ public class RidePanel : MonoBehaviour
 
     public void BtnChooseRide_2()
     {
+        isText = false;
         curRideID = 2;
         RideDataManager.instance.SetCurRideID(curRideID);
         ShowCurRide();

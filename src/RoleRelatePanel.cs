@@ -140,7 +140,7 @@ public class RoleRelatePanel : MonoBehaviour
 		ToXeGift.transform.parent = topRight;
 		PetGift.transform.parent = topRight;
         bool unlock=true;
-        for(int i=1;i<RoleCreator.Instance.Roles.Count;i++)
+        for(int i=1;i<=RoleCreator.Instance.Roles.Count;i++)
         {
             if(GameRecordUtil.GetRoleLevel(i) < 1)
             {
@@ -336,7 +336,7 @@ public class RoleRelatePanel : MonoBehaviour
             return;
         if (AldeniaSDK.Instance.IsDianXin()) return;
 		bool unlock=true;
-		for(int i=1;i<RoleCreator.Instance.Roles.Count;i++)
+		for(int i=1;i<=RoleCreator.Instance.Roles.Count;i++)
 		{
 			if(GameRecordUtil.GetRoleLevel(i) < 1)
 			{
@@ -351,11 +351,12 @@ public class RoleRelatePanel : MonoBehaviour
 
     void UpdateLockRoles()
     {
-        for (int i = 1; i < ConfigManager.Instance.RoleCount; i++)
+        for (int i = 1; i <= ConfigManager.Instance.RoleCount; i++)
         {
             if (!GameRecordUtil.IsRoleOpen(i))
             {
-                unlockID.Add(i);
+                if (!unlockID.Contains(i))
+                    unlockID.Add(i);
             }
             else
             {

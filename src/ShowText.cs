@@ -21,7 +21,7 @@ public class ShowText : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		mInterval -= Time.fixedDeltaTime;
+		mInterval -= Time.deltaTime;
 		if(mInterval < 0 && text != null && !isShowEnd){
 			if (index < text.Length){
 				label.text = text.Substring(0,++index);

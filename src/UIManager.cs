@@ -246,7 +246,7 @@ public class UIManager : MonoBehaviour
     {
         GameObject tempNode = Instantiate(Resources.Load(modelPath)) as GameObject;
         //删掉原节点
-        for (int i = 0; i < modelParent.childCount; i++)
+        for (int i = modelParent.childCount - 1; i >= 0; i--)
         {
             //删除创建的对象
             if (modelParent.GetChild(i).name.EndsWith("(Clone)"))
@@ -286,7 +286,7 @@ public class UIManager : MonoBehaviour
         }
         
         //删掉原节点
-        for (int i = 0; i < modelParent.childCount; i++)
+        for (int i = modelParent.childCount - 1; i >= 0; i--)
         {
             //删除创建的对象
             if (modelParent.GetChild(i).name.EndsWith("(Clone)"))

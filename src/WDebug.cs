@@ -19,7 +19,7 @@ public class WDebug : MonoBehaviour
                 string response = string.Empty;
                 for (int i = 0; i < message.Length; i++)
                 {
-                    response = response == string.Empty ? message[i].ToString() : response + "+_+" + message[i].ToString();
+                    response = response == string.Empty ? System.Convert.ToString(message[i]) : response + "+_+" + message[i];
                 }
                 Debug.Log(response);
             }

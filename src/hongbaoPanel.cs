@@ -127,7 +127,7 @@ public class hongbaoPanel : MonoBehaviour
         if (payID == ChargeID.AllRoleUnlock)
         {
             bRes = true;
-            for (int i = 1; i < RoleCreator.Instance.Roles.Count; i++)
+            for (int i = 1; i <= RoleCreator.Instance.Roles.Count; i++)
             {
                 if (GameRecordUtil.GetRoleLevel(i) < 1)
                 {

@@ -62,7 +62,10 @@ public class musicManager : MonoBehaviour {
 		{
 			MusicManager.self.gameObject.GetComponent<AudioSource>().Stop();
 		}
-		EFF.PlayOneShot(bossWarning);
+		if(GameRecordUtil.MusicVolumn > 0)
+		{
+			EFF.PlayOneShot(bossWarning);
+		}
 		Invoke("OnPlayBossBG", 3);
 	}
 

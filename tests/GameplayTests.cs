@@ -251,12 +251,15 @@ public class GameplayTests
             player.SendMessage("OnCollisionExit", ground, SendMessageOptions.RequireReceiver);
             game.Host.Wait(2.1f);
             float y = player.transform.position.y;
+            player.OnWeightlessnessBounce(Vector3.up, new AnimationCurve(), player.transform.position, 1); // as a weightless pad would
             Touch(player, monster.trigger);
             game.Host.Wait(0.2f);
             Assert.True(player.transform.position.y > y);
+            y = player.transform.position.y;
             Assert.Equal(10, TmpRecordMgr.Instance.playerStat.Score);
             Assert.Equal(1, TmpRecordMgr.Instance.playerStat.Enemy);
             game.Host.Wait(1f);
+            Assert.True(player.transform.position.y < y); // the stomp bounce ends the weightless state: it falls
             Assert.False(monster.monster.activeSelf);
             Assert.Equal(1, Count("bigCoin(Clone)"));
             Coin coin = GameObject.Find("bigCoin(Clone)").GetComponent<Coin>();

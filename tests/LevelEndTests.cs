@@ -238,6 +238,11 @@ public class LevelEndTests
             Assert.Contains("\"机甲\" \"成为战神的道路总是曲折的\" \"购买\" \"190钻石购买\"", game.Host.Screen());
             game.Do("wait 5");
             Assert.True(game.Active("Ride_Panel/model/JiJia(Clone)/seat/rider1"));
+            game.Do("click Ride_Panel BtnNotRide");
+            game.Do("click Ride_Panel BtnChooseRide_1"); // an owned ride chosen after "no ride" is the one taken
+            game.Do("click Ride_Panel BtnStartGame");
+            Assert.Equal(1, RideDataManager.instance.CurRideID);
+            Assert.True(game.Active("Panel_MISSION_New"));
 
             Player(game);
             game.Do("show RideSelectPanel");

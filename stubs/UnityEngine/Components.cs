@@ -296,7 +296,6 @@ namespace UnityEngine
         public float fieldOfView = 60f;
         public float orthographicSize = 5f;
         public bool orthographic;
-        public Rect rect;
         public float aspect { get { return (float)Screen.width / Screen.height; } }
         public Vector3 ScreenToWorldPoint(Vector3 p) { return ViewportToWorldPoint(new Vector3(p.x / Screen.width, p.y / Screen.height, p.z)); }
         public Vector3 ViewportToWorldPoint(Vector3 p)

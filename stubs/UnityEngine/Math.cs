@@ -130,11 +130,6 @@ namespace UnityEngine
         static Quaternion Norm(Quaternion q) { float m = (float)Math.Sqrt(Dot(q, q)); return m < Mathf.Epsilon ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m); }
     }
 
-    public struct Rect
-    {
-        public Rect(float x, float y, float width, float height) { }
-    }
-
     public struct Bounds
     {
         public Vector3 center, extents;
