@@ -221,8 +221,8 @@ public class Monster : MonoBehaviour
 
         AnimatorStateInfo stateInfo = animator.GetCurrentAnimatorStateInfo(0);
         // Death branch. Once the dead-tagged animation passes 80%, or isDead is set (0.5 s after
-        // OnDead), the model, while still shown, is hidden, the coin is spawned and the effect is shown. deadFadeTime,
-        // 10 s by default, then counts down to destroying the whole object.
+        // OnDead), the model, while still shown, is hidden, the coin is spawned and the effect is
+        // shown. deadFadeTime, 10 s by default, then counts down to destroying the whole object.
         if (!trigger.enabled)
         {
             if (stateInfo.IsTag("Dead") || isDead)
@@ -597,8 +597,8 @@ public class Monster : MonoBehaviour
 
     public void ResetState()
     {
-        // Puts the enemy back at its spawn point and restores its model, hp, triggers, collider and physics.
-        // deadFadeTime goes back to 10 s.
+        // Puts the enemy back at its spawn point and restores its model, hp, triggers, collider and
+        // physics. deadFadeTime goes back to 10 s.
         this.transform.position = this.startPosition;
         this.gameObject.SetActive(true);
         monster.SetActive(true);
