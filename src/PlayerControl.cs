@@ -189,7 +189,6 @@ public class PlayerControl : MonoBehaviour
         mRigidbody = GetComponent<Rigidbody>();
         tr = transform;
         animator = gameObject.GetComponentInChildren<Animator>();
-        int type = GameRecordUtil.GetInt("RoleID");
 
         setGunVisible(false);
         attackEffect.SetActive(false);
@@ -1310,11 +1309,11 @@ public class PlayerControl : MonoBehaviour
         GameObject tbullet;
         if (isUseHammer && hammerPrefab != null)
         {
-            tbullet = (GameObject)Instantiate(hammerPrefab, transform.position + shift, throwPrefab.transform.rotation);
+            tbullet = Instantiate(hammerPrefab, transform.position + shift, throwPrefab.transform.rotation);
         }
         else
         {
-            tbullet = (GameObject)Instantiate(throwPrefab, transform.position + shift, throwPrefab.transform.rotation);
+            tbullet = Instantiate(throwPrefab, transform.position + shift, throwPrefab.transform.rotation);
         }
 
         if (direction < 0)
@@ -1344,7 +1343,7 @@ public class PlayerControl : MonoBehaviour
 
     public void ApplyStep()
     {
-        GameObject go = (GameObject)Instantiate(stepEffect, transform.position, Quaternion.identity);
+        GameObject go = Instantiate(stepEffect, transform.position, Quaternion.identity);
         go.SetActive(true);
     }
 
@@ -1746,7 +1745,7 @@ public class PlayerControl : MonoBehaviour
     public float GetHammerCD()
     {
         float cd = hammerCD > 0 ? hammerCD : 0;
-        return cd /= hammerInterval;
+        return cd / hammerInterval;
 
     }
 
@@ -1798,15 +1797,13 @@ public class PlayerControl : MonoBehaviour
             direction = -1;
         }
 
-        Vector3 temSpeed = pForce;
-
         firstJump = false;
         secondJump = false;
         isBounce = false;
         isJumping = false;
         isWeightlessnessBounce = true;
         jumpTime = 0;
-        WeightlessnessBounceSpeed = temSpeed;
+        WeightlessnessBounceSpeed = pForce;
         mWeightlessnessSpeedCurve = pCurve;
         weightlessnessEndPoit = desPoint;
         weightlessnessDis = pDis;
@@ -2047,7 +2044,7 @@ public class PlayerControl : MonoBehaviour
     {
         Vector3 shift = MechDirection;
         shift.x *= direction;
-        GameObject tbullet = (GameObject)Instantiate(MechPrefab, transform.position + shift, MechPrefab.transform.rotation);
+        GameObject tbullet = Instantiate(MechPrefab, transform.position + shift, MechPrefab.transform.rotation);
 
         if (direction < 0)
         {

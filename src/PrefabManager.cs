@@ -39,12 +39,11 @@ public class PrefabManager : MonoBehaviour {
     public void Test()
     {
         WDebug.WLog("记录数据");
-        var tempconfigInstance = DoRecordConfig.getInstance();
+        DoRecordConfig.getInstance();
 
-        var prefablsit = DoRecordConfig.mapConfig;
         // Entries are appended to the existing list, and DeleteData clears it. prefabPath is left
         // unset on the new entries.
-        foreach(var config in prefablsit)
+        foreach(var config in DoRecordConfig.mapConfig)
         {
             var prefabPath = config.Value;
             var prefabID = config.Key;

@@ -75,8 +75,7 @@ public class RiderControl : MonoBehaviour {
     public AnimatorStateInfo GetCurrState()
     {
 
-        var curInfo = riderAnimator.GetCurrentAnimatorStateInfo(0);
-        return curInfo;
+        return riderAnimator.GetCurrentAnimatorStateInfo(0);
 
     }
 }

@@ -36,7 +36,7 @@ public class RiderManager : MonoBehaviour
     /// </summary>
     public void LoadRider(GameObject riderChild,Transform parents)
     {
-        GameObject go = Instantiate(riderChild) as GameObject;
+        GameObject go = Instantiate(riderChild);
         rider = go;
         if (go != null)
         {
