@@ -237,7 +237,7 @@ public class PlayerControl : MonoBehaviour
     {
         if (TSingleton<TmpRecordMgr>.Instance.OldRoleId > 0)
         {
-            GameRecordUtil.SetInt("RoleID", TSingleton<TmpRecordMgr>.Instance.OldRoleId);
+            GameRecordUtil.SetInt(RecordID.RoleID, TSingleton<TmpRecordMgr>.Instance.OldRoleId);
         }
     }
 
@@ -256,7 +256,7 @@ public class PlayerControl : MonoBehaviour
     {
         if (isUseGun && gun != null)
         {
-            gun.layer = var ? 0 : 8;
+            gun.layer = var ? 0 : Layer.playerIndex;
             gun.SetActive(var);
         }
     }
@@ -293,7 +293,7 @@ public class PlayerControl : MonoBehaviour
         }
         int rideLife = 0;
         //角色血量
-        var roleID = GameRecordUtil.GetInt("RoleID");
+        var roleID = GameRecordUtil.GetInt(RecordID.RoleID);
         int RoleGrade = GameRecordUtil.GetRoleLevel(roleID);
         HeroLevelConfig TempHeroInfo = ConfigManager.Instance.GetHeroLevelConfig(RoleGrade);
 
@@ -708,7 +708,7 @@ public class PlayerControl : MonoBehaviour
         if (dontmove) return;
         if (UIManager.instance.IsPanelActive("nut_pay_panel")
         || UIManager.instance.IsPanelActive("hongbaoPanel")
-        || UIManager.instance.IsPanelActive("GiftBagPanel")
+        || UIManager.instance.IsPanelActive(UIID.GiftBagPanel)
         || UIManager.instance.IsPanelActive("RoleSelectPanel")
         || GameState.state == eGameState.dead)
         {
@@ -944,7 +944,7 @@ public class PlayerControl : MonoBehaviour
         {
             if (UIManager.instance.IsPanelActive("nut_pay_panel")
             || UIManager.instance.IsPanelActive("hongbaoPanel")
-            || UIManager.instance.IsPanelActive("GiftBagPanel"))
+            || UIManager.instance.IsPanelActive(UIID.GiftBagPanel))
                 return;
         }
 
@@ -1299,7 +1299,7 @@ public class PlayerControl : MonoBehaviour
         if (!isUseHammer)
         {
             TSingleton<TmpRecordMgr>.Instance.playerStat.NutCount--;
-            TSingleton<TmpRecordMgr>.Instance.AddCostItem(7, 1);
+            TSingleton<TmpRecordMgr>.Instance.AddCostItem((int)UICurrencyType.Nut, 1);
         }
         PlayPanel.self.UpdateUI();
         animator.ResetTrigger(throwHash);
@@ -1594,7 +1594,7 @@ public class PlayerControl : MonoBehaviour
             CameraControl.self.adjustments.z = -30;
             ResurrectPoint.current.ResetObject();
 
-            if (PlayerPrefs.GetInt("IsFreeRelive") == 1)
+            if (PlayerPrefs.GetInt(RecordID.IsFreeRelive) == 1)
             {
                 TSingleton<TmpRecordMgr>.Instance.ReliveCount++;
             }
@@ -1820,7 +1820,7 @@ public class PlayerControl : MonoBehaviour
         if (!isWeightlessnessBounce)
             return;
         WDebug.WLog("OnCloseWeightlessnessBounce");
-        gravity = -170;
+        gravity = tempGravity;
         isWeightlessnessBounce = false;
 
         if (attackStopTime < 0 && !flight.flightEnable)//播放角色/坐骑的跳跃动画
@@ -1989,11 +1989,11 @@ public class PlayerControl : MonoBehaviour
         {
             //蒸汽机
             roleSkin.transform.SetParent(RiderControl.self.movePoint);
-            if (GameRecordUtil.GetInt("RoleID") == 2 || GameRecordUtil.GetInt("RoleID") == 5)
+            if (GameRecordUtil.GetInt(RecordID.RoleID) == (int)HeroKind.GuangTou || GameRecordUtil.GetInt(RecordID.RoleID) == (int)HeroKind.GTQ_TZB)
             {
                 roleSkin.transform.localPosition = new Vector3(-1.69f, -0.02f, -0.6f);
             }
-            else if (GameRecordUtil.GetInt("RoleID") != 1)
+            else if (GameRecordUtil.GetInt(RecordID.RoleID) != (int)HeroKind.XiongDa)
             {
                 roleSkin.transform.localPosition = new Vector3(-1.5f, 0, 0);
             }

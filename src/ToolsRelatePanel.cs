@@ -41,8 +41,8 @@ public class ToolsRelatePanel : MonoBehaviour
     public void OnBack()
     {
         musicManager.self.onClickBtn();
-        UIManager.instance.ShowPanel("Role_Panel", 0, true);
-        UIManager.instance.ShowPanel("PublicMenuPanel", 0, true);
+        UIManager.instance.ShowPanel(UIID.Role_Panel, 0, true);
+        UIManager.instance.ShowPanel(UIID.PublicMenuPanel, 0, true);
         UIManager.instance.HidePanel("Tools_Panel", false);
     }
 }
