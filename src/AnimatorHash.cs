@@ -10,8 +10,8 @@ public class AnimatorHash : MonoBehaviour {
     public static int riderMoveHash;
     public static int riderJumpHash;
     public static int riderComeHash;
-    public static int MeacMoveHash;
-    public static int MeacJumpHash;
+    public static int MechMoveHash;
+    public static int MechJumpHash;
     public static int UIklCome;
     public static int UIMechCome;
     public static int UIMechShow;
@@ -34,8 +34,8 @@ public class AnimatorHash : MonoBehaviour {
         riderComeHash = Animator.StringToHash("IsCome");
         KLLoogWalk = Animator.StringToHash("IsLongWalk");
         KLLoogVertigo = Animator.StringToHash("IsVertigo");
-        MeacMoveHash = Animator.StringToHash("IsMechMove");
-        MeacJumpHash = Animator.StringToHash("IsMechJump");
+        MechMoveHash = Animator.StringToHash("IsMechMove");
+        MechJumpHash = Animator.StringToHash("IsMechJump");
         UIklCome = Animator.StringToHash("IsUIRideCome");
         UIMechCome = Animator.StringToHash("IsUIMechCome");
         UIMechShow = Animator.StringToHash("IsUIMechShow");

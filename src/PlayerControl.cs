@@ -52,7 +52,7 @@ public class PlayerControl : MonoBehaviour
     int slideTimeHash = Animator.StringToHash("SlideTime");
     int heightHash = Animator.StringToHash("Height");
     int yVelocityHash = Animator.StringToHash("Y_Velocity");
-    int isFlight = Animator.StringToHash("IsFlight");
+    int flightHash = Animator.StringToHash("IsFlight");
     int throwHash = Animator.StringToHash("DoThrow");
     int jumpNameHash = Animator.StringToHash("Base Layer.Jump");
     int doubleJumpHash = Animator.StringToHash("Base Layer.Double Jump");
@@ -136,7 +136,7 @@ public class PlayerControl : MonoBehaviour
     int nutAddLimit;
     public event Action resurrectEvent;
     public static event Action gameStartOverEvent;
-    private float tempGravity = -170;
+    private float normalGravity = -170;
 
 
 
@@ -184,7 +184,7 @@ public class PlayerControl : MonoBehaviour
 
     void Awake()
     {
-        Test();
+        AddAnimatorHash();
         self = this;
         mRigidbody = GetComponent<Rigidbody>();
         tr = transform;
@@ -241,30 +241,30 @@ public class PlayerControl : MonoBehaviour
         }
     }
 
-    public void setSuitVisible(bool var)
+    public void setSuitVisible(bool visible)
     {
         for (int i = 0; i < bodys.Length; ++i)
         {
             if (null != bodys[i])
             {
-                bodys[i].SetActive(var);
+                bodys[i].SetActive(visible);
             }
         }
     }
 
-    public void setGunVisible(bool var)
+    public void setGunVisible(bool visible)
     {
         if (isUseGun && gun != null)
         {
-            gun.layer = var ? 0 : Layer.playerIndex;
-            gun.SetActive(var);
+            gun.layer = visible ? 0 : Layer.playerIndex;
+            gun.SetActive(visible);
         }
     }
 
-    public void setUseHammer(bool var)
+    public void setUseHammer(bool use)
     {
-        isUseHammer = var;
-        animator.SetBool(hammerHash, var);
+        isUseHammer = use;
+        animator.SetBool(hammerHash, use);
     }
 
     public bool isInThrowAnim()
@@ -295,16 +295,16 @@ public class PlayerControl : MonoBehaviour
         //角色血量
         var roleID = GameRecordUtil.GetInt(RecordID.RoleID);
         int RoleGrade = GameRecordUtil.GetRoleLevel(roleID);
-        HeroLevelConfig TempHeroInfo = ConfigManager.Instance.GetHeroLevelConfig(RoleGrade);
+        HeroLevelConfig levelConfig = ConfigManager.Instance.GetHeroLevelConfig(RoleGrade);
 
         //坐骑血量
         if (RideDataManager.instance.IsRideHave(RideDataManager.instance.CurRideID))
             rideLife = RideDataManager.instance.GetRideLife(RideDataManager.instance.CurRideID);
 
         if (IsJustRole)
-            return TempHeroInfo.life;
+            return levelConfig.life;
 
-        return TempHeroInfo.life + rideLife;
+        return levelConfig.life + rideLife;
     }
 
     public bool isCanJumpOrThrow()
@@ -353,7 +353,7 @@ public class PlayerControl : MonoBehaviour
         animator.SetFloat(speedHash, Mathf.Abs(speed));
         animator.SetBool(groundedHash, true);
         animator.SetBool(pushHash, false);
-        animator.SetBool(isFlight, false);
+        animator.SetBool(flightHash, false);
         animator.SetBool(jumpHash, false);
         animator.Update(2);
         dontmove = true;
@@ -432,7 +432,7 @@ public class PlayerControl : MonoBehaviour
             if (null == curGroundedObj || !curGroundedObj.activeSelf)
             {
                 isGrounded = false;
-                gravity = tempGravity;
+                gravity = normalGravity;
             }
         }
 
@@ -995,7 +995,7 @@ public class PlayerControl : MonoBehaviour
         if (col.gameObject == curGroundedObj)
         {
             isGrounded = false;
-            gravity = tempGravity;
+            gravity = normalGravity;
         }
     }
 
@@ -1009,17 +1009,17 @@ public class PlayerControl : MonoBehaviour
 
         bool reset = false;
         front = false;
-        bool b = false;
+        bool touchedGround = false;
         float radius = playerCollider.radius;
         foreach (ContactPoint hitInfo in col.contacts)
         {
             if (GetComponent<Collider>().gameObject != gameObject)
                 continue;
 
-            float curDisRight = (hitInfo.point - tr.position).magnitude;
+            float downDis = (hitInfo.point - tr.position).magnitude;
             float upDis = (hitInfo.point - (tr.position + Vector3.up * currentColliderHeight)).magnitude;
             float flatDir = (hitInfo.point - tr.position).normalized.x;
-            if (curDisRight > radius && upDis > radius)
+            if (downDis > radius && upDis > radius)
             {
                 if (flatDir != 0
                     && Mathf.Sign(flatDir) == direction)
@@ -1027,11 +1027,11 @@ public class PlayerControl : MonoBehaviour
                     front = true;
                 }
             }
-            else if (curDisRight <= radius)
+            else if (downDis <= radius)
             {
                 if (!flight.flightEnable)
                 {
-                    b = true;
+                    touchedGround = true;
                     isGrounded = true;
                     isBounceFixed = false;
                     curGroundedObj = col.gameObject;
@@ -1066,10 +1066,10 @@ public class PlayerControl : MonoBehaviour
 
         pushTime = front && !flight.flightEnable && speed != 0 ? 0.2f : pushTime;
 
-        if (!b && isGrounded && curGroundedObj == col.gameObject)
+        if (!touchedGround && isGrounded && curGroundedObj == col.gameObject)
         {
             isGrounded = false;
-            gravity = tempGravity;
+            gravity = normalGravity;
         }
 
         if (isGrounded)
@@ -1190,7 +1190,7 @@ public class PlayerControl : MonoBehaviour
         isBounce = true;
         isJumping = true;
         isWeightlessnessBounce = false;
-        gravity = tempGravity;
+        gravity = normalGravity;
         jumpTime = 0;
         bounceSpeed = temSpeed;
         moveSpeed = temSpeed;
@@ -1332,9 +1332,9 @@ public class PlayerControl : MonoBehaviour
         if (tbullet.GetComponent<Rigidbody>() != null
         && !tbullet.GetComponent<Rigidbody>().isKinematic)
         {
-            Vector3 tvstmp = throwDirection * throwForce;
-            tvstmp.x *= direction;
-            tbullet.GetComponent<Rigidbody>().velocity = tvstmp;
+            Vector3 bulletVelocity = throwDirection * throwForce;
+            bulletVelocity.x *= direction;
+            tbullet.GetComponent<Rigidbody>().velocity = bulletVelocity;
             GameTools.PlayEff(
               GetComponent<AudioSource>(), throwSound
             );
@@ -1356,7 +1356,7 @@ public class PlayerControl : MonoBehaviour
         flight.flightEnable = true;
         if (!RiderManager.instance.IsRidering)       //上浮控制
         {
-            animator.SetBool(isFlight, true);       //播放上浮动画 
+            animator.SetBool(flightHash, true);       //播放上浮动画 
             animator.CrossFade(flightNameHash, 0.1f);
             roleSkin.transform.eulerAngles += new Vector3(0, 90, 0);
         }
@@ -1380,7 +1380,7 @@ public class PlayerControl : MonoBehaviour
         flight.flightEnable = false;
         if (!RiderManager.instance.IsRidering)
         {
-            animator.SetBool(isFlight, false);
+            animator.SetBool(flightHash, false);
             roleSkin.transform.eulerAngles -= new Vector3(0, 90, 0);
         }
 
@@ -1727,9 +1727,9 @@ public class PlayerControl : MonoBehaviour
         GetComponent<AudioSource>().volume = GameRecordUtil.EffectVolumn;
     }
 
-    void OnEffectChange(float obj)
+    void OnEffectChange(float volume)
     {
-        GetComponent<AudioSource>().volume = obj;
+        GetComponent<AudioSource>().volume = volume;
     }
 
     void OnDisable()
@@ -1820,7 +1820,7 @@ public class PlayerControl : MonoBehaviour
         if (!isWeightlessnessBounce)
             return;
         WDebug.WLog("OnCloseWeightlessnessBounce");
-        gravity = tempGravity;
+        gravity = normalGravity;
         isWeightlessnessBounce = false;
 
         if (attackStopTime < 0 && !flight.flightEnable)//播放角色/坐骑的跳跃动画
@@ -2054,9 +2054,9 @@ public class PlayerControl : MonoBehaviour
         if (null != tbullet.GetComponent<Rigidbody>()
         && !tbullet.GetComponent<Rigidbody>().isKinematic)
         {
-            Vector3 tvstmp = MechDirection * throwForce;
-            tvstmp.x *= direction;
-            tbullet.GetComponent<Rigidbody>().velocity = tvstmp;
+            Vector3 bulletVelocity = MechDirection * throwForce;
+            bulletVelocity.x *= direction;
+            tbullet.GetComponent<Rigidbody>().velocity = bulletVelocity;
 
             GameTools.PlayEff(
                 GetComponent<AudioSource>(), throwSound
@@ -2071,7 +2071,7 @@ public class PlayerControl : MonoBehaviour
         OnInitOver();
     }
 
-    void Test()
+    void AddAnimatorHash()
     {
         gameObject.AddComponent<AnimatorHash>();
     }

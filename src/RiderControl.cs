@@ -36,11 +36,11 @@ public class RiderControl : MonoBehaviour {
     /// </summary>
     public void SetRiderMove()
     {
-        riderAnimator.SetBool(((RiderManager.instance.curRide == 1)? AnimatorHash.riderMoveHash: AnimatorHash.MeacMoveHash), true);
+        riderAnimator.SetBool(((RiderManager.instance.curRide == 1)? AnimatorHash.riderMoveHash: AnimatorHash.MechMoveHash), true);
     }
     public void RetSetRiderMove()
     {
-        riderAnimator.SetBool(((RiderManager.instance.curRide == 1) ? AnimatorHash.riderMoveHash : AnimatorHash.MeacMoveHash), false);
+        riderAnimator.SetBool(((RiderManager.instance.curRide == 1) ? AnimatorHash.riderMoveHash : AnimatorHash.MechMoveHash), false);
     }
 
     /// <summary>
@@ -49,13 +49,13 @@ public class RiderControl : MonoBehaviour {
     public void SetRiderJump()
     {
        
-        riderAnimator.SetBool((RiderManager.instance.curRide == 1)? AnimatorHash.riderJumpHash: AnimatorHash.MeacJumpHash, true);
+        riderAnimator.SetBool((RiderManager.instance.curRide == 1)? AnimatorHash.riderJumpHash: AnimatorHash.MechJumpHash, true);
     }
 
     public void ResetRiderJump()
     {
      
-        riderAnimator.SetBool(((RiderManager.instance.curRide == 1) ? AnimatorHash.riderJumpHash : AnimatorHash.MeacJumpHash), false);
+        riderAnimator.SetBool(((RiderManager.instance.curRide == 1) ? AnimatorHash.riderJumpHash : AnimatorHash.MechJumpHash), false);
     }
     /// <summary>
     /// 快速下骑骑乘的坐骑

@@ -34,13 +34,13 @@ public class RiderManager : MonoBehaviour
     /// <summary>
     /// 加载选择的坐骑
     /// </summary>
-    public void LoadRider(GameObject riderChild,Transform parents)
+    public void LoadRider(GameObject riderChild,Transform parent)
     {
         GameObject go = Instantiate(riderChild);
         rider = go;
         if (go != null)
         {
-            go.transform.SetParent(parents);
+            go.transform.SetParent(parent);
             go.transform.localPosition = Vector3.zero;
             go.name = "Rider_" + riderChild.name;
             isRidering = true;
