@@ -21,12 +21,12 @@ public class Pet_Manager : MonoBehaviour
         return PlayerPrefs.GetInt(System.Enum.GetName(typeof(petName), id));
     }
 
-    public static void SetPetLevel(int id, int PetLevel)
+    public static void SetPetLevel(int id, int level)
     {
         int tempLevel = GetPetLevel(id);
-        if (PetLevel > tempLevel)
+        if (level > tempLevel)
         {
-            PlayerPrefs.SetInt(System.Enum.GetName(typeof(petName), id), PetLevel);
+            PlayerPrefs.SetInt(System.Enum.GetName(typeof(petName), id), level);
         }
     }
 
@@ -118,10 +118,10 @@ public class Pet_Manager : MonoBehaviour
     public static string GetCurPetSkill()
     {
         int level = GetPetLevel(GetCurPet());
-        PetXmlData xmldData = ConfigManager.Instance.GetPetConfig(GetCurPet(), level);
-        if (xmldData != null)
+        PetXmlData petData = ConfigManager.Instance.GetPetConfig(GetCurPet(), level);
+        if (petData != null)
         {
-            return xmldData.ani;
+            return petData.ani;
         }
         return null;
     }
@@ -129,10 +129,10 @@ public class Pet_Manager : MonoBehaviour
     public static float GetCurPetSkillValue()
     {
         int level = GetPetLevel(GetCurPet());
-        PetXmlData xmldData = ConfigManager.Instance.GetPetConfig(GetCurPet(), level);
-        if (xmldData != null)
+        PetXmlData petData = ConfigManager.Instance.GetPetConfig(GetCurPet(), level);
+        if (petData != null)
         {
-            return xmldData.skillValue;
+            return petData.skillValue;
         }
         return 0;
     }
@@ -140,10 +140,10 @@ public class Pet_Manager : MonoBehaviour
     public static int GetPetNeedApple(int index)
     {
         int level = GetPetLevel(index);
-        PetXmlData xmldData = ConfigManager.Instance.GetPetConfig(index, level);
-        if (xmldData != null)
+        PetXmlData petData = ConfigManager.Instance.GetPetConfig(index, level);
+        if (petData != null)
         {
-            return xmldData.needApple;
+            return petData.needApple;
         }
         return 0;
     }
@@ -156,10 +156,10 @@ public class Pet_Manager : MonoBehaviour
     public static int GetPetNeedExp(int index)
     {
         int level = GetPetLevel(index);
-        PetXmlData xmldData = ConfigManager.Instance.GetPetConfig(index, level);
-        if (xmldData != null)
+        PetXmlData petData = ConfigManager.Instance.GetPetConfig(index, level);
+        if (petData != null)
         {
-            return xmldData.needExp;
+            return petData.needExp;
         }
         return 0;
     }
@@ -198,9 +198,9 @@ public class Pet_Manager : MonoBehaviour
 
     public static PetReward findRewardInfo(int index)
     {
-        int petLevel = GetPetRelayLevel(index);
+        int relayLevel = GetPetRelayLevel(index);
 
-        int indexId = (index - 1) * 3 + petLevel;
+        int indexId = (index - 1) * 3 + relayLevel;
         int rewardId = 24;
 
         for (int i = 0; i < 24; ++i)
@@ -263,8 +263,8 @@ public class Pet_Manager : MonoBehaviour
     }
     public static GameObject CreatPet(int petId, int level)
     {
-        PetXmlData xmling = ConfigManager.Instance.GetPetConfig(petId, level);
-        return CreatPet(xmling.model);
+        PetXmlData petData = ConfigManager.Instance.GetPetConfig(petId, level);
+        return CreatPet(petData.model);
     }
     public static GameObject CreatPet(string petModeName)
     {

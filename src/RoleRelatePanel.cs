@@ -404,31 +404,31 @@ public class RoleRelatePanel : MonoBehaviour
 
         if (AppearConEff.bottom != null && AppearEff.bottom.from != AppearEff.bottom.to)
         {
-            TweenPosition at1 = TweenPosition.Begin(AppearConEff.bottom, AppearEff.outTime1, AppearEff.bottom.to);
-            at1.ResetToBeginning();
-            at1.from = AppearEff.bottom.from;
-            at1.to = AppearEff.bottom.to;
-            at1.PlayForward();
+            TweenPosition bottomTween = TweenPosition.Begin(AppearConEff.bottom, AppearEff.outTime1, AppearEff.bottom.to);
+            bottomTween.ResetToBeginning();
+            bottomTween.from = AppearEff.bottom.from;
+            bottomTween.to = AppearEff.bottom.to;
+            bottomTween.PlayForward();
         }
 
         if (AppearConEff.left != null && AppearEff.left.from != AppearEff.left.to)
         {
-            TweenPosition at2 = TweenPosition.Begin(AppearConEff.left, AppearEff.outTime1, AppearEff.left.to);
-            at2.ResetToBeginning();
-            at2.from = AppearEff.left.from;
-            at2.to = AppearEff.left.to;
-            at2.PlayForward();
+            TweenPosition leftTween = TweenPosition.Begin(AppearConEff.left, AppearEff.outTime1, AppearEff.left.to);
+            leftTween.ResetToBeginning();
+            leftTween.from = AppearEff.left.from;
+            leftTween.to = AppearEff.left.to;
+            leftTween.PlayForward();
         }
 
         if (AppearConEff.right != null && AppearEff.right.from != AppearEff.right.to)
         {
-            TweenPosition at3 = TweenPosition.Begin(AppearConEff.right, AppearEff.outTime1, AppearEff.right.to);
-            at3.ResetToBeginning();
-            at3.from = AppearEff.right.from;
-            at3.to = AppearEff.right.to;
-            at3.PlayForward();
-            at3.eventReceiver = this.gameObject;
-            at3.callWhenFinished = "ComeOutEnd1";
+            TweenPosition rightTween = TweenPosition.Begin(AppearConEff.right, AppearEff.outTime1, AppearEff.right.to);
+            rightTween.ResetToBeginning();
+            rightTween.from = AppearEff.right.from;
+            rightTween.to = AppearEff.right.to;
+            rightTween.PlayForward();
+            rightTween.eventReceiver = this.gameObject;
+            rightTween.callWhenFinished = "ComeOutEnd1";
         }
     }
 
@@ -451,9 +451,9 @@ public class RoleRelatePanel : MonoBehaviour
         if (AppearConEff.Rotate != null && AppearEff.Rotate.from != AppearEff.Rotate.to)
         {
             TweenRotation ao;
-            bool flag = GameRecordUtil.IsRoleOpen(GameRecordUtil.GetInt("RoleID"));
+            bool isRoleOpen = GameRecordUtil.IsRoleOpen(GameRecordUtil.GetInt("RoleID"));
             GameObject go;
-            if(flag)
+            if(isRoleOpen)
                 go = AppearConEff.Rotate[1];
             else
                 go = AppearConEff.Rotate[0];
@@ -468,7 +468,7 @@ public class RoleRelatePanel : MonoBehaviour
                 ao.PlayForward();
                 ao.eventReceiver = this.gameObject;
 
-                if(flag)
+                if(isRoleOpen)
                     ao.callWhenFinished = "ComeOutEnd3_1";//解锁的角色动画
                 else
                     ao.callWhenFinished = "ComeOutEnd3_e";//未解锁的角色动画
@@ -631,12 +631,12 @@ public class RoleRelatePanel : MonoBehaviour
                 }
 
                 lastDeltaPos = second - first;
-                float moveStartY = second.y / Screen.height;
-                float moveStartX = first.y / Screen.height;
+                float endY = second.y / Screen.height;
+                float startY = first.y / Screen.height;
 
 
 
-                if (moveStartY <= 0.85f && moveStartY >= 0.3f && moveStartX <= 0.85f && moveStartX >= 0.3f)
+                if (endY <= 0.85f && endY >= 0.3f && startY <= 0.85f && startY >= 0.3f)
                 {
                     if (Mathf.Abs(lastDeltaPos.x) > 20)
                     {
@@ -816,23 +816,23 @@ public class RoleRelatePanel : MonoBehaviour
     public void UpdateChangeData(int roleID, int level)
     {
         ShowBtn();
-        HeroLevelConfig HeroLevelConfig = ConfigManager.Instance.GetHeroLevelConfig(level + 1);
+        HeroLevelConfig levelConfig = ConfigManager.Instance.GetHeroLevelConfig(level + 1);
         if(RoleName!=null&&RoleName.Length>roleID)
             RoleNameLabel.text = RoleName[roleID];
-        if (HeroLevelConfig != null )
+        if (levelConfig != null )
         {
             if (level + 1 >= ConfigManager.Instance.RoleMaxLevel)
             {
                 Morelevel.transform.parent.gameObject.SetActive(false);
                 paybtns.LevelAdd.transform.parent.GetComponent<TweenScale>().enabled = false;
                 paybtns.LevelAdd.transform.parent.localScale = Vector3.one;
-                levelshow.text = "Lv" + HeroLevelConfig.level;
+                levelshow.text = "Lv" + levelConfig.level;
                 level = ConfigManager.Instance.RoleMaxLevel - 1;
                 paybtns.BuyRole.gameObject.SetActive(false);
-                string temp = "x" + HeroLevelConfig.level;
+                string temp = "x" + levelConfig.level;
                 curLevel.text = temp;
-                curLife.text = "x" + HeroLevelConfig.life;
-                curBullet.text = "x" + HeroLevelConfig.bulletSize;
+                curLife.text = "x" + levelConfig.life;
+                curBullet.text = "x" + levelConfig.bulletSize;
                 if (!paybtns.LevelAdd.gameObject.activeSelf)
                     paybtns.LevelAdd.gameObject.SetActive(true);
                 paybtns.LevelAdd.transform.FindChild("Label").GetComponent<UILabel>().text = "满级";
@@ -840,18 +840,18 @@ public class RoleRelatePanel : MonoBehaviour
             }
             else  if(GameRecordUtil.IsRoleOpen(GameRecordUtil.GetInt("RoleID")))
             {
-                levelshow.text = "Lv" + HeroLevelConfig.level;
+                levelshow.text = "Lv" + levelConfig.level;
                 if (!Morelevel.transform.parent.gameObject.activeSelf)
                 {
                     Morelevel.transform.parent.gameObject.SetActive(true);
                     paybtns.LevelAdd.transform.parent.GetComponent<TweenScale>().enabled = true;
                 }
                 paybtns.LevelAdd.transform.FindChild("Label").GetComponent<UILabel>().text ="升级";
-                Morelevel.text = "" + (ConfigManager.Instance.RoleMaxLevel - HeroLevelConfig.level);
-                string temp = "x" + HeroLevelConfig.level;
+                Morelevel.text = "" + (ConfigManager.Instance.RoleMaxLevel - levelConfig.level);
+                string temp = "x" + levelConfig.level;
                 curLevel.text = temp;
-                curLife.text = "x" + HeroLevelConfig.life;
-                curBullet.text = "x" + HeroLevelConfig.bulletSize;
+                curLife.text = "x" + levelConfig.life;
+                curBullet.text = "x" + levelConfig.bulletSize;
                 if (!paybtns.LevelAdd.gameObject.activeSelf)
                     paybtns.LevelAdd.gameObject.SetActive(true);
                 paybtns.LevelAdd.enabled = true;
@@ -881,8 +881,8 @@ public class RoleRelatePanel : MonoBehaviour
 
 		curLevel.text = "x" + 1;
 		curLife.text ="x" + 1;
-		HeroLevelConfig HeroLevelConfig = ConfigManager.Instance.GetHeroLevelConfig(1);
-		curBullet.text = "x" + HeroLevelConfig.bulletSize;
+		HeroLevelConfig levelConfig = ConfigManager.Instance.GetHeroLevelConfig(1);
+		curBullet.text = "x" + levelConfig.bulletSize;
 
 		HeroData heroConfig = ConfigManager.Instance.GetHeroConfig(roleIndex + 1);
 
@@ -997,10 +997,10 @@ public class RoleRelatePanel : MonoBehaviour
     private void RandomRole()
     {
         WDebug.WLog("随机角色");
-        bool kpx = GameRecordUtil.IsRoleOpen(4);
-        bool jfs = GameRecordUtil.IsRoleOpen(8);
+        bool sangchiOpen = GameRecordUtil.IsRoleOpen(4);
+        bool qiOpen = GameRecordUtil.IsRoleOpen(8);
         int roleId = 0;
-        if(!kpx && !jfs)
+        if(!sangchiOpen && !qiOpen)
         {
             if(UnityEngine.Random.Range(0, 100) < 50)
             {
@@ -1011,11 +1011,11 @@ public class RoleRelatePanel : MonoBehaviour
                 roleId = 8;
             }
         }
-        else if(!kpx)
+        else if(!sangchiOpen)
         {
             roleId = 4;
         }
-        else if(!jfs)
+        else if(!qiOpen)
         {
             roleId = 8;
         }

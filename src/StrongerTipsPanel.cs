@@ -124,11 +124,11 @@ public class StrongerTipsPanel : MonoBehaviour {
 					return ;
 				}
 				
-				int petLocalID = Pet_Manager.GetPetUnlockNum();
+				int unlockedPetCount = Pet_Manager.GetPetUnlockNum();
 				
 				if (TSingleton<AldeniaSDK>.Instance.IsCanShowGift()){
 					if (!GameRecordUtil.IsRoleOpen(3) || !GameRecordUtil.IsRoleOpen(2)){
-						if (petLocalID >= 8 || UnityEngine.Random.Range(0,100)<50){
+						if (unlockedPetCount >= 8 || UnityEngine.Random.Range(0,100)<50){
 							UIManager.instance.ShowPanel("GiftBagPanel",0,true);
 							
 							GiftBagPanel.self.SetGiftType(GiftBagPanel.GiftType.BearAll);
@@ -142,7 +142,7 @@ public class StrongerTipsPanel : MonoBehaviour {
 					}
 				}
 				
-				if (petLocalID < 8){
+				if (unlockedPetCount < 8){
 					GameObject petBuy = UIManager.instance.ShowPanel("PetBuyPanel",600,true);
 					petBuy.GetComponent<petupdatepanel>().preWindow = this.gameObject;
 				}else{
