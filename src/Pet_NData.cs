@@ -23,8 +23,7 @@ public class Pet_Manager : MonoBehaviour
 
     public static void SetPetLevel(int id, int level)
     {
-        int tempLevel = GetPetLevel(id);
-        if (level > tempLevel)
+        if (level > GetPetLevel(id))
         {
             PlayerPrefs.SetInt(System.Enum.GetName(typeof(petName), id), level);
         }
@@ -34,7 +33,7 @@ public class Pet_Manager : MonoBehaviour
     {
         for (int i = 0; i < 10; ++i)
         {
-            SetPetLevel(i, (int)0);
+            SetPetLevel(i, 0);
             PlayerPrefs.SetInt("isPetDataInited", 1);
         }
     }

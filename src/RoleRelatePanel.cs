@@ -829,8 +829,7 @@ public class RoleRelatePanel : MonoBehaviour
                 levelshow.text = "Lv" + levelConfig.level;
                 level = ConfigManager.Instance.RoleMaxLevel - 1;
                 paybtns.BuyRole.gameObject.SetActive(false);
-                string temp = "x" + levelConfig.level;
-                curLevel.text = temp;
+                curLevel.text = "x" + levelConfig.level;
                 curLife.text = "x" + levelConfig.life;
                 curBullet.text = "x" + levelConfig.bulletSize;
                 if (!paybtns.LevelAdd.gameObject.activeSelf)
@@ -848,8 +847,7 @@ public class RoleRelatePanel : MonoBehaviour
                 }
                 paybtns.LevelAdd.transform.FindChild("Label").GetComponent<UILabel>().text ="升级";
                 Morelevel.text = "" + (ConfigManager.Instance.RoleMaxLevel - levelConfig.level);
-                string temp = "x" + levelConfig.level;
-                curLevel.text = temp;
+                curLevel.text = "x" + levelConfig.level;
                 curLife.text = "x" + levelConfig.life;
                 curBullet.text = "x" + levelConfig.bulletSize;
                 if (!paybtns.LevelAdd.gameObject.activeSelf)
@@ -1038,7 +1036,6 @@ public class RoleRelatePanel : MonoBehaviour
         {
             animators[roleIndex].SetBool(comeinFirst[roleIndex], false);
         }
-        int preRole = GameRecordUtil.GetInt("RoleID");
         GameRecordUtil.SetInt("RoleID", roleId);
         roleIndex = roleId - 1;
         RoleCreator.Instance.OnStayPos(roleId);

@@ -88,9 +88,6 @@ public class SpecialUserPanel : MonoBehaviour
             message = "是否花费" + costInfo.GetYuanFloat().ToString() + "元购买" + curreryCount.ToString() +(currType == UICurrencyType.Diamond ? "钻石" : "金币");    
         }
         showItemInfoUI.text = message;
-        string name = string.Empty;
-        name = costInfo.desc;
-        
-        showItemName.text = name;
+        showItemName.text = costInfo.desc;
     }
 }

@@ -109,7 +109,7 @@ public class StrongerTipsPanel : MonoBehaviour {
 	public void UpdateOrStrong()
 	{
 		if (UpdateLabel.text.Contains("升级")){
-			GameObject roleUp = UIManager.instance.ShowPanel("RoleupPanel",600,true);
+			UIManager.instance.ShowPanel("RoleupPanel",600,true);
 			UIManager.instance.HidePanel("StrongerTipsPanel2",false);
 		}else{
 			if (!TSingleton<AldeniaSDK>.Instance.IsDianXin()){
