@@ -15,9 +15,9 @@ public class LoadingPanel : MonoBehaviour
     {
         yield return op;
         UIManager.instance.ShowPanel(nextPanelName);
-        if (nextPanelName == "Role_Panel")
+        if (nextPanelName == UIID.Role_Panel)
         {
-            UIManager.instance.ShowPanel("PublicMenuPanel");
+            UIManager.instance.ShowPanel(UIID.PublicMenuPanel);
         }
         UIManager.instance.HidePanel("Panel_LOADING");
     }

@@ -36,6 +36,6 @@ public class RoleCreator : MonoBehaviour
 
     public void updateRolePos(bool isRight)
     {
-        OnStayPos(GameRecordUtil.GetInt("RoleID"));
+        OnStayPos(GameRecordUtil.GetInt(RecordID.RoleID));
     }
 }

@@ -99,7 +99,7 @@ public class RoleRelatePanel : MonoBehaviour
     {
         self = this;
 
-        roleIndex = GameRecordUtil.GetInt("RoleID") - 1;//当前英雄的下标
+        roleIndex = GameRecordUtil.GetInt(RecordID.RoleID) - 1;//当前英雄的下标
 
 
         UpdateChangeData(roleIndex, GameRecordUtil.GetRoleLevel(roleIndex+1)-1);
@@ -278,7 +278,7 @@ public class RoleRelatePanel : MonoBehaviour
             startLabel.text = TmpRecordMgr.Instance.isOverNext ? "继续闯关" : "开始游戏";
 
         isChangeColor = true;
-        int boxNums = GameRecordUtil.GetInt("ChestNum");
+        int boxNums = GameRecordUtil.GetInt(RecordID.ChestNum);
         OnAdjustBoxPos();
         if(boxNums<=0)
              ToBox.SetActive(false);
@@ -451,7 +451,7 @@ public class RoleRelatePanel : MonoBehaviour
         if (AppearConEff.Rotate != null && AppearEff.Rotate.from != AppearEff.Rotate.to)
         {
             TweenRotation ao;
-            bool isRoleOpen = GameRecordUtil.IsRoleOpen(GameRecordUtil.GetInt("RoleID"));
+            bool isRoleOpen = GameRecordUtil.IsRoleOpen(GameRecordUtil.GetInt(RecordID.RoleID));
             GameObject go;
             if(isRoleOpen)
                 go = AppearConEff.Rotate[1];
@@ -527,11 +527,11 @@ public class RoleRelatePanel : MonoBehaviour
             GameObject RoleupObj = UIManager.instance.GetPanel("RoleupPanel");
             GameObject addCurrObj = UIManager.instance.GetPanel("CurrencyBuyPanel_2");
             GameObject allGiftObj = UIManager.instance.GetPanel("Panel_SuperGift");
-            GameObject giftBagObj = UIManager.instance.GetPanel("GiftBagPanel");
+            GameObject giftBagObj = UIManager.instance.GetPanel(UIID.GiftBagPanel);
             GameObject jijiaObj = UIManager.instance.GetPanel("Panel_JijiaGift");
             GameObject dashengObj = UIManager.instance.GetPanel("Panel_DashengGift");
             GameObject buySuggestObj = UIManager.instance.GetPanel("RoleBuySuggest");
-            GameObject currShopObj = UIManager.instance.GetPanel("CurrShopPanel");
+            GameObject currShopObj = UIManager.instance.GetPanel(UIID.CurrShopPanel);
             GameObject sureCurrObj = UIManager.instance.GetPanel("SureBuyCurrPanel");
             if (!((lotteryObj != null && lotteryObj.activeSelf) ||
                 (boxOPenObj != null && boxOPenObj.activeSelf) ||
@@ -580,7 +580,7 @@ public class RoleRelatePanel : MonoBehaviour
                 GameObject RoleupObj = UIManager.instance.GetPanel("RoleupPanel");
                 GameObject addCurrObj = UIManager.instance.GetPanel("CurrencyBuyPanel_2");
                 GameObject allGiftObj = UIManager.instance.GetPanel("Panel_SuperGift");
-                GameObject giftBagObj = UIManager.instance.GetPanel("GiftBagPanel");
+                GameObject giftBagObj = UIManager.instance.GetPanel(UIID.GiftBagPanel);
                 GameObject buySuggestObj = UIManager.instance.GetPanel("RoleBuySuggest");
                 GameObject dashengObj = UIManager.instance.GetPanel("Panel_DashengGift");
                 GameObject jijiaObj = UIManager.instance.GetPanel("Panel_JijiaGift");
@@ -615,7 +615,7 @@ public class RoleRelatePanel : MonoBehaviour
                 GameObject RoleupObj = UIManager.instance.GetPanel("RoleupPanel");
                 GameObject addCurrObj = UIManager.instance.GetPanel("CurrencyBuyPanel_2");
                 GameObject allGiftObj = UIManager.instance.GetPanel("Panel_SuperGift");
-                GameObject giftBagObj = UIManager.instance.GetPanel("GiftBagPanel");
+                GameObject giftBagObj = UIManager.instance.GetPanel(UIID.GiftBagPanel);
                 GameObject buySuggestObj = UIManager.instance.GetPanel("RoleBuySuggest");
                 if ((lotteryObj != null && lotteryObj.activeSelf) ||
                     (boxOPenObj != null && boxOPenObj.activeSelf) ||
@@ -669,28 +669,28 @@ public class RoleRelatePanel : MonoBehaviour
 
     public void OnXDGift()
     {
-        UIManager.instance.ShowPanel("GiftBagPanel", 500, true);
+        UIManager.instance.ShowPanel(UIID.GiftBagPanel, 500, true);
         GiftBagPanel.self.SetGiftType(GiftBagPanel.GiftType.BearMaster);
         LogSender.Instance.sendPageLog(2, "角色选择", "熊大礼包", "备注");
     }
 
     public void OnXEGift()
     {
-        UIManager.instance.ShowPanel("GiftBagPanel", 500, true);
+        UIManager.instance.ShowPanel(UIID.GiftBagPanel, 500, true);
         GiftBagPanel.self.SetGiftType(GiftBagPanel.GiftType.BearMechine);
         LogSender.Instance.sendPageLog(2, "角色选择", "熊二礼包", "备注");
     }
 
     public void OnPetGift()
     {
-        UIManager.instance.ShowPanel("GiftBagPanel", 500, true);
+        UIManager.instance.ShowPanel(UIID.GiftBagPanel, 500, true);
         GiftBagPanel.self.SetGiftType(GiftBagPanel.GiftType.PetAll);
         LogSender.Instance.sendPageLog(2, "角色选择", "宠物礼包", "备注");
     }
 
     public void OnRoleGift()
     {
-        UIManager.instance.ShowPanel("GiftBagPanel", 500, true);
+        UIManager.instance.ShowPanel(UIID.GiftBagPanel, 500, true);
         GiftBagPanel.self.SetGiftType(GiftBagPanel.GiftType.BearAll);
         LogSender.Instance.sendPageLog(2, "角色选择", "角色礼包", "备注");
     }
@@ -707,14 +707,14 @@ public class RoleRelatePanel : MonoBehaviour
         {
             animators[nextid - 1].SetBool(comeinFirst[nextid - 1], false);
         }
-        GameRecordUtil.SetInt("RoleID", nextid);
+        GameRecordUtil.SetInt(RecordID.RoleID, nextid);
         roleIndex = nextid - 1;
         RoleCreator.Instance.OnStayPos(nextid);
     }
 
     private  void UpdateAll()
     {
-        UpdateChangeData(roleIndex, GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt("RoleID"))-1);
+        UpdateChangeData(roleIndex, GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt(RecordID.RoleID))-1);
     }
 
     //角色升级
@@ -722,7 +722,7 @@ public class RoleRelatePanel : MonoBehaviour
     {
         musicManager.self.onClickBtn();
 
-        if (GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt("RoleID")) >= ConfigManager.Instance.RoleMaxLevel)//已经满级
+        if (GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt(RecordID.RoleID)) >= ConfigManager.Instance.RoleMaxLevel)//已经满级
         {
             UITipsShow.self.showAlertTip("当前角色已满级！");
             return;
@@ -798,7 +798,7 @@ public class RoleRelatePanel : MonoBehaviour
     //消费后的逻辑
     public void OnPaymentResult()
     {
-        int level = GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt("RoleID"));
+        int level = GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt(RecordID.RoleID));
         WDebug.WLog("level:" + level);
         UpdateChangeData(roleIndex, level-1);
         self.weaponEff.SetActive(false);
@@ -837,7 +837,7 @@ public class RoleRelatePanel : MonoBehaviour
                 paybtns.LevelAdd.transform.FindChild("Label").GetComponent<UILabel>().text = "满级";
 
             }
-            else  if(GameRecordUtil.IsRoleOpen(GameRecordUtil.GetInt("RoleID")))
+            else  if(GameRecordUtil.IsRoleOpen(GameRecordUtil.GetInt(RecordID.RoleID)))
             {
                 levelshow.text = "Lv" + levelConfig.level;
                 if (!Morelevel.transform.parent.gameObject.activeSelf)
@@ -953,7 +953,7 @@ public class RoleRelatePanel : MonoBehaviour
 
     public void RoleTo()
     {
-        setToRole(GameRecordUtil.GetInt("RoleID"));
+        setToRole(GameRecordUtil.GetInt(RecordID.RoleID));
         UpdateAll();
     }
 
@@ -1036,7 +1036,7 @@ public class RoleRelatePanel : MonoBehaviour
         {
             animators[roleIndex].SetBool(comeinFirst[roleIndex], false);
         }
-        GameRecordUtil.SetInt("RoleID", roleId);
+        GameRecordUtil.SetInt(RecordID.RoleID, roleId);
         roleIndex = roleId - 1;
         RoleCreator.Instance.OnStayPos(roleId);
         UpdateAll();
@@ -1052,13 +1052,13 @@ public class RoleRelatePanel : MonoBehaviour
             animators[roleIndex].SetBool(comeinFirst[roleIndex], false);
         }
 
-        int roleId = GameRecordUtil.GetInt("RoleID");
+        int roleId = GameRecordUtil.GetInt(RecordID.RoleID);
         roleId++;
         if (roleId > RoleCreator.Instance.Roles.Count)
         {
             roleId = 1;
         }
-        GameRecordUtil.SetInt("RoleID", roleId);
+        GameRecordUtil.SetInt(RecordID.RoleID, roleId);
         roleIndex = roleId - 1;
         RoleCreator.Instance.updateRolePos(false);
         UpdateAll();
@@ -1072,7 +1072,7 @@ public class RoleRelatePanel : MonoBehaviour
         {
             animators[roleIndex].SetBool(comeinFirst[roleIndex], false);
         }
-        int roleId = GameRecordUtil.GetInt("RoleID");
+        int roleId = GameRecordUtil.GetInt(RecordID.RoleID);
 
 
         roleId--;
@@ -1083,7 +1083,7 @@ public class RoleRelatePanel : MonoBehaviour
 
 
 
-        GameRecordUtil.SetInt("RoleID", roleId);
+        GameRecordUtil.SetInt(RecordID.RoleID, roleId);
         roleIndex = roleId - 1;
         RoleCreator.Instance.updateRolePos(true);
         UpdateAll();

@@ -39,7 +39,7 @@ public class StrongerTipsPanel : MonoBehaviour {
 		tp.PlayForward();
 
 
-		int roleLocalID = GameRecordUtil.GetInt("RoleID");
+		int roleLocalID = GameRecordUtil.GetInt(RecordID.RoleID);
 		HeroKind hk = (HeroKind)roleLocalID;
 		if (hk == HeroKind.XiongDa || hk == HeroKind.XD_FBI || hk == HeroKind.XD_SX){
 			roleLocalID = 0;
@@ -62,7 +62,7 @@ public class StrongerTipsPanel : MonoBehaviour {
 		}
 
 
-		if (GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt("RoleID")) < ConfigManager.Instance.RoleMaxLevel){
+		if (GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt(RecordID.RoleID)) < ConfigManager.Instance.RoleMaxLevel){
 			UpdateLabel.text = "我要升级";
 		}else{
 			if (TSingleton<AldeniaSDK>.Instance.IsDianXin()){
@@ -114,7 +114,7 @@ public class StrongerTipsPanel : MonoBehaviour {
 		}else{
 			if (!TSingleton<AldeniaSDK>.Instance.IsDianXin()){
 				UIManager.instance.HidePanel("StrongerTipsPanel2",false);
-				int roleLocalID = GameRecordUtil.GetInt("RoleID");
+				int roleLocalID = GameRecordUtil.GetInt(RecordID.RoleID);
 				
 				int curLevel = GameRecordUtil.GetRoleLevel(roleLocalID);
 				if (curLevel < ConfigManager.Instance.RoleMaxLevel){
@@ -129,7 +129,7 @@ public class StrongerTipsPanel : MonoBehaviour {
 				if (TSingleton<AldeniaSDK>.Instance.IsCanShowGift()){
 					if (!GameRecordUtil.IsRoleOpen(3) || !GameRecordUtil.IsRoleOpen(2)){
 						if (unlockedPetCount >= 8 || UnityEngine.Random.Range(0,100)<50){
-							UIManager.instance.ShowPanel("GiftBagPanel",0,true);
+							UIManager.instance.ShowPanel(UIID.GiftBagPanel,0,true);
 							
 							GiftBagPanel.self.SetGiftType(GiftBagPanel.GiftType.BearAll);
 							
