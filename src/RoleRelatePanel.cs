@@ -174,7 +174,7 @@ public class RoleRelatePanel : MonoBehaviour
             ToRoleGift.transform.parent = topRight;
         }
 
-        if (GameRecordUtil.GetRoleLevel(4) >= ConfigManager.Instance.RoleMaxLevel)
+        if (GameRecordUtil.GetRoleLevel((int)HeroID.Sangchi) >= ConfigManager.Instance.RoleMaxLevel)
 		{
 			ToXdGift.SetActive(false);
             ToXdGift.transform.parent = topRight;
@@ -221,7 +221,7 @@ public class RoleRelatePanel : MonoBehaviour
             if (GiftTrans1.childCount != 0 && GiftTrans2.childCount != 0) return;
         }
 
-        if (GameRecordUtil.GetRoleLevel(8) >= ConfigManager.Instance.RoleMaxLevel)
+        if (GameRecordUtil.GetRoleLevel((int)HeroID.Qi) >= ConfigManager.Instance.RoleMaxLevel)
         {
             ToXeGift.SetActive(false);
             ToXeGift.transform.parent = topRight;
@@ -698,7 +698,7 @@ public class RoleRelatePanel : MonoBehaviour
 
     public void setToXiongda()
     {
-        setToRole(1);
+        setToRole((int)HeroID.Hei);
         UpdateAll();
     }
     void setToRole(int nextid)
@@ -884,20 +884,20 @@ public class RoleRelatePanel : MonoBehaviour
 
 		HeroData heroConfig = ConfigManager.Instance.GetHeroConfig(roleIndex + 1);
 
-        if (heroConfig.payType == 3)
+        if (heroConfig.payType == (int)CurrencyType.RMB)
         {
         }
-        else if (heroConfig.payType == 1)
-        {
-            paybtns.buyCost.text = "  " + heroConfig.payID;
-        }
-        else if (heroConfig.payType == 2)
+        else if (heroConfig.payType == (int)CurrencyType.DIAMOND)
         {
             paybtns.buyCost.text = "  " + heroConfig.payID;
         }
-        paybtns.buyCost.gameObject.SetActive(!(heroConfig.payType == 3));
+        else if (heroConfig.payType == (int)CurrencyType.COIN)
+        {
+            paybtns.buyCost.text = "  " + heroConfig.payID;
+        }
+        paybtns.buyCost.gameObject.SetActive(!(heroConfig.payType == (int)CurrencyType.RMB));
         UIManager.instance.ShowPayBtn(CostLabel, "购买");
-        UIManager.instance.ShowPayText(costDesLabel, heroConfig.payType != 3 ? string.Empty : string.Format("资费{0}元", ConfigManager.Instance.GetPayConfig((ChargeID)heroConfig.payID).GetYuan()));
+        UIManager.instance.ShowPayText(costDesLabel, heroConfig.payType != (int)CurrencyType.RMB ? string.Empty : string.Format("资费{0}元", ConfigManager.Instance.GetPayConfig((ChargeID)heroConfig.payID).GetYuan()));
         if (paybtns.LevelAdd.gameObject.activeSelf)
 			paybtns.LevelAdd.gameObject.SetActive(false);
         if (paybtns.LevelFull.gameObject.activeSelf)
@@ -910,15 +910,15 @@ public class RoleRelatePanel : MonoBehaviour
         }
 
         CostIcon.gameObject.SetActive(true);
-        if (heroConfig.payType == 1)
+        if (heroConfig.payType == (int)CurrencyType.DIAMOND)
         {
             CostIcon.spriteName = "zuanshi";
         }
-        else if (heroConfig.payType == 2)
+        else if (heroConfig.payType == (int)CurrencyType.COIN)
         {
             CostIcon.spriteName = "jinbi";
         }
-        else if (heroConfig.payType == 3)
+        else if (heroConfig.payType == (int)CurrencyType.RMB)
         {
             CostIcon.gameObject.SetActive(false);
         }
@@ -995,27 +995,27 @@ public class RoleRelatePanel : MonoBehaviour
     private void RandomRole()
     {
         WDebug.WLog("随机角色");
-        bool sangchiOpen = GameRecordUtil.IsRoleOpen(4);
-        bool qiOpen = GameRecordUtil.IsRoleOpen(8);
+        bool sangchiOpen = GameRecordUtil.IsRoleOpen((int)HeroID.Sangchi);
+        bool qiOpen = GameRecordUtil.IsRoleOpen((int)HeroID.Qi);
         int roleId = 0;
         if(!sangchiOpen && !qiOpen)
         {
             if(UnityEngine.Random.Range(0, 100) < 50)
             {
-                roleId = 4;
+                roleId = (int)HeroID.Sangchi;
             }
             else
             {
-                roleId = 8;
+                roleId = (int)HeroID.Qi;
             }
         }
         else if(!sangchiOpen)
         {
-            roleId = 4;
+            roleId = (int)HeroID.Sangchi;
         }
         else if(!qiOpen)
         {
-            roleId = 8;
+            roleId = (int)HeroID.Qi;
         }
         else if(unlockID.Count > 0)
         {
