@@ -29,9 +29,9 @@ public class AldeniaSDK : TSingleton<AldeniaSDK>
             mJavaClass = new AndroidJavaClass("com.dorteza.gamecenter.sdk.offline.api.SdkAPI");
             using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
-                using (AndroidJavaObject mActivitys = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+                using (AndroidJavaObject activity = jc.GetStatic<AndroidJavaObject>("currentActivity"))
                 {
-                    mJavaClass.CallStatic("initAPIT", mActivitys, appId, string.Empty);
+                    mJavaClass.CallStatic("initAPIT", activity, appId, string.Empty);
                     Log.Info("{0}___InitSDK Successed, appId = {1}", TAG, appId);
                 }
             }
@@ -143,13 +143,13 @@ public class AldeniaSDK : TSingleton<AldeniaSDK>
                         WDebug.WLog("包含展示界面弹窗");
 
                         string str = json["IsShowGift"].ToString();
-                        string[] s = str.Split('_');
-                        UIManager.isShowGiftInCover = s[0].Equals("1");
-                        UIManager.isShowGiftInRole = s[1].Equals("1");
-                        UIManager.isShowGiftInPet = s[2].Equals("1");
-                        UIManager.isShowGiftInRide = s[3].Equals("1");
-                        UIManager.isShowGiftInCheckpoint = s[4].Equals("1");
-                        UIManager.isShowGiftInDie = s[5].Equals("1");
+                        string[] pageFlags = str.Split('_');
+                        UIManager.isShowGiftInCover = pageFlags[0].Equals("1");
+                        UIManager.isShowGiftInRole = pageFlags[1].Equals("1");
+                        UIManager.isShowGiftInPet = pageFlags[2].Equals("1");
+                        UIManager.isShowGiftInRide = pageFlags[3].Equals("1");
+                        UIManager.isShowGiftInCheckpoint = pageFlags[4].Equals("1");
+                        UIManager.isShowGiftInDie = pageFlags[5].Equals("1");
                     }
 
                     if (json.Keys.Contains("SpecialControl"))
@@ -206,9 +206,9 @@ public class AldeniaSDK : TSingleton<AldeniaSDK>
             }
             if (jdata.Keys.Contains("probability") && jdata["probability"].IsArray)
             {
-                JsonData jdata1 = jdata["probability"];
+                JsonData probability = jdata["probability"];
 
-                ItemDropMgr.instance.InitLottryProbebility(jdata1);
+                ItemDropMgr.instance.InitLottryProbebility(probability);
             }
         }
         catch (System.Exception ex)
@@ -234,18 +234,18 @@ public class AldeniaSDK : TSingleton<AldeniaSDK>
             string[] param = giftConfigs[i].Split('_');
             if (param.Length != 4)//取客户端4个
                 continue;
-            PopGiftConfig tmp = new PopGiftConfig();
-            tmp.giftId = int.Parse(param[0]);
-            tmp.panelId = int.Parse(param[1]);
-            tmp.probability = int.Parse(param[2]);
-            tmp.num = int.Parse(param[3]);
-            if (GiftManager.Instance.popGiftList.ContainsKey(tmp.panelId))
+            PopGiftConfig popGift = new PopGiftConfig();
+            popGift.giftId = int.Parse(param[0]);
+            popGift.panelId = int.Parse(param[1]);
+            popGift.probability = int.Parse(param[2]);
+            popGift.num = int.Parse(param[3]);
+            if (GiftManager.Instance.popGiftList.ContainsKey(popGift.panelId))
             {
-                GiftManager.Instance.popGiftList[tmp.panelId].Add(tmp);
+                GiftManager.Instance.popGiftList[popGift.panelId].Add(popGift);
             }
             else
             {
-                GiftManager.Instance.popGiftList.Add(tmp.panelId, new List<PopGiftConfig>() { tmp });
+                GiftManager.Instance.popGiftList.Add(popGift.panelId, new List<PopGiftConfig>() { popGift });
             }
         }
     }
@@ -539,16 +539,16 @@ public class LogSender : TSingleton<LogSender>
         }
 
         string tmp = data;
-        JsonData tmpData = LitJson.JsonMapper.ToObject(tmp);
-        if (tmpData["status"] + string.Empty == "1")
+        JsonData jdata = LitJson.JsonMapper.ToObject(tmp);
+        if (jdata["status"] + string.Empty == "1")
         {
-            if (tmpData["data"].IsArray)
+            if (jdata["data"].IsArray)
             {
-                JsonData tmpLog = tmpData["data"];
-                logsFlag = new int[tmpLog.Count];
-                for (int i = 0; i < tmpLog.Count; i++)
+                JsonData flags = jdata["data"];
+                logsFlag = new int[flags.Count];
+                for (int i = 0; i < flags.Count; i++)
                 {
-                    logsFlag[i] = int.Parse(tmpLog[i] + string.Empty);
+                    logsFlag[i] = int.Parse(flags[i] + string.Empty);
                 }
             }
         }
@@ -556,10 +556,10 @@ public class LogSender : TSingleton<LogSender>
 
     bool checkConditions(int logid)
     {
-        bool condition1 = PaymentSDK.getInstance().isHaveInternet;
-        bool condition3 = logsFlag != null && logsFlag[logid - 1] == 1;
+        bool hasInternet = PaymentSDK.getInstance().isHaveInternet;
+        bool isLogOn = logsFlag != null && logsFlag[logid - 1] == 1;
 
-        return condition1 && condition3;
+        return hasInternet && isLogOn;
     }
 
     void sendLog(int type, JsonData json)

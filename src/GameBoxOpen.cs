@@ -34,8 +34,8 @@ public class GameBoxOpen : MonoBehaviour
     }
     void OnEnable()
     {
-        int i = Mathf.Min(TSingleton<TmpRecordMgr>.Instance.playerStat.Chest, 3) * 50;
-        money.text = "" + i;
+        int cost = Mathf.Min(TSingleton<TmpRecordMgr>.Instance.playerStat.Chest, 3) * 50;
+        money.text = "" + cost;
         if (num != null)
         {
             num.gameObject.SetActive(true);

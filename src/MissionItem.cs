@@ -56,7 +56,7 @@ public class MissionItem : MonoBehaviour
         }
         TmpRecordMgr.Instance.Reset(missionIndex);
         UIManager.instance.HidePanel("Panel_MISSION_New");
-        AsyncOperation asy = Application.LoadLevelAsync(levelData.scname);
-        UIManager.instance.ShowPanel("Panel_LOADING", 500).GetComponent<LoadingPanel>().setNextPanel(asy, "game_START", false, levelData.scname);
+        AsyncOperation async = Application.LoadLevelAsync(levelData.scname);
+        UIManager.instance.ShowPanel("Panel_LOADING", 500).GetComponent<LoadingPanel>().setNextPanel(async, "game_START", false, levelData.scname);
     }
 }

@@ -78,9 +78,9 @@ public class StrongerChoosePanel : MonoBehaviour {
 				RoleFloat.SetActive(true);
 			}
 			
-			int roleLocalID = GameRecordUtil.GetInt("RoleID");
+			int roleId = GameRecordUtil.GetInt("RoleID");
 			
-			int curLevel = GameRecordUtil.GetRoleLevel(roleLocalID);
+			int curLevel = GameRecordUtil.GetRoleLevel(roleId);
 			if (curLevel < ConfigManager.Instance.RoleMaxLevel){
 				RoleBuyLevel.text = "升级";
 				ComFunction.self.ChangeImgName(RoleLevel.levels,curLevel,"xing02","xing01",true);
@@ -96,41 +96,41 @@ public class StrongerChoosePanel : MonoBehaviour {
 		}
 		
 		
-		int petLocalID = Pet_Manager.GetPetUnlockNum();
+		int petUnlockNum = Pet_Manager.GetPetUnlockNum();
 		
 		
 		
 		//还没有购买宠物
-		if (petLocalID == 0) {
+		if (petUnlockNum == 0) {
 			PetBuyLevel.text = "购买";
-			ComFunction.self.ChangeImgName(PetLevel.levels,petLocalID,"xing02","xing01",true);
+			ComFunction.self.ChangeImgName(PetLevel.levels,petUnlockNum,"xing02","xing01",true);
 			
-			zuanshiLabel.text = petValue[petLocalID].ToString();
+			zuanshiLabel.text = petValue[petUnlockNum].ToString();
 		}
-		else if(GameRecordUtil.GetPassWorld(0) && petLocalID == 1)
+		else if(GameRecordUtil.GetPassWorld(0) && petUnlockNum == 1)
 		{
 			PetBuyLevel.text = "购买";
 			ComFunction.self.ChangeImgName(PetLevel.levels,1,"xing02","xing01",true);
 			
-			zuanshiLabel.text = petValue[petLocalID].ToString();
+			zuanshiLabel.text = petValue[petUnlockNum].ToString();
 		}
 		
 		//已经有宠物了，正在购买
-		else if(petLocalID >= 1 && petLocalID < 8){
-			zuanshiLabel.text = petValue[petLocalID].ToString();
-			petLocalID = petLocalID > 4 ? 4 : petLocalID;
+		else if(petUnlockNum >= 1 && petUnlockNum < 8){
+			zuanshiLabel.text = petValue[petUnlockNum].ToString();
+			petUnlockNum = petUnlockNum > 4 ? 4 : petUnlockNum;
 			PetBuyLevel.text = "购买";
-			ComFunction.self.ChangeImgName(PetLevel.levels,petLocalID,"xing02","xing01",true);
+			ComFunction.self.ChangeImgName(PetLevel.levels,petUnlockNum,"xing02","xing01",true);
 		}
 		
 		//宠物满级了
-		else if (petLocalID == 8)
+		else if (petUnlockNum == 8)
 		{
-			petLocalID = 5;
+			petUnlockNum = 5;
 			PetBuyLevel.text = "已满";
 			PetBuyLevel.gameObject.transform.localPosition = new Vector3(-7 ,0 , 0);
 			zuanshiSprit.SetActive(false);
-			ComFunction.self.ChangeImgName(PetLevel.levels,petLocalID,"xing02","xing01",true);
+			ComFunction.self.ChangeImgName(PetLevel.levels,petUnlockNum,"xing02","xing01",true);
 		}
 	}
 	
@@ -193,9 +193,9 @@ public class StrongerChoosePanel : MonoBehaviour {
 		musicManager.self.onClickBtn();
 		if (needShow){
 			
-			int localRoleIndex = GameRecordUtil.GetInt("RoleID");
+			int roleId = GameRecordUtil.GetInt("RoleID");
 			
-			int curLevel = GameRecordUtil.GetRoleLevel(localRoleIndex);
+			int curLevel = GameRecordUtil.GetRoleLevel(roleId);
 			if (curLevel < ConfigManager.Instance.RoleMaxLevel){
 				UIManager.instance.ShowPanel("RoleStrongerPanel",500);
 			}else{

@@ -196,9 +196,9 @@ public class UIManager : MonoBehaviour
             {
                 if (GameRecordUtil.GetPassWorld(i) && Pet_Manager.GetPetLevel(i+1) >= 0)
                 {
-                    int petLeave = Pet_Manager.GetPetLevel(i + 1);
-                    petLeave = petLeave == 0 ? 1 : petLeave;
-                    Pet_Manager.SetPetLevel(i + 1, petLeave);
+                    int petLevel = Pet_Manager.GetPetLevel(i + 1);
+                    petLevel = petLevel == 0 ? 1 : petLevel;
+                    Pet_Manager.SetPetLevel(i + 1, petLevel);
                     GameRecordUtil.SetPassWorld(i, false);
                     PlayerPrefs.SetString("isSearchTime" + (i+1).ToString(), string.Empty);
                 }
@@ -216,11 +216,11 @@ public class UIManager : MonoBehaviour
     //暂时隐藏，为了拍照界面
     public void HideBossUI()
     {
-        GameObject temp = UIManager.instance.GetPanel("boss_UI");
-        isExistBossUi = temp != null && temp.activeSelf;
-        if (temp && temp.activeSelf)
+        GameObject bossUI = UIManager.instance.GetPanel("boss_UI");
+        isExistBossUi = bossUI != null && bossUI.activeSelf;
+        if (bossUI && bossUI.activeSelf)
         {
-            temp.SetActive(false);
+            bossUI.SetActive(false);
         }
     }
 
