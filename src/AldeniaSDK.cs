@@ -224,12 +224,12 @@ public class AldeniaSDK : TSingleton<AldeniaSDK>
 
     public void SetGiftConfig(string config)
     {
-        if (config.Equals((string)null))
+        if (config.Equals(null))
             return;
         string[] giftConfigs = config.Split(',');
         for (int i = 0; i < giftConfigs.Length; i++)
         {
-            if (giftConfigs[i].Equals((string)null))
+            if (giftConfigs[i].Equals(null))
                 continue;
             string[] param = giftConfigs[i].Split('_');
             if (param.Length != 4)//取客户端4个
@@ -538,8 +538,7 @@ public class LogSender : TSingleton<LogSender>
             return;
         }
 
-        string tmp = data;
-        JsonData jdata = LitJson.JsonMapper.ToObject(tmp);
+        JsonData jdata = LitJson.JsonMapper.ToObject(data);
         if (jdata["status"] + string.Empty == "1")
         {
             if (jdata["data"].IsArray)
@@ -857,7 +856,7 @@ public class LogSender : TSingleton<LogSender>
         JsonData data = new JsonData();
         data["initLogT"] = initType;
         data["setChargeId"] = (int)chargeId;
-        data["setChargeMoney"] = paycost == null ? 0.0 : (double)paycost.GetYuanFloat();   //真实价格
+        data["setChargeMoney"] = paycost == null ? 0.0 : paycost.GetYuanFloat();   //真实价格
         data["setChargeLevel"] = missionId; //关卡
         data["setChargeMaxLevel"] = missionId == -9999 && maxLevelUnlock == 1 ? 0 : maxLevelUnlock; //未解锁关卡
 

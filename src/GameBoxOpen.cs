@@ -28,7 +28,6 @@ public class GameBoxOpen : MonoBehaviour
     }
     void Start()
     {
-        int ID = GameRecordUtil.GetInt("RoleID");
         animators = BoxEff.transform.parent.GetComponentInChildren<Animator>();
         BoxEff.transform.parent.GetComponent<BoxControl>().SetAni(BoxEff, animators, Opening, close);
     }
