@@ -425,7 +425,7 @@ public class AldeniaSDK : TSingleton<AldeniaSDK>
 
     void UpdatePlayer()
     {
-        int id = GameRecordUtil.GetInt("RoleID");
+        int id = GameRecordUtil.GetInt(RecordID.RoleID);
         if (Application.platform == RuntimePlatform.Android)
         {
             mJavaClass.CallStatic("setPlayerScore", 0);
@@ -492,7 +492,7 @@ public class LogSender : TSingleton<LogSender>
         {
             return UIPath.ItemShop;
         }
-        else if (UIManager.instance.IsPanelActive("PetPanel_W"))
+        else if (UIManager.instance.IsPanelActive(UIID.PetPanel_W))
         {
             return UIPath.PetShow;
         }
@@ -504,7 +504,7 @@ public class LogSender : TSingleton<LogSender>
         {
             return UIPath.GameComplete;
         }
-        else if (UIManager.instance.IsPanelActive("Role_Panel"))
+        else if (UIManager.instance.IsPanelActive(UIID.Role_Panel))
         {
             return UIPath.MainMenu;
         }
@@ -607,7 +607,7 @@ public class LogSender : TSingleton<LogSender>
             return;
         }
         // base data
-        int roleId = GameRecordUtil.GetInt("RoleID");
+        int roleId = GameRecordUtil.GetInt(RecordID.RoleID);
         int roleLevel = GameRecordUtil.GetRoleLevel(roleId);
         int curPet = Pet_Manager.GetCurPet();
         int petLevel = Pet_Manager.GetPetLevel(curPet);
@@ -639,7 +639,7 @@ public class LogSender : TSingleton<LogSender>
             return;
         }
         // base data
-        int roleId = GameRecordUtil.GetInt("RoleID");
+        int roleId = GameRecordUtil.GetInt(RecordID.RoleID);
         int roleLevel = GameRecordUtil.GetRoleLevel(roleId);
         int curPet = Pet_Manager.GetCurPet();
         int petLevel = Pet_Manager.GetPetLevel(curPet);
@@ -694,7 +694,7 @@ public class LogSender : TSingleton<LogSender>
         PayCost paycost = ConfigManager.Instance.GetPayConfig(chargeId);
 
         // player data
-        int roleId = GameRecordUtil.GetInt("RoleID");
+        int roleId = GameRecordUtil.GetInt(RecordID.RoleID);
         int roleLevel = GameRecordUtil.GetRoleLevel(roleId);
         int curPet = Pet_Manager.GetCurPet();
         int petLevel = Pet_Manager.GetPetLevel(curPet);

@@ -110,7 +110,7 @@ public class GameBoxOpen : MonoBehaviour
         gameObject.SetActive(false);
 
         //等级提升
-        if (PlayerUpdate.IsPlayerUpdate(GameRecordUtil.GetInt("PlayerLevel")))
+        if (PlayerUpdate.IsPlayerUpdate(GameRecordUtil.GetInt(RecordID.PlayerLevel)))
         {
             GameRecordUtil.AddPlayLevel();
             UIManager.instance.ShowPanel("game_update", 0, true);
@@ -140,7 +140,7 @@ public class GameBoxOpen : MonoBehaviour
     }
     public void goToPetPanel()
     {
-        UIManager.instance.Back2MainUI("Role_Panel", false);
+        UIManager.instance.Back2MainUI(UIID.Role_Panel, false);
         RoleRelatePanel.self.Guide.SetActive(true);
     }
 }

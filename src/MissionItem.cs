@@ -47,7 +47,7 @@ public class MissionItem : MonoBehaviour
         LevelData levelData = ConfigManager.Instance.GetLevelConfig(missionIndex);
         if (!isForce)
         {
-            HeroLevelConfig hlc = ConfigManager.Instance.GetHeroLevelConfig(GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt("RoleID")));
+            HeroLevelConfig hlc = ConfigManager.Instance.GetHeroLevelConfig(GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt(RecordID.RoleID)));
             if (levelData.life > hlc.life)
             {
                 UIManager.instance.ShowPanel("StrongerTipsPanel2", 500).GetComponent<StrongerTipsPanel>().curMissionItem = this;

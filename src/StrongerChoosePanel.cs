@@ -78,7 +78,7 @@ public class StrongerChoosePanel : MonoBehaviour {
 				RoleFloat.SetActive(true);
 			}
 			
-			int roleId = GameRecordUtil.GetInt("RoleID");
+			int roleId = GameRecordUtil.GetInt(RecordID.RoleID);
 			
 			int curLevel = GameRecordUtil.GetRoleLevel(roleId);
 			if (curLevel < ConfigManager.Instance.RoleMaxLevel){
@@ -168,7 +168,7 @@ public class StrongerChoosePanel : MonoBehaviour {
 					return;
 				}else{
 					if (PreWindow.GetComponent<StrongerTipsPanel>()){
-						int curRoleLevel = GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt("RoleID"));
+						int curRoleLevel = GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt(RecordID.RoleID));
 						HeroLevelConfig hlc = ConfigManager.Instance.GetHeroLevelConfig(curRoleLevel);
 						if (ConfigManager.Instance.GetLevelConfig(TmpRecordMgr.Instance.CurrentMission+1).life > hlc.life){
 							UIManager.instance.ShowPanel("StrongerTipsPanel2",500);
@@ -193,7 +193,7 @@ public class StrongerChoosePanel : MonoBehaviour {
 		musicManager.self.onClickBtn();
 		if (needShow){
 			
-			int roleId = GameRecordUtil.GetInt("RoleID");
+			int roleId = GameRecordUtil.GetInt(RecordID.RoleID);
 			
 			int curLevel = GameRecordUtil.GetRoleLevel(roleId);
 			if (curLevel < ConfigManager.Instance.RoleMaxLevel){
@@ -227,16 +227,16 @@ public class StrongerChoosePanel : MonoBehaviour {
 	public void GoRole()
 	{
 		if (UIManager.instance.GetPanel("game_COMPLETE") != null && UIManager.instance.GetPanel("game_COMPLETE").activeSelf){
-			UIManager.instance.Back2MainUI("Role_Panel",false);
+			UIManager.instance.Back2MainUI(UIID.Role_Panel,false);
 		}else{
 			if (PreWindow != null && PreWindow.GetComponent<DieOverPanel2>()){
-				UIManager.instance.Back2MainUI("Role_Panel",false);
+				UIManager.instance.Back2MainUI(UIID.Role_Panel,false);
 			}else{
 				//角色换到主界面
 				UIManager.instance.HidePanel("StrongerChoosePanel2",false);
 				UIManager.instance.HidePanel("Panel_MISSION_New",false);
-				UIManager.instance.ShowPanel("Role_Panel",0,true);
-				UIManager.instance.ShowPanel("PublicMenuPanel",0,true);
+				UIManager.instance.ShowPanel(UIID.Role_Panel,0,true);
+				UIManager.instance.ShowPanel(UIID.PublicMenuPanel,0,true);
 			}
 		}
 		
@@ -244,15 +244,15 @@ public class StrongerChoosePanel : MonoBehaviour {
 	public void GoPet()
 	{
 		if (UIManager.instance.GetPanel("game_COMPLETE") != null && UIManager.instance.GetPanel("game_COMPLETE").activeSelf){
-			UIManager.instance.Back2MainUI("PetPanel_W",false);
+			UIManager.instance.Back2MainUI(UIID.PetPanel_W,false);
 		}else{
 			if (PreWindow != null && PreWindow.GetComponent<DieOverPanel2>()){
-				UIManager.instance.Back2MainUI("PetPanel_W",false);
+				UIManager.instance.Back2MainUI(UIID.PetPanel_W,false);
 			}else{
 				//直接宠物换到主界面
 				UIManager.instance.HidePanel("StrongerChoosePanel2",false);
 				UIManager.instance.HidePanel("Panel_MISSION_New",false);
-				UIManager.instance.ShowPanel("PetPanel_W",0,true);
+				UIManager.instance.ShowPanel(UIID.PetPanel_W,0,true);
 			}
 		}
 	}

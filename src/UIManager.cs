@@ -173,11 +173,11 @@ public class UIManager : MonoBehaviour
         if (Application.loadedLevelName != "main UI")
         {
             AsyncOperation async = Application.LoadLevelAsync("main UI");
-            if (showPanelName == "Role_Panel")
+            if (showPanelName == UIID.Role_Panel)
             {
                 GameObject panel = UIManager.instance.ShowPanel("Panel_LOADING", 500);
                 LoadingPanel loading = panel.GetComponent<LoadingPanel>();
-                loading.setNextPanel(async, "Role_Panel", rolesChange, "main UI");
+                loading.setNextPanel(async, UIID.Role_Panel, rolesChange, "main UI");
                 return;
             }
         }
@@ -359,7 +359,7 @@ public class UIManager : MonoBehaviour
     {
         GameObject payPanel = GetPanel("CurrencyBuyPanel_2");
         GameObject surePay = GetPanel("SureBuyCurrPanel");
-        GameObject buyPanel = GetPanel("CurrShopPanel");
+        GameObject buyPanel = GetPanel(UIID.CurrShopPanel);
         if ((null != payPanel && payPanel.activeSelf) || (surePay != null && surePay.activeSelf) || (buyPanel != null && buyPanel.activeSelf))
         {
             return true;

@@ -18,11 +18,11 @@ public class UIRideAniManager : MonoBehaviour {
     /// </summary>
     void LoadUIRideRole()
     {
-        int curID = GameRecordUtil.GetInt("RoleID");
+        int curID = GameRecordUtil.GetInt(RecordID.RoleID);
         //骑熊大角色
         if (RidePanel.curRideID == 1)
         {
-            UIManager.instance.SetModel(UIRierRoleList[GameRecordUtil.GetInt("RoleID") - 1], UIRierRoleParent, new Vector3(-1, 0, 0), new Vector3(100f, 100f, 100f), new Vector3(8f, 0f, -90f), false, true);
+            UIManager.instance.SetModel(UIRierRoleList[GameRecordUtil.GetInt(RecordID.RoleID) - 1], UIRierRoleParent, new Vector3(-1, 0, 0), new Vector3(100f, 100f, 100f), new Vector3(8f, 0f, -90f), false, true);
         }
         
         // 骑普通坐骑角色，例如骑小步 
