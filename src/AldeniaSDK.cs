@@ -601,7 +601,7 @@ public class LogSender : TSingleton<LogSender>
     {
         WDebug.WLog("发送结算日志");
 
-        int initType = 1;
+        int initType = (int)LogType.DEATH_TYPE;
         if (!checkConditions(initType))
         {
             return;
@@ -633,7 +633,7 @@ public class LogSender : TSingleton<LogSender>
         WDebug.WLog("发送货币消耗日志");
         
 
-        int initType = 2;
+        int initType = (int)LogType.CONSUME_TYPE;
         if (!checkConditions(initType))
         {
             return;
@@ -667,7 +667,7 @@ public class LogSender : TSingleton<LogSender>
     {
         WDebug.WLog("界面跳转日志从" + pageFrom + "到" + pageTo);
 
-        int logType = 8;
+        int logType = (int)LogType.PAGE_TYPE;
         JsonData data = new JsonData();
         data["initLogT"] = logType;
         data["setPageType"] = pageType;
@@ -685,7 +685,7 @@ public class LogSender : TSingleton<LogSender>
     {
         WDebug.WLog("计费日志");
 
-        int initType = 3;
+        int initType = (int)LogType.CHARGE_TYPE;
         if (!checkConditions(initType))
         {
             return;

@@ -55,7 +55,7 @@ public class GameTools
     public static string getItemList()
     {
         string tempString = string.Empty;
-        int count = 73;
+        int count = (int)UICurrencyType.MAX_CNT;
         for (int i = 1; i < count; i++)
         {
             UICurrencyType curType = (UICurrencyType)i;

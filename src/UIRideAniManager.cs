@@ -28,11 +28,11 @@ public class UIRideAniManager : MonoBehaviour {
         // 骑普通坐骑角色，例如骑小步 
         else
         {
-            if (curID == 1 || curID == 4 || curID == 6)
+            if (curID == (int)HeroID.Hei || curID == (int)HeroID.Sangchi || curID == 6)
             {
                 UIRierRoleList[0].SetActive(true);
             }
-            else if (curID == 3 || curID == 7 || curID == 8)
+            else if (curID == 3 || curID == 7 || curID == (int)HeroID.Qi)
             {
                 UIRierRoleList[2].SetActive(true);
             }
