@@ -74,7 +74,7 @@ public class DieUpdatePanel : MonoBehaviour
 
     void UpdateRolesShow()
     {
-        int playerId = GameRecordUtil.GetInt("RoleID");
+        int playerId = GameRecordUtil.GetInt(RecordID.RoleID);
         for (int i = 0; i < Roles.Length; i++)
         {
             if (i + 1 == playerId)
@@ -111,8 +111,8 @@ public class DieUpdatePanel : MonoBehaviour
         ((TweenPosition)tw).animationCurve = curves;
         tw.PlayForward();
 
-        int roleId = GameRecordUtil.GetInt("RoleID");
-        int level = GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt("RoleID")) - 1;
+        int roleId = GameRecordUtil.GetInt(RecordID.RoleID);
+        int level = GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt(RecordID.RoleID)) - 1;
         guideObj.SetActive(TSingleton<TmpRecordMgr>.Instance.CurrentMission > 3 && !GameRecordUtil.IsHasRoleLevelMoreThan2());
 
         UpdateChangeData(roleId - 1, level);
@@ -222,7 +222,7 @@ public class DieUpdatePanel : MonoBehaviour
             else
             {
                 updateBuyLabel.text = "升级";
-                if (GameRecordUtil.IsRoleOpen(GameRecordUtil.GetInt("RoleID")))
+                if (GameRecordUtil.IsRoleOpen(GameRecordUtil.GetInt(RecordID.RoleID)))
                 {
                     if (!Morelevel.transform.parent.gameObject.activeSelf)
                     {
@@ -299,8 +299,8 @@ public class DieUpdatePanel : MonoBehaviour
     {
         musicManager.self.onClickBtn();
         UIManager.instance.HidePanel("RoleupPanel", false);
-        if (UIManager.instance.IsPanelActive("Role_Panel"))
-            RoleRelatePanel.self.ChangeCurRoleById(GameRecordUtil.GetInt("RoleID"));
+        if (UIManager.instance.IsPanelActive(UIID.Role_Panel))
+            RoleRelatePanel.self.ChangeCurRoleById(GameRecordUtil.GetInt(RecordID.RoleID));
         if (preWindow == null)
             return;
         if (preWindow.GetComponent<GameCompletePanel>() != null && preWindow.activeSelf)
@@ -387,13 +387,13 @@ public class DieUpdatePanel : MonoBehaviour
     #region 角色选择
     public void OnRoleLeft()
     {
-        int ID = GameRecordUtil.GetInt("RoleID");
-        GameRecordUtil.SetInt("RoleID", ID - 1);
+        int ID = GameRecordUtil.GetInt(RecordID.RoleID);
+        GameRecordUtil.SetInt(RecordID.RoleID, ID - 1);
         if (ID - 1 <= 0)
         {
-            GameRecordUtil.SetInt("RoleID", Roles.Length);
+            GameRecordUtil.SetInt(RecordID.RoleID, Roles.Length);
         }
-        UpdateChangeData(GameRecordUtil.GetInt("RoleID") - 1, GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt("RoleID")) - 1);
+        UpdateChangeData(GameRecordUtil.GetInt(RecordID.RoleID) - 1, GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt(RecordID.RoleID)) - 1);
 
         guideObj.SetActive(!GameRecordUtil.IsHasRoleLevelMoreThan2() && TSingleton<TmpRecordMgr>.Instance.CurrentMission > 3);
         UpdateRolesShow();
@@ -402,13 +402,13 @@ public class DieUpdatePanel : MonoBehaviour
 
     public void OnRoleRight()
     {
-        int ID = GameRecordUtil.GetInt("RoleID");
-        GameRecordUtil.SetInt("RoleID", ID + 1);
+        int ID = GameRecordUtil.GetInt(RecordID.RoleID);
+        GameRecordUtil.SetInt(RecordID.RoleID, ID + 1);
         if (ID + 1 > Roles.Length)
         {
-            GameRecordUtil.SetInt("RoleID", 1);
+            GameRecordUtil.SetInt(RecordID.RoleID, 1);
         }
-        UpdateChangeData(GameRecordUtil.GetInt("RoleID") - 1, GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt("RoleID")) - 1);
+        UpdateChangeData(GameRecordUtil.GetInt(RecordID.RoleID) - 1, GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt(RecordID.RoleID)) - 1);
         guideObj.SetActive(!GameRecordUtil.IsHasRoleLevelMoreThan2() && TSingleton<TmpRecordMgr>.Instance.CurrentMission > 3);
         UpdateRolesShow();
         OnLightComin();
@@ -442,7 +442,7 @@ public class DieUpdatePanel : MonoBehaviour
 
     public void OnDaShengGift()
     {
-        UIManager.instance.ShowPanel("GiftBagPanel", 1000, true);//不需要从这里退出进入游戏界面游戏继续
+        UIManager.instance.ShowPanel(UIID.GiftBagPanel, 1000, true);//不需要从这里退出进入游戏界面游戏继续
         GiftBagPanel.self.SetGiftType(GiftBagPanel.GiftType.BearMaster);
         TSingleton<LogSender>.Instance.sendPageLog(2, "角色选择", "熊大礼包", "备注");
     }

@@ -132,7 +132,7 @@ public class GameCompletePanel : MonoBehaviour {
     public void clickemoGift()
     {
         PetPanelManager.IsFromGame = true;
-        UIManager.instance.ShowPanel("PetPanel_W", 400, true);
+        UIManager.instance.ShowPanel(UIID.PetPanel_W, 400, true);
     }
 
     public void HideSuperGift()
@@ -286,20 +286,20 @@ public class GameCompletePanel : MonoBehaviour {
 	
 	private void UpdateUI ()
 	{
-        int nowRole = GameRecordUtil.GetInt("RoleID");
+        int nowRole = GameRecordUtil.GetInt(RecordID.RoleID);
         LevelData levelData = ConfigManager.Instance.GetLevelConfig(TmpRecordMgr.Instance.CurrentMission);
         
-        int exp = GameRecordUtil.GetInt("PlayerExp");
+        int exp = GameRecordUtil.GetInt(RecordID.PlayerExp);
         exp ++;
 
-        GameRecordUtil.SetInt("PlayerExp", exp);
+        GameRecordUtil.SetInt(RecordID.PlayerExp, exp);
 		if (TmpRecordMgr.Instance.playerStat.Chest>0)
 		{
 			UIManager.instance.ShowPanel("game_BoxOpen", 400, true);
 			GameObject gobox =UIManager.instance.GetPanel("game_BoxOpen");
 			gobox.GetComponent<GameBoxOpen>().setBoxNum(TmpRecordMgr.Instance.playerStat.Chest);
 		}
-		else if (PlayerUpdate.IsPlayerUpdate(GameRecordUtil.GetInt("PlayerLevel")))
+		else if (PlayerUpdate.IsPlayerUpdate(GameRecordUtil.GetInt(RecordID.PlayerLevel)))
         {
             GameRecordUtil.AddPlayLevel();
             UIManager.instance.ShowPanel("game_update", 0, true);
@@ -337,7 +337,7 @@ public class GameCompletePanel : MonoBehaviour {
         if (timeArea.activeSelf && buttons.activeSelf)
         {
 			
-            UIManager.instance.Back2MainUI("Role_Panel", false);
+            UIManager.instance.Back2MainUI(UIID.Role_Panel, false);
         }
 	}
 	public void OnNext()
@@ -430,7 +430,7 @@ public class GameCompletePanel : MonoBehaviour {
             }
 
 
-            UIManager.instance.Back2MainUI("Role_Panel", true);
+            UIManager.instance.Back2MainUI(UIID.Role_Panel, true);
             if (TmpRecordMgr.Instance.CurrentMission == ConfigManager.Instance.LevelSize)
             {
                 TmpRecordMgr.Instance.isOverNext = false;
@@ -523,9 +523,9 @@ public class GameCompletePanel : MonoBehaviour {
             {
                 updateButtonLabel.text = "已满级";
             }
-		if(GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt("RoleID")) < 5){
+		if(GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt(RecordID.RoleID)) < 5){
 			moreLevel.transform.parent.gameObject.SetActive(true);
-			int more = 5 - GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt("RoleID"));
+			int more = 5 - GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt(RecordID.RoleID));
 			moreLevel.text = "" + more;
 		}else{
 			moreLevel.transform.parent.gameObject.SetActive(false);
@@ -561,7 +561,7 @@ public class GameCompletePanel : MonoBehaviour {
 		}
 		if (Input.GetKeyDown(KeyCode.Escape))
         {
-            GameObject openPanel = UIManager.instance.GetPanel("PetPanel_W");
+            GameObject openPanel = UIManager.instance.GetPanel(UIID.PetPanel_W);
             if (openPanel != null && openPanel.activeSelf)
             {
                 return;
@@ -585,7 +585,7 @@ public class GameCompletePanel : MonoBehaviour {
                 return;
             }
 
-            openPanel = UIManager.instance.GetPanel("GiftBagPanel");
+            openPanel = UIManager.instance.GetPanel(UIID.GiftBagPanel);
             if (openPanel != null && openPanel.activeSelf)
             {
                 return;
@@ -628,7 +628,7 @@ public class GameCompletePanel : MonoBehaviour {
                     {
                         if (activeNum >= 8 || Random.Range(0, 100) < 50)
                         {
-                            GameObject gameo = UIManager.instance.ShowPanel("GiftBagPanel", 600, true);
+                            GameObject gameo = UIManager.instance.ShowPanel(UIID.GiftBagPanel, 600, true);
                             gameo.GetComponent<GiftBagPanel>().preWindow = gameObject;
                             GiftBagPanel.self.SetGiftType(GiftBagPanel.GiftType.BearAll);
                         }
@@ -671,9 +671,9 @@ public class GameCompletePanel : MonoBehaviour {
         buttons.GetComponent<TweenScale>().ResetToBeginning();
         buttons.GetComponent<TweenScale>().Play(true);
 
-		int chest = GameRecordUtil.GetInt("ChestNum");
+		int chest = GameRecordUtil.GetInt(RecordID.ChestNum);
 		chest += TmpRecordMgr.Instance.playerStat.Chest;
-		GameRecordUtil.SetInt("ChestNum",chest);
+		GameRecordUtil.SetInt(RecordID.ChestNum,chest);
 
 
 

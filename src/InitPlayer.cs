@@ -20,7 +20,7 @@ public class InitPlayer : MonoBehaviour
     public static void ChangeRole(int roleId)
     {
         TmpRecordMgr tmp = TmpRecordMgr.Instance;
-        int curRole = GameRecordUtil.GetInt("RoleID");
+        int curRole = GameRecordUtil.GetInt(RecordID.RoleID);
         Vector3 pos = Vector3.zero;
         PlayerControl old = PlayerControl.self;
         if (old != null)
@@ -36,7 +36,7 @@ public class InitPlayer : MonoBehaviour
             }
             Object.Destroy(old.gameObject);
         }
-        GameRecordUtil.SetInt("RoleID", roleId);
+        GameRecordUtil.SetInt(RecordID.RoleID, roleId);
         CreatePlayer(pos);
     }
 

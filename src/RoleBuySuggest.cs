@@ -32,7 +32,7 @@ public class RoleBuySuggest : MonoBehaviour
 
         if (!IsRide)
         {
-            heroId = GameRecordUtil.GetInt("RoleID");
+            heroId = GameRecordUtil.GetInt(RecordID.RoleID);
             data = ConfigManager.Instance.GetHeroConfig(heroId);
 
             HeadSprite.spriteName = data.headImage;

@@ -74,7 +74,7 @@ public class ShowGiftManager : MonoBehaviour
         }
         if (IsShow)
         {
-            UIManager.instance.ShowPanel("GiftBagPanel", 1000, true);
+            UIManager.instance.ShowPanel(UIID.GiftBagPanel, 1000, true);
             GiftBagPanel.self.SetGiftType(curType);
             ZPStudio.TSingleton<LogSender>.Instance.sendPageLog(1, openPage, toGiftPage, "非点击弹出");
         }

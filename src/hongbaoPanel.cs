@@ -80,28 +80,28 @@ public class hongbaoPanel : MonoBehaviour
         //根据当前关卡判断随机出的礼包类型（如果是熊大关卡，并且熊大礼包没有买过，则直接显示熊大礼包）
         if (curMission == 1 && !CheckHadAlready(ChargeID.AllRoleUnlock))
         {
-            UIManager.instance.ShowPanel("GiftBagPanel");
+            UIManager.instance.ShowPanel(UIID.GiftBagPanel);
             GiftBagPanel.self.SetGiftType(GiftBagPanel.GiftType.BearAll);
         }
         else if (curMission == 4 && !CheckHadAlready(ChargeID.Gift_Pet))
         {
-            UIManager.instance.ShowPanel("GiftBagPanel");
+            UIManager.instance.ShowPanel(UIID.GiftBagPanel);
             GiftBagPanel.self.SetGiftType(GiftBagPanel.GiftType.PetAll);
         }
         else if (curMission == 2 && !CheckHadAlready(ChargeID.Gift_XD_SX))
         {
-            UIManager.instance.ShowPanel("GiftBagPanel");
+            UIManager.instance.ShowPanel(UIID.GiftBagPanel);
             GiftBagPanel.self.SetGiftType(GiftBagPanel.GiftType.BearMaster);
         }
         else if (curMission == 3 && !CheckHadAlready(ChargeID.Gift_XE_JJ))
         {
-            UIManager.instance.ShowPanel("GiftBagPanel");
+            UIManager.instance.ShowPanel(UIID.GiftBagPanel);
             GiftBagPanel.self.SetGiftType(GiftBagPanel.GiftType.BearMechine);
         }
         else
         {
             //相反则显示随机的角色礼包
-            UIManager.instance.ShowPanel("GiftBagPanel");
+            UIManager.instance.ShowPanel(UIID.GiftBagPanel);
             GiftBagPanel.self.SetGiftType((GiftBagPanel.GiftType) num);
         }
     }

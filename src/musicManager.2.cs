@@ -53,7 +53,7 @@ public class musicManager : MonoBehaviour {
 		{
 			return;
 		}
-		play(EFF, RolesChose[GameRecordUtil.GetInt("RoleID")-1]);
+		play(EFF, RolesChose[GameRecordUtil.GetInt(RecordID.RoleID)-1]);
 	}
 
 	public void OnBossWarnig()
