@@ -96,7 +96,7 @@ public class DieUpdatePanel : MonoBehaviour
     {
         if (DaShengGiftObj != null)
         {
-            DaShengGiftObj.SetActive(GameRecordUtil.GetRoleLevel(4) < ConfigManager.Instance.RoleMaxLevel);
+            DaShengGiftObj.SetActive(GameRecordUtil.GetRoleLevel((int)HeroID.Sangchi) < ConfigManager.Instance.RoleMaxLevel);
         }
     } 
 
@@ -234,14 +234,14 @@ public class DieUpdatePanel : MonoBehaviour
 
                     if (conf.level > 1)
                     {
-                        updateCost.text = ConfigManager.Instance.GetPayConfig((ChargeID)9 + (conf.level - 2)).GetYuan() + "元";
+                        updateCost.text = ConfigManager.Instance.GetPayConfig(ChargeID.RoleAdd2_3 + (conf.level - 2)).GetYuan() + "元";
                         for (int i = 0; i < updateCostDes.Length; i++)
                         {
-                            string text = string.Format("资费{0}元", ConfigManager.Instance.GetPayConfig((ChargeID)9 + (conf.level - 2)).GetYuan());
+                            string text = string.Format("资费{0}元", ConfigManager.Instance.GetPayConfig(ChargeID.RoleAdd2_3 + (conf.level - 2)).GetYuan());
                             UIManager.instance.ShowPayText(updateCostDes[i], text, 25);
                         }
 
-                        updateCost2.text = ConfigManager.Instance.GetPayConfig((ChargeID)9 + (conf.level - 2)).GetYuan() + "元";
+                        updateCost2.text = ConfigManager.Instance.GetPayConfig(ChargeID.RoleAdd2_3 + (conf.level - 2)).GetYuan() + "元";
 
                         //填满几颗心就是升到几级(在当前状态下)
                         fillCost.text = ConfigManager.Instance.GetPayConfig(ChargeID.RoleAdd_Max).GetYuan() + "元";

@@ -138,7 +138,7 @@ public class RoleGiftPanel : MonoBehaviour
     {
         currentConfig = config;
         roleSpr.spriteName = config.icon;
-        if (config.payID == 33)
+        if (config.payID == (int)ChargeID.Gift_XD_SX)
         {
             roleXD_SX.SetActive(true);
             roleXE_JJ.SetActive(false);
