@@ -184,7 +184,7 @@ public class DieUpdatePanel : MonoBehaviour
         WDebug.WLog("roleID:::::::" + roleID + "level:::" + level);
         if (conf != null)
         {
-            GameObject eft = Object.Instantiate(hurtEffect, curLevel.lives[level].transform.position, Quaternion.identity) as GameObject;
+            GameObject eft = Object.Instantiate(hurtEffect, curLevel.lives[level].transform.position, Quaternion.identity);
             Object.DestroyObject(eft, 1.5f);
 
             TweenScale ts = curLevel.lives[level].GetComponent<TweenScale>();

@@ -742,7 +742,7 @@ public class GameCompletePanel : MonoBehaviour {
     {
         if (!useTimeScale)
         {
-            var _currState = animation[clipName] as AnimationState;
+            var _currState = animation[clipName];
             var isPlaying = true;
             var _startTime = 0f;
             var _progressTime = 0f;
