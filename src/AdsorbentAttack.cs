@@ -128,27 +128,27 @@ public class AdsorbentAttack : MonoBehaviour {
 			//X轴缩短算法
 			if (itemDistance > 0 && adsorbedDistance < pLenth) {
 				if (transform.position.y >= item.transform.position.y) {
-					float time1 = 0f;
+					float narrowTime = 0f;
 					switch (mState){
 					// Extension stops now, and retraction time scales by the fraction extended;
 					// for example, caught at 0.1 of 0.2 with narrow 0.3 gives 0.15. Timer equal to
 					// extendDuration moves straight into Stay.
 					case AdsorbentState.Extend:
-						time1 = (timer / mData.extendDuration) * mData.narrowDuration;
+						narrowTime = (timer / mData.extendDuration) * mData.narrowDuration;
 						mData.extendDuration = timer;
-						mData.narrowDuration = time1;
+						mData.narrowDuration = narrowTime;
 						mData.attackDistance = itemDistance;
 						timer = mData.extendDuration;
 						delayTime = mData.stayDuration;
 						break;
 					case AdsorbentState.Stay:
-						time1 = mData.narrowDuration;
+						narrowTime = mData.narrowDuration;
 						mData.attackDistance = itemDistance;
 						// This is the stay time still left, clamped to zero below.
 						delayTime = mData.stayDuration - (timer - mData.extendDuration);
 						break;
 					case AdsorbentState.Narrow:
-						time1 = mData.extendDuration + mData.stayDuration + mData.narrowDuration - timer;
+						narrowTime = mData.extendDuration + mData.stayDuration + mData.narrowDuration - timer;
 						delayTime = 0f;
 						break;
 					}
@@ -160,7 +160,7 @@ public class AdsorbentAttack : MonoBehaviour {
 					// length, and then leave the list. Other items get OnExplode and stay listed.
 					// The first catch ends the search.
 					if (item.mType == AdsorbedItemType.Monster) {
-						item.Adsorbed(transform, time1, delayTime, mData.attackDistance);
+						item.Adsorbed(transform, narrowTime, delayTime, mData.attackDistance);
 						RemoveAdsorbedItem(item);
 					}else{
 						item.SendMessage("OnExplode");
@@ -192,13 +192,13 @@ public class AdsorbentData {
 
 	public AdsorbentData(
 		PlayerControl pctrl, 
-		float pDuration, float pDuration2, float pDuration3, 
+		float pExtendDuration, float pNarrowDuration, float pStayDuration, 
 		float pAttackDistance, Transform pDesPointTrans){
 		pCtrl = pctrl;
-		extendDuration = pDuration;
+		extendDuration = pExtendDuration;
 		attackDistance = pAttackDistance;
-		narrowDuration = pDuration2;
-		stayDuration = pDuration3;
+		narrowDuration = pNarrowDuration;
+		stayDuration = pStayDuration;
 		desPointTrans = pDesPointTrans;
 	}
 }

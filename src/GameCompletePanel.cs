@@ -628,14 +628,14 @@ public class GameCompletePanel : MonoBehaviour {
                     {
                         if (activeNum >= 8 || Random.Range(0, 100) < 50)
                         {
-                            GameObject gameo = UIManager.instance.ShowPanel(UIID.GiftBagPanel, 600, true);
-                            gameo.GetComponent<GiftBagPanel>().preWindow = gameObject;
+                            GameObject giftBagPanel = UIManager.instance.ShowPanel(UIID.GiftBagPanel, 600, true);
+                            giftBagPanel.GetComponent<GiftBagPanel>().preWindow = gameObject;
                             GiftBagPanel.self.SetGiftType(GiftBagPanel.GiftType.BearAll);
                         }
                         else
                         {
-                            GameObject gameo = UIManager.instance.ShowPanel("PetBuyPanel", 600, true);
-                            gameo.GetComponent<petupdatepanel>().preWindow = gameObject;
+                            GameObject petBuyPanel = UIManager.instance.ShowPanel("PetBuyPanel", 600, true);
+                            petBuyPanel.GetComponent<petupdatepanel>().preWindow = gameObject;
 
                         }
                         return;
@@ -643,18 +643,18 @@ public class GameCompletePanel : MonoBehaviour {
                 }
                 if (activeNum < 8)
                 {
-                    GameObject gameo = UIManager.instance.ShowPanel("PetBuyPanel", 600, true);
-                    gameo.GetComponent<petupdatepanel>().preWindow = gameObject;
+                    GameObject petBuyPanel = UIManager.instance.ShowPanel("PetBuyPanel", 600, true);
+                    petBuyPanel.GetComponent<petupdatepanel>().preWindow = gameObject;
 
                     return;
                 }
                 else
                 {
                     GameRecordUtil.BuyCurrency(UICurrencyType.Diamond, 120, true,null,true);
-                    GameObject gameO = UIManager.instance.GetPanel("CurrencyBuyPanel_2");
-                    if (gameO != null)
+                    GameObject currencyBuyPanel = UIManager.instance.GetPanel("CurrencyBuyPanel_2");
+                    if (currencyBuyPanel != null)
                     {
-                        gameO.GetComponent<CurrencyBuyPanel_2>().preWindow = gameObject;
+                        currencyBuyPanel.GetComponent<CurrencyBuyPanel_2>().preWindow = gameObject;
                     }
                     return;
                 }
@@ -699,10 +699,10 @@ public class GameCompletePanel : MonoBehaviour {
     }
 
 
-    public void ShowPetBtn(bool var)
+    public void ShowPetBtn(bool show)
     {
-        emoGift.SetActive(var && GameDefine.isShowGift);
-        if (var)
+        emoGift.SetActive(show && GameDefine.isShowGift);
+        if (show)
         {
             StartCoroutine(Play(petAni,"idle", false, null));
         }

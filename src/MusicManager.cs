@@ -19,9 +19,9 @@ public class MusicManager : MonoBehaviour {
 		}
 	}
 
-	void OnMusicChange(float obj)
+	void OnMusicChange(float volume)
 	{
-		GetComponent<AudioSource> ().volume = obj;
+		GetComponent<AudioSource> ().volume = volume;
 	}
 	void OnDisable()
 	{

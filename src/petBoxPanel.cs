@@ -5,8 +5,8 @@ public class petBoxPanel : MonoBehaviour
 {
     public GameObject BoxEff;
     Animator animators;
-    int animsParam;
-    int animsParam1;
+    int openParam;
+    int closeParam;
     public GameObject GiftParent;
     public AudioClip openBox;
     // Use this for initialization
@@ -20,12 +20,12 @@ public class petBoxPanel : MonoBehaviour
         GiftParent.SetActive(false);
     }
 
-    public void SetAni(GameObject obj, Animator anim, int temp, int close)
+    public void SetAni(GameObject obj, Animator anim, int open, int close)
     {
         BoxEff = obj;
         animators = anim;
-        animsParam = temp;
-        animsParam1 = close;
+        openParam = open;
+        closeParam = close;
     }
 
     public void BoxOpenEff()
@@ -43,7 +43,7 @@ public class petBoxPanel : MonoBehaviour
     {
         BoxEff.SetActive(false);
         GiftParent.SetActive(false);
-        animators.SetBool(animsParam1, true);
+        animators.SetBool(closeParam, true);
         if (UIManager.instance.GetPanel("game_BoxOpen2"))
         {
             GameBoxOpen boxopen = UIManager.instance.GetPanel("game_BoxOpen2").GetComponent<GameBoxOpen>();
