@@ -92,7 +92,7 @@ public class DieUpdatePanel : MonoBehaviour
         roleNameLab.text = RoleRelatePanel.self.RoleName[playerId-1];
     }
 
-    public void Finalize()
+    public void UpdateDaShengGift()
     {
         if (DaShengGiftObj != null)
         {
@@ -119,7 +119,7 @@ public class DieUpdatePanel : MonoBehaviour
         UpdateRolesShow();
         OnLightClose();
         OnLightComin();
-        Finalize();
+        UpdateDaShengGift();
     }
 
     void Update()
