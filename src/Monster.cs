@@ -403,7 +403,7 @@ public class Monster : MonoBehaviour
             // Death is deferred by a quarter of backTime, so the knockback plays first; Max of one
             // value is that value, e.g. backTime 0.4 gives 0.1 s. Facing right sets the hit-left
             // flag. Passing true makes OnDead skip the dead flag and dead clip.
-            BackgroundWorker.Instance.Play(Mathf.Max(new float[] { 0.25f * backTime }), delegate()
+            BackgroundWorker.Instance.Play(Mathf.Max(0.25f * backTime), delegate()
             {
                 if (direction == 1)
                 {
@@ -459,7 +459,7 @@ public class Monster : MonoBehaviour
 
         if (hitParitcle != null && hitPoint != null)
         {
-            GameObject go = Instantiate(hitParitcle, hitPoint.transform.position, Quaternion.identity) as GameObject;
+            Instantiate(hitParitcle, hitPoint.transform.position, Quaternion.identity);
         }
     }
     /// <summary>
@@ -591,7 +591,7 @@ public class Monster : MonoBehaviour
         if (!dropBigCoin) return;
 
         MonsterConfig config = ConfigManager.Instance.GetConfig<MonsterConfig>("MonsterConfig");
-        GameObject bigCoin = (GameObject)Instantiate(config.bigCoin, transform.position + config.bigCoinShift, Quaternion.identity);
+        GameObject bigCoin = Instantiate(config.bigCoin, transform.position + config.bigCoinShift, Quaternion.identity);
         bigCoin.SetActive(true);
     }
 
@@ -630,8 +630,7 @@ public class Monster : MonoBehaviour
             // x - 1.
             Vector3 swif = shootSwift;
             swif.x *= direction;
-            GameObject tmpGo = null;
-            tmpGo = Instantiate(shootPrefab, this.transform.position + swif, shootPrefab.transform.rotation) as GameObject;
+            GameObject tmpGo = Instantiate(shootPrefab, this.transform.position + swif, shootPrefab.transform.rotation);
             tmpGo.GetComponent<MonsterBullet>().SetMdir(mAttackDir);
             // Facing left rotates the bullet 180 degrees about y.
             if (direction < 0)

@@ -45,8 +45,8 @@ public class PublicMenuPanel : MonoBehaviour
     // 点击进入特权界面
     public void ClickBtnTeQuan()
     {
-        bool RoleSangchi = (int)GameRecordUtil.GetRoleLevel((int)HeroID.Sangchi) < ConfigManager.Instance.RoleMaxLevel;
-        bool RoleQi = (int)GameRecordUtil.GetRoleLevel((int)HeroID.Qi) < ConfigManager.Instance.RoleMaxLevel;
+        bool RoleSangchi = GameRecordUtil.GetRoleLevel((int)HeroID.Sangchi) < ConfigManager.Instance.RoleMaxLevel;
+        bool RoleQi = GameRecordUtil.GetRoleLevel((int)HeroID.Qi) < ConfigManager.Instance.RoleMaxLevel;
         if ((!RoleSangchi) && RoleQi)
         {
             UIManager.instance.ShowPanel("Panel_JijiaGift", 1200);

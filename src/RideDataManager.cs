@@ -48,9 +48,7 @@ public class RideDataManager : MonoSingleton<RideDataManager>
 
     private int GetCurRideID()
     {
-        int curRideId = 0;
-        curRideId = GameRecordUtil.GetInt("RideCurID");
-        return curRideId;
+        return GameRecordUtil.GetInt("RideCurID");
     }
 
     public void SetCurRideID(int id)

@@ -53,7 +53,7 @@ public class RoleSelectPanel : MonoBehaviour {
 		for(int i=RiderManager.instance.IsRidering?1:0;i<RolesDatas.Count;i++)
 		{
 			
-			GameObject obj = GameObject.Instantiate(PrefabObj) as GameObject;
+			GameObject obj = GameObject.Instantiate(PrefabObj);
 			RoleSelectGrid grid = obj.GetComponent<RoleSelectGrid>();
 			if(grid == null)
 			{
