@@ -525,13 +525,13 @@ public class Monster : MonoBehaviour
         }
     }
 
-    public void OnFlash(bool var)
+    public void OnFlash(bool visible)
     {
         for (int i = 0; i < bodys.Length; ++i )
         {
             if (null != bodys[i])
             {
-                bodys[i].SetActive(var);
+                bodys[i].SetActive(visible);
             }
         }
 
@@ -615,10 +615,10 @@ public class Monster : MonoBehaviour
         isDead = false;
     }
 
-    public void SetHp(int var)
+    public void SetHp(int value)
     {
         // Sets both the maximum and the current hp; one hit removes one point.
-        maxHP = var;
+        maxHP = value;
         hp = maxHP;
     }
 
@@ -628,22 +628,22 @@ public class Monster : MonoBehaviour
         {
             // The spawn offset is mirrored on x by facing: (1, 0.5, 0) while facing left spawns at
             // x - 1.
-            Vector3 swif = shootSwift;
-            swif.x *= direction;
-            GameObject tmpGo = Instantiate(shootPrefab, this.transform.position + swif, shootPrefab.transform.rotation);
-            tmpGo.GetComponent<MonsterBullet>().SetMdir(mAttackDir);
+            Vector3 offset = shootSwift;
+            offset.x *= direction;
+            GameObject bullet = Instantiate(shootPrefab, this.transform.position + offset, shootPrefab.transform.rotation);
+            bullet.GetComponent<MonsterBullet>().SetMdir(mAttackDir);
             // Facing left rotates the bullet 180 degrees about y.
             if (direction < 0)
             {
-                tmpGo.transform.eulerAngles += new Vector3(0, 180f, 0);
+                bullet.transform.eulerAngles += new Vector3(0, 180f, 0);
             }
-            if (null != tmpGo.GetComponent<Rigidbody>() && !tmpGo.GetComponent<Rigidbody>().isKinematic)
+            if (null != bullet.GetComponent<Rigidbody>() && !bullet.GetComponent<Rigidbody>().isKinematic)
             {
                 // Only a non-kinematic bullet rigidbody gets the launch velocity (shootDirection *
                 // shootForce, x mirrored by facing), and only then is the shoot sound played.
                 Vector3 shootDir = shootDirection * shootForce;
                 shootDir.x *= direction;
-                tmpGo.GetComponent<Rigidbody>().velocity = shootDir;
+                bullet.GetComponent<Rigidbody>().velocity = shootDir;
                 GameTools.PlayEff(GetComponent<AudioSource>(), shootSound);
             }     
         }
