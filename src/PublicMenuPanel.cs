@@ -61,7 +61,7 @@ public class PublicMenuPanel : MonoBehaviour
     {
         musicManager.self.onClickBtn();
         gameObject.SetActive(false);
-        UIManager.instance.HidePanel("Role_Panel", false);
+        UIManager.instance.HidePanel(UIID.Role_Panel, false);
 
         AsyncOperation loadOperation = Application.LoadLevelAsync("opening");
         UIManager.instance.ShowPanel("Panel_LOADING", 500).GetComponent<LoadingPanel>().setNextPanel(loadOperation, "LogoMAIN", false, "opening");
@@ -105,15 +105,15 @@ public class PublicMenuPanel : MonoBehaviour
             {
                 GameObject panle = UIManager.instance.GetPanel("game_COMPLETE");
                 gameObject.SetActive(false);
-                UIManager.instance.HidePanel("Role_Panel", false);
+                UIManager.instance.HidePanel(UIID.Role_Panel, false);
                 panle.GetComponent<GameCompletePanel>().OnNext();
             }
             else
             {
                 UIManager.instance.ShowPanel("Ride_Panel");
-                UIManager.instance.HidePanel("PublicMenuPanel", false);
+                UIManager.instance.HidePanel(UIID.PublicMenuPanel, false);
             }
-            UIManager.instance.HidePanel("Role_Panel", false);
+            UIManager.instance.HidePanel(UIID.Role_Panel, false);
         }
         else
         {
@@ -155,9 +155,9 @@ public class PublicMenuPanel : MonoBehaviour
     public void ClicktoPet()
     {
         musicManager.self.onClickBtn();
-        UIManager.instance.HidePanel("PublicMenuPanel", false);
-        UIManager.instance.HidePanel("Role_Panel", false);
-		UIManager.instance.ShowPanel("PetPanel_W"); 
+        UIManager.instance.HidePanel(UIID.PublicMenuPanel, false);
+        UIManager.instance.HidePanel(UIID.Role_Panel, false);
+		UIManager.instance.ShowPanel(UIID.PetPanel_W); 
         ZPStudio.TSingleton<LogSender>.Instance.sendPageLog(1, "角色选择", "宠物界面", "备注");
     }
 
@@ -165,8 +165,8 @@ public class PublicMenuPanel : MonoBehaviour
     public void ClicktoTools()
     {
         musicManager.self.onClickBtn();
-        UIManager.instance.HidePanel("PublicMenuPanel", false);
-        UIManager.instance.HidePanel("Role_Panel", false);
+        UIManager.instance.HidePanel(UIID.PublicMenuPanel, false);
+        UIManager.instance.HidePanel(UIID.Role_Panel, false);
         UIManager.instance.ShowPanel("Tools_Panel");
         ZPStudio.TSingleton<LogSender>.Instance.sendPageLog(1, "角色选择", "道具商城", "备注");
     }
@@ -175,7 +175,7 @@ public class PublicMenuPanel : MonoBehaviour
     public void ClicktoWeapon()
     {
         musicManager.self.onClickBtn();
-        UIManager.instance.HidePanel("Role_Panel", false);
+        UIManager.instance.HidePanel(UIID.Role_Panel, false);
         WDebug.WLog("武器系统！");
     }
 }

@@ -48,12 +48,12 @@ public class RideDataManager : MonoSingleton<RideDataManager>
 
     private int GetCurRideID()
     {
-        return GameRecordUtil.GetInt("RideCurID");
+        return GameRecordUtil.GetInt(RecordID.RideCurID);
     }
 
     public void SetCurRideID(int id)
     {
-        GameRecordUtil.SetInt("RideCurID", id);
+        GameRecordUtil.SetInt(RecordID.RideCurID, id);
     }
 
     public int GetRideCount()

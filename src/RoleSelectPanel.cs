@@ -42,7 +42,7 @@ public class RoleSelectPanel : MonoBehaviour {
 	void UpdateRole()
 	{
 		List<HeroData> RolesDatas = new List<HeroData>();
-		List<int> RoleLists = ConfigManager.Instance.GetRoleChangeList(GameRecordUtil.GetInt("RoleID"));
+		List<int> RoleLists = ConfigManager.Instance.GetRoleChangeList(GameRecordUtil.GetInt(RecordID.RoleID));
 		
 		foreach (int id in RoleLists) {
 			

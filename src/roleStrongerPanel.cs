@@ -49,7 +49,7 @@ public class roleStrongerPanel : MonoBehaviour
     /// </summary>
     public void UpdateShows()
     {
-        int roleLevel = GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt("RoleID"));
+        int roleLevel = GameRecordUtil.GetRoleLevel(GameRecordUtil.GetInt(RecordID.RoleID));
         ComFunction.self.ChangeImgName(curLife.lives, roleLevel, "aixin", "aixin01", false);
         bool isMaxLevel = (roleLevel + 1 > ConfigManager.Instance.RoleMaxLevel);
         int newLevel = isMaxLevel ? ConfigManager.Instance.RoleMaxLevel : roleLevel + 1;
