@@ -276,9 +276,9 @@ public class RidePanel : MonoBehaviour
     public void BtnVip()
     {
         ZPStudio.TSingleton<LogSender>.Instance.sendPageLog(2, "坐骑界面", "VIP界面", "备注");
-        bool isRoleAllOpen = GameRecordUtil.GetRoleLevel(4) < ConfigManager.Instance.RoleMaxLevel;
-        bool isRoleAllHigh = GameRecordUtil.GetRoleLevel(8) < ConfigManager.Instance.RoleMaxLevel;
-        if (!isRoleAllOpen && isRoleAllHigh)
+        bool isSangchiNotMax = GameRecordUtil.GetRoleLevel(4) < ConfigManager.Instance.RoleMaxLevel;
+        bool isQiNotMax = GameRecordUtil.GetRoleLevel(8) < ConfigManager.Instance.RoleMaxLevel;
+        if (!isSangchiNotMax && isQiNotMax)
         {
             UIManager.instance.ShowPanel("Panel_JijiaGift", 1200, true);
         }
@@ -541,10 +541,10 @@ public class RidePanel : MonoBehaviour
             RideDataManager.instance.SetCurRideID(curRideID);
         }
 
-        var ridePanel = UIManager.instance.GetPanel("Panel_MISSION_New");
-        if (ridePanel != null)
+        var missionPanel = UIManager.instance.GetPanel("Panel_MISSION_New");
+        if (missionPanel != null)
         {
-            ridePanel.GetComponent<MissionPanel>().getPetShow();
+            missionPanel.GetComponent<MissionPanel>().getPetShow();
         }
 
         GameObject panel = UIManager.instance.ShowPanel("Panel_MISSION_New", 0, true);
@@ -646,14 +646,14 @@ public class RidePanel : MonoBehaviour
             {
                 return;
             }
-            GameObject go = UIManager.instance.GetPanel("RoleBuySuggest");
-            if (go != null && go.activeSelf)
+            GameObject roleBuySuggest = UIManager.instance.GetPanel("RoleBuySuggest");
+            if (roleBuySuggest != null && roleBuySuggest.activeSelf)
             {
                 return;
             }
 
-            GameObject go2 = UIManager.instance.GetPanel("GiftBagPanel");
-            if (go2 != null && go2.activeSelf)
+            GameObject giftBag = UIManager.instance.GetPanel("GiftBagPanel");
+            if (giftBag != null && giftBag.activeSelf)
             {
                 UIManager.instance.HidePanel("GiftBagPanel", false);
                 return;
