@@ -70,12 +70,12 @@ public class GiftXDPanel : MonoBehaviour
 		
 		if(roleObj != null)
 		{
-			SpecialRole SpecialRole = roleObj.GetComponent<SpecialRole>();
+			SpecialRole specialRole = roleObj.GetComponent<SpecialRole>();
 			// The IsInvoking check keeps repeated enables from stacking repeating invokes, and
 			// OnDisable cancels the cycle.
-			if(SpecialRole != null && !SpecialRole.IsInvoking("HideAndShow"))
+			if(specialRole != null && !specialRole.IsInvoking("HideAndShow"))
 			{
-				SpecialRole.InvokeRepeating("HideAndShow", 3.33f, 3.33f);
+				specialRole.InvokeRepeating("HideAndShow", 3.33f, 3.33f);
 			}
 		}
 
@@ -86,10 +86,10 @@ public class GiftXDPanel : MonoBehaviour
     {
 		if(roleObj != null)
 		{
-			SpecialRole SpecialRole = roleObj.GetComponent<SpecialRole>();
-			if(SpecialRole != null && SpecialRole.IsInvoking("HideAndShow"))
+			SpecialRole specialRole = roleObj.GetComponent<SpecialRole>();
+			if(specialRole != null && specialRole.IsInvoking("HideAndShow"))
 			{
-				SpecialRole.CancelInvoke("HideAndShow");
+				specialRole.CancelInvoke("HideAndShow");
 			}
 		}
     }

@@ -124,10 +124,10 @@ public class GiftXEPanel : MonoBehaviour
 
         // Passes the callback on to the role 4 panel and drops it here, so only one panel holds
         // it.
-        var xeCom = obj.GetComponent<GiftXDPanel>();
-        if (xeCom != null)
+        var xdCom = obj.GetComponent<GiftXDPanel>();
+        if (xdCom != null)
         {
-            xeCom.Setup(cancelAction);
+            xdCom.Setup(cancelAction);
         }
         UIManager.instance.HidePanel("Panel_JijiaGift");
         cancelAction = null;
@@ -137,10 +137,10 @@ public class GiftXEPanel : MonoBehaviour
     {
         var obj = UIManager.instance.ShowPanel("Panel_DashengGift", 1200);
 
-        var xeCom = obj.GetComponent<GiftXDPanel>();
-        if (xeCom != null)
+        var xdCom = obj.GetComponent<GiftXDPanel>();
+        if (xdCom != null)
         {
-            xeCom.Setup(cancelAction);
+            xdCom.Setup(cancelAction);
         }
         UIManager.instance.HidePanel("Panel_JijiaGift");
         cancelAction = null;

@@ -5,10 +5,10 @@ public class LocalizeConfig : MonoBehaviour {
 	public LocalString[] localizations;
 	public string[] Get( int index )
 	{
-		string[] a = new string[2];
-		a[0] = localizations[index].english;
-		a[1] = localizations[index].chinese;
-		return a;
+		string[] texts = new string[2];
+		texts[0] = localizations[index].english;
+		texts[1] = localizations[index].chinese;
+		return texts;
 	}
 
 	void OnValidate()

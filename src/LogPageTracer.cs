@@ -176,7 +176,7 @@ class LogPageManager
         var logId = 10;
         if (caching == null || caching.Count == 0)
             return;
-        Dictionary<string, object> t = new Dictionary<string, object>();
+        Dictionary<string, object> log = new Dictionary<string, object>();
 
         var ite = caching.Keys.GetEnumerator();
         string strCaching = string.Empty;
@@ -188,9 +188,9 @@ class LogPageManager
         }
         strCaching = strCaching.Substring(0, strCaching.Length - 1);
 
-        t["logid"] = logId;
-        t["data"] = strCaching;
-        var data = Json.Serialize(t);
+        log["logid"] = logId;
+        log["data"] = strCaching;
+        var data = Json.Serialize(log);
         // Off Android there is no Java class, so nothing is sent, yet the counts are still cleared
         // below.
         if (mJavaClass != null)

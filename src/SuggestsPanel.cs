@@ -216,11 +216,11 @@ public class SuggestsPanel : MonoBehaviour
 		if (null != heroData) {
 			GameObject temp = GameObject.Instantiate(Resources.Load("prefab/chr/"+heroData.uiPrefab,typeof(GameObject))) as GameObject;
 
-			GameObject gameObject =  NGUITools.AddChild(showContainer, temp);
+			GameObject avatar =  NGUITools.AddChild(showContainer, temp);
 
-			gameObject.transform.localScale = new Vector3(12000f,12000f,12000f);
-			gameObject.transform.localEulerAngles = new Vector3(0f,180f,0f);
-			gameObject.name = "AVTAR";
+			avatar.transform.localScale = new Vector3(12000f,12000f,12000f);
+			avatar.transform.localEulerAngles = new Vector3(0f,180f,0f);
+			avatar.name = "AVTAR";
 			GameObject.Destroy(temp);
 			return ;
 		}
@@ -231,14 +231,14 @@ public class SuggestsPanel : MonoBehaviour
 		if (null != petData) {
 			GameObject temp = GameObject.Instantiate(Resources.Load("prefab/pet/"+petData.model,typeof(GameObject))) as GameObject;
 
-			GameObject gameObject = NGUITools.AddChild(showContainer,temp);
+			GameObject avatar = NGUITools.AddChild(showContainer,temp);
 
-			gameObject.transform.localScale = (petData.petId == 1 || petData.petId == 7|| petData.petId == 2)?new Vector3(600f , 600f , 600f):new Vector3(60000f , 60000f , 60000f);
-			gameObject.transform.localEulerAngles = new Vector3(0f,180f,0f);
-			gameObject.name = "AVTAR";
+			avatar.transform.localScale = (petData.petId == 1 || petData.petId == 7|| petData.petId == 2)?new Vector3(600f , 600f , 600f):new Vector3(60000f , 60000f , 60000f);
+			avatar.transform.localEulerAngles = new Vector3(0f,180f,0f);
+			avatar.name = "AVTAR";
 			GameObject.Destroy(temp);
 
-			Transform lightTF = gameObject.transform.FindChild (string.Format("level{0}",1));
+			Transform lightTF = avatar.transform.FindChild (string.Format("level{0}",1));
 			if (null!=lightTF)
 			{
 				lightTF.gameObject.SetActive(true);
