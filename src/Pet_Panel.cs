@@ -156,7 +156,7 @@ public class Pet_Panel : MonoBehaviour
     }
     public void clickBtnPetGift()
     {
-        UIManager.instance.ShowPanel("GiftBagPanel");
+        UIManager.instance.ShowPanel(UIID.GiftBagPanel);
         GiftBagPanel.self.SetGiftType(GiftBagPanel.GiftType.PetAll);
     }
 
@@ -425,8 +425,8 @@ public class Pet_Panel : MonoBehaviour
         this.gameObject.SetActive(false);
         if (PlayerControl.self == null)
         {
-            UIManager.instance.ShowPanel("Role_Panel", 0);
-            UIManager.instance.ShowPanel("PublicMenuPanel");
+            UIManager.instance.ShowPanel(UIID.Role_Panel, 0);
+            UIManager.instance.ShowPanel(UIID.PublicMenuPanel);
         }
     }
 

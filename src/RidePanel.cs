@@ -238,8 +238,8 @@ public class RidePanel : MonoBehaviour
     public void BtnBack()
     {
         musicManager.self.onClickBtn();
-        UIManager.instance.ShowPanel("Role_Panel", 0, true);
-        UIManager.instance.ShowPanel("PublicMenuPanel", 0, true);
+        UIManager.instance.ShowPanel(UIID.Role_Panel, 0, true);
+        UIManager.instance.ShowPanel(UIID.PublicMenuPanel, 0, true);
         UIManager.instance.HidePanel("Ride_Panel", false);
     }
 
@@ -269,15 +269,15 @@ public class RidePanel : MonoBehaviour
     public void BtnAllStar()
     {
         ZPStudio.TSingleton<LogSender>.Instance.sendPageLog(2, "坐骑界面", "全角色礼包界面", "备注");
-        UIManager.instance.ShowPanel("GiftBagPanel", 800, true);
+        UIManager.instance.ShowPanel(UIID.GiftBagPanel, 800, true);
         GiftBagPanel.self.SetGiftType(GiftBagPanel.GiftType.BearAll);
     }
 
     public void BtnVip()
     {
         ZPStudio.TSingleton<LogSender>.Instance.sendPageLog(2, "坐骑界面", "VIP界面", "备注");
-        bool isSangchiNotMax = GameRecordUtil.GetRoleLevel(4) < ConfigManager.Instance.RoleMaxLevel;
-        bool isQiNotMax = GameRecordUtil.GetRoleLevel(8) < ConfigManager.Instance.RoleMaxLevel;
+        bool isSangchiNotMax = GameRecordUtil.GetRoleLevel((int)HeroID.Sangchi) < ConfigManager.Instance.RoleMaxLevel;
+        bool isQiNotMax = GameRecordUtil.GetRoleLevel((int)HeroID.Qi) < ConfigManager.Instance.RoleMaxLevel;
         if (!isSangchiNotMax && isQiNotMax)
         {
             UIManager.instance.ShowPanel("Panel_JijiaGift", 1200, true);
@@ -652,10 +652,10 @@ public class RidePanel : MonoBehaviour
                 return;
             }
 
-            GameObject giftBag = UIManager.instance.GetPanel("GiftBagPanel");
+            GameObject giftBag = UIManager.instance.GetPanel(UIID.GiftBagPanel);
             if (giftBag != null && giftBag.activeSelf)
             {
-                UIManager.instance.HidePanel("GiftBagPanel", false);
+                UIManager.instance.HidePanel(UIID.GiftBagPanel, false);
                 return;
             }
 

@@ -145,12 +145,12 @@ public class SuggestsPanel : MonoBehaviour
 				return 5 ;
 		case ChargeID.Role_XD_SX :
 		case ChargeID.Gift_XD_SX :
-				return 4 ;
+				return (int)HeroID.Sangchi ;
 			case ChargeID.Role_XD_FBI :
 				return 6 ;
 		case ChargeID.Role_XE_JJ :
 		case ChargeID.Gift_XE_JJ :
-				return 8;
+				return (int)HeroID.Qi;
 			default :
 				return -1 ;
 		}

@@ -40,7 +40,7 @@ public class SureBuyCurPanel : MonoBehaviour
     public void ClickSure()
     {
         UIManager.instance.HidePanel("SureBuyCurrPanel", false);
-        UIManager.instance.ShowPanel("CurrShopPanel",1500,true);
+        UIManager.instance.ShowPanel(UIID.CurrShopPanel,1500,true);
     }
 
     public static void Show(UICurrencyType type)
