@@ -351,14 +351,11 @@ public class Pet_Panel : MonoBehaviour
 
     public void UpdateCoinNum()
     {
-        string coinNum = "" + GameRecordUtil.GetCurrency(UICurrencyType.Coin);
-        coinLabel.text = coinNum;
+        coinLabel.text = "" + GameRecordUtil.GetCurrency(UICurrencyType.Coin);
 
-        string appleNum = "" + GameRecordUtil.GetCurrency(UICurrencyType.Tools7_Watermelon);
-        appleLabel.text = appleNum;
+        appleLabel.text = "" + GameRecordUtil.GetCurrency(UICurrencyType.Tools7_Watermelon);
 
-        string diamondNum = "" + GameRecordUtil.GetCurrency(UICurrencyType.Diamond);
-        diamondsLabel.text = diamondNum;
+        diamondsLabel.text = "" + GameRecordUtil.GetCurrency(UICurrencyType.Diamond);
        
     }
 

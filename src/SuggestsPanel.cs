@@ -68,7 +68,7 @@ public class SuggestsPanel : MonoBehaviour
 
 	public void OnClickCanel ()
 	{
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
         if (null != mCallback)
         {
 			mCallback();
