@@ -96,7 +96,7 @@ public class DieUpdatePanel : MonoBehaviour
     {
         if (DaShengGiftObj != null)
         {
-            DaShengGiftObj.SetActive(GameRecordUtil.GetRoleLevel((int)HeroID.Sangchi) < ConfigManager.Instance.RoleMaxLevel);
+            DaShengGiftObj.SetActive(GameRecordUtil.GetRoleLevel(4) < ConfigManager.Instance.RoleMaxLevel);
         }
     } 
 
@@ -222,7 +222,7 @@ public class DieUpdatePanel : MonoBehaviour
             else
             {
                 updateBuyLabel.text = "升级";
-                if (GameRecordUtil.IsRoleOpen(GameRecordUtil.GetInt(RecordID.RoleID)))
+                if (GameRecordUtil.IsRoleOpen(GameRecordUtil.GetInt("RoleID")))
                 {
                     if (!Morelevel.transform.parent.gameObject.activeSelf)
                     {

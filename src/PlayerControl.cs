@@ -256,7 +256,7 @@ public class PlayerControl : MonoBehaviour
     {
         if (isUseGun && gun != null)
         {
-            gun.layer = visible ? 0 : Layer.playerIndex;
+            gun.layer = visible ? 0 : 8;
             gun.SetActive(visible);
         }
     }

@@ -92,11 +92,11 @@ public class PropTrigger : MonoBehaviour
 			TmpRecordMgr.Instance.Honey++;	
 			break;
 		case eProp.JinGubang:
-			InitPlayer.ChangeRole((int)HeroID.Sangchi);
+			InitPlayer.ChangeRole(4);
 			BackgroundWorker.Instance.Play(2, EnterAttackGuide);
 			break;
 		case eProp.JiJiaMao:
-			InitPlayer.ChangeRole((int)HeroID.Qi);
+			InitPlayer.ChangeRole(8);
 			BackgroundWorker.Instance.Play(2, EnterAttackGuide);
 			break;
 		case eProp.hongbao:
@@ -113,7 +113,7 @@ public class PropTrigger : MonoBehaviour
                 // IsDianXin is false. Mission 1 shows Panel_DashengGift and mission 2 shows
                 // Panel_JijiaGift. Any other mission picks one at random, since Random.Range(0, 2)
                 // returns 0 or 1.
-                if (GameRecordUtil.GetRoleLevel((int)HeroID.Sangchi) < ConfigManager.Instance.RoleMaxLevel && GameRecordUtil.GetRoleLevel((int)HeroID.Qi) < ConfigManager.Instance.RoleMaxLevel 
+                if (GameRecordUtil.GetRoleLevel(4) < ConfigManager.Instance.RoleMaxLevel && GameRecordUtil.GetRoleLevel(8) < ConfigManager.Instance.RoleMaxLevel 
                     && !TSingleton<AldeniaSDK>.Instance.IsDianXin())
                 {
                     if (TmpRecordMgr.Instance.CurrentMission == 1) //大圣砸蛋 

@@ -45,9 +45,9 @@ public class PublicMenuPanel : MonoBehaviour
     // 点击进入特权界面
     public void ClickBtnTeQuan()
     {
-        bool sangchiNotMax = GameRecordUtil.GetRoleLevel((int)HeroID.Sangchi) < ConfigManager.Instance.RoleMaxLevel;
-        bool qiNotMax = GameRecordUtil.GetRoleLevel((int)HeroID.Qi) < ConfigManager.Instance.RoleMaxLevel;
-        if ((!sangchiNotMax) && qiNotMax)
+        bool RoleSangchi = (int)GameRecordUtil.GetRoleLevel((int)HeroID.Sangchi) < ConfigManager.Instance.RoleMaxLevel;
+        bool RoleQi = (int)GameRecordUtil.GetRoleLevel((int)HeroID.Qi) < ConfigManager.Instance.RoleMaxLevel;
+        if ((!RoleSangchi) && RoleQi)
         {
             UIManager.instance.ShowPanel("Panel_JijiaGift", 1200);
         }

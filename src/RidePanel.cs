@@ -276,9 +276,9 @@ public class RidePanel : MonoBehaviour
     public void BtnVip()
     {
         ZPStudio.TSingleton<LogSender>.Instance.sendPageLog(2, "坐骑界面", "VIP界面", "备注");
-        bool isSangchiNotMax = GameRecordUtil.GetRoleLevel((int)HeroID.Sangchi) < ConfigManager.Instance.RoleMaxLevel;
-        bool isQiNotMax = GameRecordUtil.GetRoleLevel((int)HeroID.Qi) < ConfigManager.Instance.RoleMaxLevel;
-        if (!isSangchiNotMax && isQiNotMax)
+        bool isRoleAllOpen = GameRecordUtil.GetRoleLevel(4) < ConfigManager.Instance.RoleMaxLevel;
+        bool isRoleAllHigh = GameRecordUtil.GetRoleLevel(8) < ConfigManager.Instance.RoleMaxLevel;
+        if (!isRoleAllOpen && isRoleAllHigh)
         {
             UIManager.instance.ShowPanel("Panel_JijiaGift", 1200, true);
         }

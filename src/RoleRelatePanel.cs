@@ -174,7 +174,7 @@ public class RoleRelatePanel : MonoBehaviour
             ToRoleGift.transform.parent = topRight;
         }
 
-        if (GameRecordUtil.GetRoleLevel((int)HeroID.Sangchi) >= ConfigManager.Instance.RoleMaxLevel)
+        if (GameRecordUtil.GetRoleLevel(4) >= ConfigManager.Instance.RoleMaxLevel)
 		{
 			ToXdGift.SetActive(false);
             ToXdGift.transform.parent = topRight;
@@ -221,7 +221,7 @@ public class RoleRelatePanel : MonoBehaviour
             if (GiftTrans1.childCount != 0 && GiftTrans2.childCount != 0) return;
         }
 
-        if (GameRecordUtil.GetRoleLevel((int)HeroID.Qi) >= ConfigManager.Instance.RoleMaxLevel)
+        if (GameRecordUtil.GetRoleLevel(8) >= ConfigManager.Instance.RoleMaxLevel)
         {
             ToXeGift.SetActive(false);
             ToXeGift.transform.parent = topRight;
@@ -451,9 +451,9 @@ public class RoleRelatePanel : MonoBehaviour
         if (AppearConEff.Rotate != null && AppearEff.Rotate.from != AppearEff.Rotate.to)
         {
             TweenRotation ao;
-            bool isRoleOpen = GameRecordUtil.IsRoleOpen(GameRecordUtil.GetInt(RecordID.RoleID));
+            bool flag = GameRecordUtil.IsRoleOpen(GameRecordUtil.GetInt("RoleID"));
             GameObject go;
-            if(isRoleOpen)
+            if(flag)
                 go = AppearConEff.Rotate[1];
             else
                 go = AppearConEff.Rotate[0];
@@ -468,7 +468,7 @@ public class RoleRelatePanel : MonoBehaviour
                 ao.PlayForward();
                 ao.eventReceiver = this.gameObject;
 
-                if(isRoleOpen)
+                if(flag)
                     ao.callWhenFinished = "ComeOutEnd3_1";//解锁的角色动画
                 else
                     ao.callWhenFinished = "ComeOutEnd3_e";//未解锁的角色动画
@@ -837,7 +837,7 @@ public class RoleRelatePanel : MonoBehaviour
                 paybtns.LevelAdd.transform.FindChild("Label").GetComponent<UILabel>().text = "满级";
 
             }
-            else  if(GameRecordUtil.IsRoleOpen(GameRecordUtil.GetInt(RecordID.RoleID)))
+            else  if(GameRecordUtil.IsRoleOpen(GameRecordUtil.GetInt("RoleID")))
             {
                 levelshow.text = "Lv" + levelConfig.level;
                 if (!Morelevel.transform.parent.gameObject.activeSelf)
@@ -995,27 +995,27 @@ public class RoleRelatePanel : MonoBehaviour
     private void RandomRole()
     {
         WDebug.WLog("随机角色");
-        bool sangchiOpen = GameRecordUtil.IsRoleOpen((int)HeroID.Sangchi);
-        bool qiOpen = GameRecordUtil.IsRoleOpen((int)HeroID.Qi);
+        bool kpx = GameRecordUtil.IsRoleOpen(4);
+        bool jfs = GameRecordUtil.IsRoleOpen(8);
         int roleId = 0;
-        if(!sangchiOpen && !qiOpen)
+        if(!kpx && !jfs)
         {
             if(UnityEngine.Random.Range(0, 100) < 50)
             {
-                roleId = (int)HeroID.Sangchi;
+                roleId = 4;
             }
             else
             {
-                roleId = (int)HeroID.Qi;
+                roleId = 8;
             }
         }
-        else if(!sangchiOpen)
+        else if(!kpx)
         {
-            roleId = (int)HeroID.Sangchi;
+            roleId = 4;
         }
-        else if(!qiOpen)
+        else if(!jfs)
         {
-            roleId = (int)HeroID.Qi;
+            roleId = 8;
         }
         else if(unlockID.Count > 0)
         {
