@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class AnimatorHash : MonoBehaviour {
 
-    public static int KLLoogWalk;
-    public static int KLLoogVertigo;
+    public static int KLLongWalk;
+    public static int KLVertigo;
     public static int KLFlyBack;
     public static int KLFlyWeight;
     public static int riderAttackHash;
@@ -32,8 +32,8 @@ public class AnimatorHash : MonoBehaviour {
         riderMoveHash = Animator.StringToHash("riderIsMove");
         riderJumpHash = Animator.StringToHash("riderIsJump");
         riderComeHash = Animator.StringToHash("IsCome");
-        KLLoogWalk = Animator.StringToHash("IsLongWalk");
-        KLLoogVertigo = Animator.StringToHash("IsVertigo");
+        KLLongWalk = Animator.StringToHash("IsLongWalk");
+        KLVertigo = Animator.StringToHash("IsVertigo");
         MechMoveHash = Animator.StringToHash("IsMechMove");
         MechJumpHash = Animator.StringToHash("IsMechJump");
         UIklCome = Animator.StringToHash("IsUIRideCome");

@@ -88,7 +88,7 @@ public class DecorateKLManager : MonoBehaviour
     /// </summary>
     private void SetKLMove()
     {
-        DecorateKLAnimator.SetBool(AnimatorHash.KLLoogWalk, true);
+        DecorateKLAnimator.SetBool(AnimatorHash.KLLongWalk, true);
         transform.DOLookAt(wayPointList[wayPointList.Length - 1], trunHeadTime);
         transform.DOPath(wayPointList, flyTime, PathType.Linear, PathMode.Ignore).SetLoops(IsLoop ? -1 : 0, LoopType.Yoyo).OnStepComplete(() => { 
             if (IsLoop) {
@@ -97,7 +97,7 @@ public class DecorateKLManager : MonoBehaviour
             }
             else {
                 WDebug.WLog("重置状态");
-                DecorateKLAnimator.SetBool(AnimatorHash.KLLoogWalk, false);
+                DecorateKLAnimator.SetBool(AnimatorHash.KLLongWalk, false);
             }
         });
     }

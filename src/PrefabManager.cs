@@ -36,7 +36,7 @@ public class PrefabManager : MonoBehaviour {
         instance = this;
     }
     [ContextMenu("记录数据")]
-    public void Test()
+    public void RecordData()
     {
         WDebug.WLog("记录数据");
         DoRecordConfig.getInstance();

@@ -182,12 +182,12 @@ public class PropTrigger : MonoBehaviour
     public void show()
     {
         // Spawns a score effect at the pickup's position, then deactivates the object 0.1 s later.
-        // The delay uses Invoke with the method name as a string, so renaming test breaks it
+        // The delay uses Invoke with the method name as a string, so renaming Hide breaks it
         // silently.
         ScoreManager.self.Create(0, gameObject.transform.position);
-        Invoke("test", 0.1f);
+        Invoke("Hide", 0.1f);
     }
-    public void test()
+    public void Hide()
     {
         gameObject.SetActive(false);
     }

@@ -91,7 +91,7 @@ public class ToolsTests
         Host.Reset();
         new GameObject("DoRecord").AddComponent<DoRecord>();
         PrefabManager.Intance.DeleteData();
-        PrefabManager.Intance.Test();
+        PrefabManager.Intance.RecordData();
         Assert.Null(PrefabManager.Intance.GetPrefabByPrefabID(2));
         GameObject box = Object.Instantiate(PrefabManager.Intance.GetPrefabByPrefabID(1).prefab);
         Transform part = box.transform.GetChild(0);
